@@ -39,7 +39,7 @@ namespace ZalraZo
                     ThisAddIn.prefNoalerts   [workingID] = NoAlarm        .Checked.ToString().ToUpper();
                     ThisAddIn.prefDisableBirthday[workingID] = NoBDAY        .Checked.ToString().ToUpper();
                     ThisAddIn.prefPushMail   [workingID] = PushMail       .Checked.ToString().ToUpper();
-                    ThisAddIn.pushNotifyUrlZalrevia    [workingID] = ZalreviaPushNoticationUrl;
+                    ThisAddIn.pushNotifyUrlEvo    [workingID] = EvoPushNoticationUrl;
 
                     // A change to the no-alarm option alone marks the profile for an overwrite
                     // sync, since items already synced would keep their old alarm state.

@@ -1,4 +1,3 @@
-using EvoDAV;
 using System;
 using System.Collections.Generic;
 using System.Reflection;

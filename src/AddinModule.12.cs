@@ -9,9 +9,6 @@ using Microsoft.Win32;
 using System.Security.Cryptography;
 
 
-using ecoSD;
-using evoDAV;
-using evoCAL;
 
 using System.Runtime;
 using Newtonsoft.Json;

@@ -13,7 +13,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Office.Interop.Outlook;
 using Outlook = Microsoft.Office.Interop.Outlook;
-using EvoDAV;
 using System.Threading;
 
 namespace ZalraZo {

@@ -7,8 +7,6 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Outlook = Microsoft.Office.Interop.Outlook;
 using AddinExpress.MSO;
-using FenvoNoSecManager;
-using ZalreviaDAVTIMEZONE;
 using CardDav;
 using System.Threading;
 using Newtonsoft.Json;

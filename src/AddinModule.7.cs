@@ -23,7 +23,7 @@ namespace ZalraZo
                 SUPP_addto_dictionary(ref extendedProps, "DAVNAME", davname, noNullEmptyValue);
                 SUPP_addto_dictionary(ref extendedProps, "ETAG", etag, noNullEmptyValue);
 
-                Outlook._Application myOutlookApp = this.CurrentInstance.OutlookApp;
+                Outlook._Application myOutlookApp = CurrentInstance.OutlookApp;
                 Outlook.TaskItem OutlookTask = null;
                 Outlook.AppointmentItem OutlookAppointment = null;
                 Outlook.RecurrencePattern recurPattern = null;

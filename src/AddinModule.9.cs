@@ -169,7 +169,7 @@ namespace ZalraZo
 
 			Outlook._Application oApp;
 
-			oApp = this.CurrentInstance.OutlookApp;
+			oApp = CurrentInstance.OutlookApp;
 
 			if (locate_contact_entryid != null && locate_contact_entryid != "") {
 
