@@ -708,9 +708,14 @@ namespace ZalraZo
                 node.Expand();
             }
 
+            // The choice is kept as it is made: Mono's TreeView forgets its selection once the
+            // dialog closes.
+            TreeNode chosen = null;
+            tree.AfterSelect += delegate(object s, TreeViewEventArgs ev) { chosen = ev.Node; };
+
             Outlook.MAPIFolder picked = null;
-            if (dialog.ShowDialog(this) == DialogResult.OK && tree.SelectedNode != null)
-                picked = (Outlook.MAPIFolder)tree.SelectedNode.Tag;
+            if (dialog.ShowDialog(this) == DialogResult.OK && chosen != null)
+                picked = (Outlook.MAPIFolder)chosen.Tag;
             dialog.Dispose();
             if (picked == null)
                 return null;

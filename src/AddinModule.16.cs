@@ -158,14 +158,15 @@ namespace ZalraZo
 		}
 
 		/// <summary>
-		/// Downloads every contact of every enabled profile that has a CardDAV address book. Yes to
-		/// res1 overwrites local contacts with the same UID, No keeps them. Local items are never
-		/// deleted here (modes 0 and 1).
+		/// Downloads every contact of every enabled profile that has a CardDAV address book, not while
+		/// a sync pass runs. Yes to res1 overwrites local contacts with the same UID, No keeps them.
+		/// Local items are never deleted here (modes 0 and 1).
 		/// </summary>
 		private void adxCommandBarButton5_Click(object sender)
 		{
 			if (!bAnyEnabled) { MessageBox.Show(res002); return; }
 			if (!bNetworkUp) { MessageBox.Show(res004); return; }
+			if (bIsSyncing) { MessageBox.Show(res003); return; }
 
 			int mode = 0;
 			if (MessageBox.Show(res1, adxRibbon.Caption, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
@@ -200,6 +201,7 @@ namespace ZalraZo
 		{
 			if (!bAnyEnabled) { MessageBox.Show(res002); return; }
 			if (!bNetworkUp) { MessageBox.Show(res004); return; }
+			if (bIsSyncing) { MessageBox.Show(res006); return; }
 
 			int mode = 0;
 			if (MessageBox.Show(res12, adxRibbon.Caption, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)

@@ -170,8 +170,9 @@ namespace ZalraZo
 				if (pushthread != null && pushthread.IsAlive)
 					return;
 
+				// A foreground thread like the sync thread: the sync thread's restart test compares
+				// ThreadState with Stopped alone. Between polls it checks bStopThread every second.
 				pushthread = new Thread(UTL_push_procedure);
-				pushthread.IsBackground = true;
 				pushthread.Start();
 			}
 		}

@@ -42,6 +42,25 @@ namespace AddinExpress.MSO
 	}
 
 	/// <summary>
+	/// Add-in Express catches an exception that leaves one of the add-in's event handlers and
+	/// reports it, and the host application goes on; the stand-in reports it on standard error.
+	/// </summary>
+	internal static class ADXEventGuard
+	{
+		internal static void Raise(string eventName, Action raise)
+		{
+			try
+			{
+				raise();
+			}
+			catch (Exception ex)
+			{
+				Console.Error.WriteLine("Add-in Express: an exception in the " + eventName + " handler: " + ex);
+			}
+		}
+	}
+
+	/// <summary>
 	/// The add-in module. The last one constructed is CurrentInstance. SendMessage posts the message
 	/// to the thread the module was created on (its SynchronizationContext, the host's UI thread),
 	/// so OnSendMessage runs later and on that thread, as the framework's hidden window does; with no
@@ -77,7 +96,7 @@ namespace AddinExpress.MSO
 		public void SendMessage(int msg, IntPtr wParam, IntPtr lParam)
 		{
 			ADXSendMessageEventArgs e = new ADXSendMessageEventArgs(msg, wParam, lParam);
-			SendOrPostCallback deliver = delegate { OnSendMessage?.Invoke(this, e); };
+			SendOrPostCallback deliver = delegate { ADXEventGuard.Raise("OnSendMessage", () => OnSendMessage?.Invoke(this, e)); };
 			if (messageContext != null)
 				messageContext.Post(deliver, null);
 			else
@@ -105,17 +124,17 @@ namespace AddinExpress.MSO
 		// Called by the host, in the order Outlook loads and unloads an add-in.
 		public void RaiseAddinInitialize()
 		{
-			AddinInitialize?.Invoke(this, EventArgs.Empty);
+			ADXEventGuard.Raise("AddinInitialize", () => AddinInitialize?.Invoke(this, EventArgs.Empty));
 		}
 
 		public void RaiseAddinStartupComplete()
 		{
-			AddinStartupComplete?.Invoke(this, EventArgs.Empty);
+			ADXEventGuard.Raise("AddinStartupComplete", () => AddinStartupComplete?.Invoke(this, EventArgs.Empty));
 		}
 
 		public void RaiseAddinBeginShutdown()
 		{
-			AddinBeginShutdown?.Invoke(this, EventArgs.Empty);
+			ADXEventGuard.Raise("AddinBeginShutdown", () => AddinBeginShutdown?.Invoke(this, EventArgs.Empty));
 		}
 	}
 }

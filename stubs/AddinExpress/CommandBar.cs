@@ -78,7 +78,7 @@ namespace AddinExpress.MSO
 
 		public void PerformClick()
 		{
-			Click?.Invoke(this);
+			ADXEventGuard.Raise("Click", () => Click?.Invoke(this));
 		}
 	}
 
@@ -98,7 +98,7 @@ namespace AddinExpress.MSO
 		public void PerformChange(int listIndex)
 		{
 			ListIndex = listIndex;
-			Change?.Invoke(this);
+			ADXEventGuard.Raise("Change", () => Change?.Invoke(this));
 		}
 	}
 }

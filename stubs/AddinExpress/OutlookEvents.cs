@@ -53,16 +53,16 @@ namespace AddinExpress.MSO
 		public event ADXOlSyncObjectProgress_EventHandler SyncProgress;
 
 		// Called by the host where Outlook would raise the event.
-		public void RaiseStartup() { Startup?.Invoke(this, EventArgs.Empty); }
-		public void RaiseQuit() { Quit?.Invoke(this, EventArgs.Empty); }
-		public void RaiseExplorerFolderSwitch(object explorer) { ExplorerFolderSwitch?.Invoke(this, explorer); }
-		public void RaiseInspectorClose(object inspector, string folderName) { InspectorClose?.Invoke(this, inspector, folderName); }
-		public void RaiseReminderFire(object reminder) { ReminderFire?.Invoke(this, reminder); }
-		public void RaiseSnooze(object reminder) { Snooze?.Invoke(this, reminder); }
-		public void RaiseSyncStart(object syncObject) { SyncStart?.Invoke(this, syncObject); }
-		public void RaiseSyncEnd(object syncObject) { SyncEnd?.Invoke(this, syncObject); }
-		public void RaiseSyncError(object syncObject, int code, string description) { SyncError?.Invoke(this, syncObject, code, description); }
-		public void RaiseSyncProgress(object syncObject, ADXOlSyncState state, string description, int value, int max) { SyncProgress?.Invoke(this, syncObject, state, description, value, max); }
+		public void RaiseStartup() { ADXEventGuard.Raise("Startup", () => Startup?.Invoke(this, EventArgs.Empty)); }
+		public void RaiseQuit() { ADXEventGuard.Raise("Quit", () => Quit?.Invoke(this, EventArgs.Empty)); }
+		public void RaiseExplorerFolderSwitch(object explorer) { ADXEventGuard.Raise("ExplorerFolderSwitch", () => ExplorerFolderSwitch?.Invoke(this, explorer)); }
+		public void RaiseInspectorClose(object inspector, string folderName) { ADXEventGuard.Raise("InspectorClose", () => InspectorClose?.Invoke(this, inspector, folderName)); }
+		public void RaiseReminderFire(object reminder) { ADXEventGuard.Raise("ReminderFire", () => ReminderFire?.Invoke(this, reminder)); }
+		public void RaiseSnooze(object reminder) { ADXEventGuard.Raise("Snooze", () => Snooze?.Invoke(this, reminder)); }
+		public void RaiseSyncStart(object syncObject) { ADXEventGuard.Raise("SyncStart", () => SyncStart?.Invoke(this, syncObject)); }
+		public void RaiseSyncEnd(object syncObject) { ADXEventGuard.Raise("SyncEnd", () => SyncEnd?.Invoke(this, syncObject)); }
+		public void RaiseSyncError(object syncObject, int code, string description) { ADXEventGuard.Raise("SyncError", () => SyncError?.Invoke(this, syncObject, code, description)); }
+		public void RaiseSyncProgress(object syncObject, ADXOlSyncState state, string description, int value, int max) { ADXEventGuard.Raise("SyncProgress", () => SyncProgress?.Invoke(this, syncObject, state, description, value, max)); }
 	}
 
 	/// <summary>
@@ -122,21 +122,21 @@ namespace AddinExpress.MSO
 		public virtual void ProcessBeforeItemMove(object item, object moveTo, ADXCancelEventArgs e) { }
 		public virtual void ProcessBeforeFolderMove(object moveTo, ADXCancelEventArgs e) { }
 
-		private void OnItemAdd(object item) { ProcessItemAdd(item); }
-		private void OnItemChange(object item) { ProcessItemChange(item); }
-		private void OnItemRemove() { ProcessItemRemove(); }
+		private void OnItemAdd(object item) { ADXEventGuard.Raise("ItemAdd", () => ProcessItemAdd(item)); }
+		private void OnItemChange(object item) { ADXEventGuard.Raise("ItemChange", () => ProcessItemChange(item)); }
+		private void OnItemRemove() { ADXEventGuard.Raise("ItemRemove", ProcessItemRemove); }
 
 		private void OnBeforeItemMove(object item, MAPIFolder moveTo, ref bool cancel)
 		{
 			ADXCancelEventArgs e = new ADXCancelEventArgs(cancel);
-			ProcessBeforeItemMove(item, moveTo, e);
+			ADXEventGuard.Raise("BeforeItemMove", () => ProcessBeforeItemMove(item, moveTo, e));
 			cancel = e.Cancel;
 		}
 
 		private void OnBeforeFolderMove(MAPIFolder moveTo, ref bool cancel)
 		{
 			ADXCancelEventArgs e = new ADXCancelEventArgs(cancel);
-			ProcessBeforeFolderMove(moveTo, e);
+			ADXEventGuard.Raise("BeforeFolderMove", () => ProcessBeforeFolderMove(moveTo, e));
 			cancel = e.Cancel;
 		}
 	}

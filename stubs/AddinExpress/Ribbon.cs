@@ -76,7 +76,7 @@ namespace AddinExpress.MSO
 
 		public void PerformClick()
 		{
-			OnClick?.Invoke(this, this, false);
+			ADXEventGuard.Raise("OnClick", () => OnClick?.Invoke(this, this, false));
 		}
 	}
 
@@ -92,7 +92,7 @@ namespace AddinExpress.MSO
 		public void PerformClick()
 		{
 			Pressed = !Pressed;
-			OnClick?.Invoke(this, this, Pressed);
+			ADXEventGuard.Raise("OnClick", () => OnClick?.Invoke(this, this, Pressed));
 		}
 	}
 
@@ -135,7 +135,7 @@ namespace AddinExpress.MSO
 		public void PerformAction(int index)
 		{
 			SelectedItemIndex = index;
-			OnAction?.Invoke(this, this, SelectedItemId, index);
+			ADXEventGuard.Raise("OnAction", () => OnAction?.Invoke(this, this, SelectedItemId, index));
 		}
 	}
 
@@ -161,7 +161,7 @@ namespace AddinExpress.MSO
 		public void PerformChange(string text)
 		{
 			Text = text;
-			OnChange?.Invoke(this, this, text);
+			ADXEventGuard.Raise("OnChange", () => OnChange?.Invoke(this, this, text));
 		}
 	}
 }
