@@ -1,0 +1,126 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using AddinExpress.MSO;
+using Xunit;
+using Outlook = Microsoft.Office.Interop.Outlook;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace ZalraZo.Tests
+{
+	/// <summary>
+	/// Loads the add-in as stubs/Host does: the Outlook stand-in on a store file in a temporary folder,
+	/// ZalraZo.AddinModule with the host's events in their order, and Quit + AddinBeginShutdown on
+	/// dispose. The add-in's files go to the same folder through its own base setting file
+	/// (FolderSettings.ini, CustomDocumentBase), which is put back afterwards.
+	/// </summary>
+	public sealed class AddinHarness : IDisposable
+	{
+		public readonly string Folder;
+		public Outlook.Application App;
+		public AddinModule Module;
+		readonly string iniFile;
+		readonly string iniBefore;
+
+		public AddinHarness(string folder = null)
+		{
+			Folder = folder ?? Path.Combine(Path.GetTempPath(), "zalrazo-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(Folder);
+			string original = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "ZalraZo");
+			Directory.CreateDirectory(original);
+			iniFile = Path.Combine(original, "FolderSettings.ini");
+			iniBefore = File.Exists(iniFile) ? File.ReadAllText(iniFile) : null;
+			File.WriteAllText(iniFile, "CustomDocumentBase=" + Folder + "\n");
+			Start();
+		}
+
+		public string AddinFolder { get { return Path.Combine(Folder, "ZalraZo"); } }
+
+		public void Start()
+		{
+			App = new Outlook.Application(Path.Combine(Folder, "outlook-store.xml"));
+			Module = new AddinModule();
+			Module.HostApplication = App;
+			Module.HostMajorVersion = 16;
+			Module.RaiseAddinInitialize();
+			Module.RaiseAddinStartupComplete();
+			foreach (ADXOutlookAppEvents ev in AppEvents())
+				ev.RaiseStartup();
+		}
+
+		/// <summary>Outlook closes and starts again on the same files.</summary>
+		public void Restart()
+		{
+			Stop();
+			Start();
+		}
+
+		/// <summary>A control of the add-in's ribbon or command bar, by its field name in the designer code.</summary>
+		public T Control<T>(string field) where T : class
+		{
+			return (T)typeof(AddinModule).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(Module);
+		}
+
+		/// <summary>
+		/// Answers the next message box the add-in shows (Mono's message box is an open form) with
+		/// the given button, from a pool thread, and returns its text.
+		/// </summary>
+		public static Func<string> AnswerNextMessageBox(DialogResult answer)
+		{
+			string text = null;
+			ManualResetEvent done = new ManualResetEvent(false);
+			ThreadPool.QueueUserWorkItem(delegate
+			{
+				for (int i = 0; i < 600 && text == null; i++)
+				{
+					Thread.Sleep(100);
+					foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+					{
+						if (f.GetType().Name != "MessageBoxForm" || !f.IsHandleCreated)
+							continue;
+						f.BeginInvoke((MethodInvoker)delegate
+						{
+							text = (string)f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
+							f.DialogResult = answer;
+							f.Close();
+						});
+						break;
+					}
+				}
+				done.Set();
+			});
+			return delegate { done.WaitOne(65000); return text; };
+		}
+
+		ADXOutlookAppEvents[] AppEvents()
+		{
+			return Module.GetContainer().Components.OfType<ADXOutlookAppEvents>().ToArray();
+		}
+
+		void Stop()
+		{
+			foreach (ADXOutlookAppEvents ev in AppEvents())
+				ev.RaiseQuit();
+			Module.RaiseAddinBeginShutdown();
+			foreach (string name in new[] { "syncthread", "pushthread" })
+			{
+				Thread t = (Thread)typeof(AddinModule).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Module);
+				if (t != null)
+					t.Join(30000);
+			}
+		}
+
+		public void Dispose()
+		{
+			Stop();
+			if (iniBefore == null)
+				File.Delete(iniFile);
+			else
+				File.WriteAllText(iniFile, iniBefore);
+		}
+	}
+}
