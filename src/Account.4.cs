@@ -259,6 +259,7 @@ namespace ZalraZo
             AdrURL.Text = "https://www.googleapis.com/carddav/v1/principals/" + mail + "/lists/default/";
             CalURL.Text = "https://apidata.googleusercontent.com/caldav/v2/" + mail + "/events/";
             TaskURL.Text = "https://www.googleapis.com/tasks/v1/users/@me/lists/@default/tasks";
+            eEnabled.Checked = true;
             MessageBox.Show(res15 != "" ? res15 : "Success");
         }
 
@@ -288,6 +289,7 @@ namespace ZalraZo
                     TaskURL.Text = "";
                     autoDiscoveredCalendars.Clear();
                     autoDiscoveredCalendars[url] = url;
+                    eEnabled.Checked = true;
                     MessageBox.Show(res15 != "" ? res15 : "Success");
                     return;
                 }
@@ -430,6 +432,8 @@ namespace ZalraZo
             AdrURL.Text = SUPP_pick_url(autoDiscoveredContacts, AdrURL.Text);
             CalURL.Text = SUPP_pick_url(autoDiscoveredCalendars, CalURL.Text);
             TaskURL.Text = SUPP_pick_url(autoDiscoveredTasks, TaskURL.Text);
+            // A tested account is switched on, so Apply starts its sync (res15).
+            eEnabled.Checked = true;
             MessageBox.Show(res15 != "" ? res15 : "Success");
         }
 

@@ -129,7 +129,7 @@ namespace ZalraZo
 			// last, the zones the system knows, by id or name
 			try
 			{
-				foreach (TimeZoneInfo z in TimeZoneInfo.GetSystemTimeZones())
+				foreach (var z in TimeZoneInfo.GetSystemTimeZones())
 				{
 					if (String.Equals(z.Id, s, StringComparison.OrdinalIgnoreCase)
 						|| String.Equals(z.DisplayName, s, StringComparison.OrdinalIgnoreCase)

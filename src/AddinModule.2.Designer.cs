@@ -233,6 +233,8 @@ namespace ZalraZo {
 				adxCommandBarDropDownList2.ListIndex = 5;
 			else if (syncInterval_default == 28800000)
 				adxCommandBarDropDownList2.ListIndex = 6;
+			else if (syncInterval_default == 86400000)
+				adxCommandBarDropDownList2.ListIndex = 7;
 
 			if (exception == true)
 			{

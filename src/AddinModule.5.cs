@@ -500,7 +500,7 @@ namespace ZalraZo
                 // folder, and only the iCalendar file is written.
                 if (appointment != null)
                 {
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(appointment);
+                    Marshal.ReleaseComObject(appointment);
                 }
             }
 

@@ -922,7 +922,7 @@ namespace ZalraZo
 							Outlook._ContactItem xMyCI = newContact;
 							this.UTL_make_vcard3_from_outlook_contact (id, ref xMyCI, false, true, "sync.add");
 							if (newContact != null) {
-								System.Runtime.InteropServices.Marshal.ReleaseComObject (newContact);
+								Marshal.ReleaseComObject (newContact);
 							}
 						} catch (System.Exception err) {
 							if (OutlookContactFolder == null)
@@ -933,7 +933,7 @@ namespace ZalraZo
 						}
 
 					}               
-					System.Runtime.InteropServices.Marshal.ReleaseComObject (destFolder);
+					Marshal.ReleaseComObject (destFolder);
 				}
 
 			}
@@ -942,7 +942,7 @@ namespace ZalraZo
 			// The COM reference is released on every path. The temp photo is deleted afterwards,
 			// since Outlook has already copied it.
 			if (Contact != null) {
-				System.Runtime.InteropServices.Marshal.ReleaseComObject (Contact);
+				Marshal.ReleaseComObject (Contact);
 			}
 
 			if (exportedPhotoFile.Length > 0) {

@@ -313,7 +313,7 @@ namespace ZalraZo
                         string zzz = exaaaa.Message;
                     }
                 }
-                if (alldir != null) { System.Runtime.InteropServices.Marshal.ReleaseComObject(alldir); alldir = null; }
+                if (alldir != null) { Marshal.ReleaseComObject(alldir); alldir = null; }
 
                 // mode 3 only rebuilds the local maps and upload queues for contacts and returns
                 // before any remote item is fetched.
@@ -437,7 +437,7 @@ namespace ZalraZo
                         string zzz = exaaaa.Message;
                     }
                 }
-                if (alldir != null) { System.Runtime.InteropServices.Marshal.ReleaseComObject(alldir); alldir = null; }
+                if (alldir != null) { Marshal.ReleaseComObject(alldir); alldir = null; }
             }
             else if (opmode == 2)
             {
@@ -541,12 +541,12 @@ namespace ZalraZo
                         string zzz = exaaaa.Message;
                     }
                 }
-                if (alldir != null) { System.Runtime.InteropServices.Marshal.ReleaseComObject(alldir); alldir = null; }
+                if (alldir != null) { Marshal.ReleaseComObject(alldir); alldir = null; }
             }
 
             // The folder is released early because the rest works only on the maps and on remote
             // data. The finally block checks for null, so it does not release it twice.
-            if (mydefaultdir != null) { System.Runtime.InteropServices.Marshal.ReleaseComObject(mydefaultdir); mydefaultdir = null; }
+            if (mydefaultdir != null) { Marshal.ReleaseComObject(mydefaultdir); mydefaultdir = null; }
             try
             {
                 int pagenum = 1;
@@ -586,10 +586,10 @@ namespace ZalraZo
                         bool contentNotChanged = false;
                         CardDav.Card.vCard wkdata = null;
 
-                        // Unchanged detection runs only for writable profiles and only on the
-                        // first pass, so page 2 relies on the contentNotChanged flag stored on the
-                        // card.
-                        if (prefReadonly[id] == "FALSE")
+                        // Unchanged detection runs only for writable profiles, not when mode 1
+                        // overwrites every item, and only on the first pass, so page 2 relies on
+                        // the contentNotChanged flag stored on the card.
+                        if (prefReadonly[id] == "FALSE" && mode != 1)
                         {
                             if (!multiFetchSupported || (multiFetchSupported && pagenum == 1))
                             {
@@ -1329,8 +1329,8 @@ namespace ZalraZo
             {
                 // These release the COM objects on every path through the try. Exceptions still
                 // propagate to the caller, after bPauseSync is reset.
-                if (mydefaultdir != null) { System.Runtime.InteropServices.Marshal.ReleaseComObject(mydefaultdir); mydefaultdir = null; }
-                if (alldir != null) { System.Runtime.InteropServices.Marshal.ReleaseComObject(alldir); alldir = null; }
+                if (mydefaultdir != null) { Marshal.ReleaseComObject(mydefaultdir); mydefaultdir = null; }
+                if (alldir != null) { Marshal.ReleaseComObject(alldir); alldir = null; }
                 bPauseSync = false;
             }
             

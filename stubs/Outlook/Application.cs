@@ -30,6 +30,11 @@ namespace Microsoft.Office.Interop.Outlook
 			ns = new NameSpace(this);
 			ns.defaultStore = Store.Open(this, defaultStorePath, "Outlook", true);
 			ns.stores.Add(ns.defaultStore);
+			// Outlook's profile keeps the data files added to it: they are open again at the next start.
+			if (File.Exists(ns.ProfileFile))
+				foreach (string added in File.ReadAllLines(ns.ProfileFile))
+					if (added != "")
+						ns.stores.Add(Store.Open(this, added, Path.GetFileNameWithoutExtension(added.Replace('\\', Path.DirectorySeparatorChar)), false));
 			explorer = new Explorer(ns);
 		}
 
@@ -62,6 +67,9 @@ namespace Microsoft.Office.Interop.Outlook
 			this.app = app;
 			syncObjects = new SyncObjects((NameSpace)this);
 		}
+
+		/// <summary>The data files added to the profile, one a line, beside the default store's file.</summary>
+		internal string ProfileFile { get { return defaultStore.fullPath + ".stores"; } }
 
 		public _Application Application { get { return app; } }
 		public Stores Stores { get { lock (_Application.Sync) return new Stores(new List<Store>(stores)); } }
@@ -117,6 +125,7 @@ namespace Microsoft.Office.Interop.Outlook
 					if (s.fullPath == full)
 						return;
 				stores.Add(Microsoft.Office.Interop.Outlook.Store.Open(app, path, Path.GetFileNameWithoutExtension(full), false));
+				File.AppendAllText(ProfileFile, path + "\n");
 			}
 		}
 

@@ -75,12 +75,17 @@ namespace ZalraZo.Tests
 			ManualResetEvent done = new ManualResetEvent(false);
 			ThreadPool.QueueUserWorkItem(delegate
 			{
+				bool posted = false;
 				for (int i = 0; i < 600 && text == null; i++)
 				{
 					Thread.Sleep(100);
+					// One answer only: a second one would reach whatever box is open by then.
+					if (posted)
+						continue;
 					foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
 					{
-						if (f.GetType().Name != "MessageBoxForm" || !f.IsHandleCreated)
+						// A box already answered may still be listed until its thread pumps again.
+						if (f.GetType().Name != "MessageBoxForm" || !f.IsHandleCreated || f.DialogResult != DialogResult.None)
 							continue;
 						f.BeginInvoke((MethodInvoker)delegate
 						{
@@ -88,6 +93,7 @@ namespace ZalraZo.Tests
 							f.DialogResult = answer;
 							f.Close();
 						});
+						posted = true;
 						break;
 					}
 				}

@@ -1,0 +1,315 @@
+using System;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using AddinExpress.MSO;
+using Xunit;
+using Outlook = Microsoft.Office.Interop.Outlook;
+
+namespace ZalraZo.Tests
+{
+	/// <summary>
+	/// Events and tasks of a profile synced with the test's Radicale through the add-in as the Host
+	/// loads it: profile stored as the Account form's Apply does, Synchronize, folder events and
+	/// Download all.
+	/// </summary>
+	[Collection("radicale")]
+	public class CalendarSyncTests
+	{
+		const int Id = 2;
+		readonly RadicaleFixture dav;
+		string cal, tasks;
+
+		public CalendarSyncTests(RadicaleFixture dav)
+		{
+			this.dav = dav;
+			cal = dav.NewCollection(true);
+			tasks = dav.NewCollection(true);
+		}
+
+		/// <summary>A day from today (UTC) in iCalendar form: "" for a date, else the time part.</summary>
+		static string Day(int days, string time = "")
+		{
+			return DateTime.UtcNow.Date.AddDays(days).ToString("yyyyMMdd") + time;
+		}
+
+		string Url(string coll, string uid) { return coll + uid + ".ics"; }
+
+		void Put(string coll, string uid, string body)
+		{
+			var a = new CardDav.Client(coll, dav.User, dav.Password).Query(Url(coll, uid), "PUT",
+				"BEGIN:VCALENDAR\r\nVERSION:2.0\r\nPRODID:-//Test//EN\r\n" + body + "END:VCALENDAR\r\n", "text/calendar", null, null);
+			Assert.Equal("200", a["status"]);
+		}
+
+		/// <summary>The object's text on the server, or null when it is gone.</summary>
+		string Get(string coll, string uid)
+		{
+			var a = new CardDav.Client(coll, dav.User, dav.Password).Query(Url(coll, uid), "GET", null, null, null, null);
+			return a["status"] == "200" ? a["response"] : null;
+		}
+
+		void Delete(string coll, string uid)
+		{
+			new CardDav.Client(coll, dav.User, dav.Password).Query(Url(coll, uid), "DELETE", null, null, null, null);
+		}
+
+		static string Event(string uid, string summary, string dates, string extra = "")
+		{
+			return "BEGIN:VEVENT\r\nUID:" + uid + "\r\nDTSTAMP:" + DateTime.UtcNow.ToString("yyyyMMdd'T'HHmmss'Z'") + "\r\n" + dates +
+				"SUMMARY:" + summary + "\r\n" + extra + "END:VEVENT\r\n";
+		}
+
+		/// <summary>The objects made for the test: a recurring event (Berlin time, one day cut out, one moved), an all-day one, one with an alarm, a task.</summary>
+		void FillServer()
+		{
+			string berlin = ";TZID=Europe/Berlin:";
+			Put(cal, "weekly", Event("weekly", "Standup", "DTSTART" + berlin + Day(-7, "T090000") + "\r\nDTEND" + berlin + Day(-7, "T093000") + "\r\n",
+					"RRULE:FREQ=DAILY;COUNT=10\r\nEXDATE" + berlin + Day(-5, "T090000") + "\r\n") +
+				Event("weekly", "Standup moved", "RECURRENCE-ID" + berlin + Day(-4, "T090000") + "\r\nDTSTART" + berlin + Day(-4, "T140000") +
+					"\r\nDTEND" + berlin + Day(-4, "T143000") + "\r\n"));
+			Put(cal, "allday", Event("allday", "Holiday", "DTSTART;VALUE=DATE:" + Day(3) + "\r\nDTEND;VALUE=DATE:" + Day(4) + "\r\n"));
+			Put(cal, "alarm", Event("alarm", "Dentist", "DTSTART:" + Day(5, "T100000Z") + "\r\nDTEND:" + Day(5, "T110000Z") + "\r\n",
+				"LOCATION:Town\r\nBEGIN:VALARM\r\nACTION:DISPLAY\r\nTRIGGER:-PT30M\r\nDESCRIPTION:Dentist\r\nEND:VALARM\r\n"));
+			Put(tasks, "todo", "BEGIN:VTODO\r\nUID:todo\r\nDTSTAMP:20240101T000000Z\r\nDUE;VALUE=DATE:" + Day(2) + "\r\nSUMMARY:Buy milk\r\nPRIORITY:1\r\nEND:VTODO\r\n");
+		}
+
+		/// <summary>What the Account form's Apply stores for a new profile with a calendar and a task list, then its MSG_RUN_THREAD.</summary>
+		void Apply(AddinHarness h)
+		{
+			AddinModule m = h.Module;
+			m.prefAccount[Id] = dav.User;
+			m.prefPassword[Id] = dav.Password;
+			m.prefServer[Id] = dav.BaseUrl;
+			m.prefEnabled[Id] = "TRUE";
+			m.prefReadonly[Id] = "FALSE";
+			m.prefCalURL[Id] = cal;
+			m.prefTaskURL[Id] = tasks;
+			m.prefCalFolder[Id] = m.prefCalFolderOriginal[Id] = "Team calendar";
+			m.prefTaskFolder[Id] = m.prefTaskFolderOriginal[Id] = "Team tasks";
+			m.prefCardFolderOriginal[Id] = m.prefCardFolder[Id];
+			Assert.True(m.UTL_save_user_file(Id));
+			m.SendMessage(m.MSG_RUN_THREAD, new IntPtr(Id), IntPtr.Zero);
+		}
+
+		/// <summary>The Synchronize button, once the sync thread has seen an enabled profile (before that it says so in a message box).</summary>
+		static void Synchronize(AddinHarness h)
+		{
+			WaitFor(() => h.Module.bAnyEnabled, "an enabled profile");
+			h.Control<ADXRibbonButton>("btnCardSync").PerformClick();
+		}
+
+		/// <summary>Waits (at most 40 s) until the condition holds.</summary>
+		static void WaitFor(Func<bool> condition, string what)
+		{
+			for (int i = 0; i < 160 && !condition(); i++)
+				Thread.Sleep(250);
+			Assert.True(condition(), "timed out waiting for " + what);
+		}
+
+		static Outlook.MAPIFolder Folder(AddinHarness h, string[] ids)
+		{
+			return ids[Id] == "" ? null : h.App.Session.GetFolderFromID(ids[Id]);
+		}
+
+		static T Find<T>(Outlook.MAPIFolder f, string subject) where T : class
+		{
+			return f == null ? null : f.Items.Cast<object>().OfType<T>().FirstOrDefault(i => (string)((dynamic)i).Subject == subject);
+		}
+
+		/// <summary>Apply, Synchronize, and wait until the server's events and the task are in the profile's folders.</summary>
+		void SyncedProfile(AddinHarness h, out Outlook.MAPIFolder calendar, out Outlook.MAPIFolder taskList)
+		{
+			FillServer();
+			Apply(h);
+			Synchronize(h);
+			WaitFor(() => Find<Outlook.AppointmentItem>(Folder(h, h.Module.calendarFolder1ID), "Dentist") != null &&
+				Find<Outlook.TaskItem>(Folder(h, h.Module.taskFolder1ID), "Buy milk") != null, "the first sync");
+			WaitFor(() => !h.Module.bIsSyncing, "the first pass to end");
+			calendar = Folder(h, h.Module.calendarFolder1ID);
+			taskList = Folder(h, h.Module.taskFolder1ID);
+		}
+
+		/// <summary>Every object's text in a collection, as the server has it now.</summary>
+		string ServerText(string coll)
+		{
+			CardDav.Client c = new CardDav.Client(coll, dav.User, dav.Password) { clientMode = 1 };
+			return string.Concat(c.Get("").Cards.Select(e => c.GetVCalendar(e.DavName).vCardSource));
+		}
+
+		/// <summary>Synchronize, and wait for the pass it starts to end.</summary>
+		static void Pass(AddinHarness h)
+		{
+			Synchronize(h);
+			WaitFor(() => h.Module.bIsSyncing, "the pass to start");
+			WaitFor(() => !h.Module.bIsSyncing, "the pass to end");
+		}
+
+		/// <summary>Download all for calendars and tasks: the overwrite question answered, then the result's text.</summary>
+		static string DownloadAll(AddinHarness h, DialogResult overwrite)
+		{
+			Func<string> question = AddinHarness.AnswerNextMessageBox(overwrite);
+			string result = null;
+			ThreadPool.QueueUserWorkItem(delegate { question(); result = AddinHarness.AnswerNextMessageBox(DialogResult.OK)(); });
+			h.Control<ADXRibbonButton>("btnCalDown").PerformClick();
+			WaitFor(() => result != null, "the result of Download all");
+			return result;
+		}
+
+		[Fact]
+		public void Server_events_and_tasks_appear_after_apply()
+		{
+			using (AddinHarness h = new AddinHarness())
+			{
+				Outlook.MAPIFolder calendar, taskList;
+				SyncedProfile(h, out calendar, out taskList);
+				Assert.Equal(3, calendar.Items.Count);
+
+				Outlook.AppointmentItem series = Find<Outlook.AppointmentItem>(calendar, "Standup");
+				Outlook.RecurrencePattern rp = series.GetRecurrencePattern();
+				var berlin = System.TimeZoneInfo.FindSystemTimeZoneById("Europe/Berlin");
+				Func<int, int, DateTime> local = (d, hour) => System.TimeZoneInfo.ConvertTime(new DateTime(DateTime.UtcNow.Date.AddDays(d).AddHours(hour).Ticks), berlin, System.TimeZoneInfo.Local);
+				Assert.Equal("Standup", rp.GetOccurrence(local(-6, 9)).Subject);
+				Assert.ThrowsAny<Exception>(() => rp.GetOccurrence(local(-5, 9)));
+				Outlook.AppointmentItem moved = rp.GetOccurrence(local(-4, 9));
+				Assert.Equal("Standup moved", moved.Subject);
+				Assert.Equal(local(-4, 14), moved.Start);
+
+				Outlook.AppointmentItem allDay = Find<Outlook.AppointmentItem>(calendar, "Holiday");
+				Assert.True(allDay.AllDayEvent);
+				Assert.Equal(DateTime.UtcNow.Date.AddDays(3), allDay.Start);
+
+				Outlook.AppointmentItem alarm = Find<Outlook.AppointmentItem>(calendar, "Dentist");
+				Assert.True(alarm.ReminderSet);
+				Assert.Equal(30, alarm.ReminderMinutesBeforeStart);
+				Assert.Equal("Town", alarm.Location);
+
+				Outlook.TaskItem todo = Find<Outlook.TaskItem>(taskList, "Buy milk");
+				Assert.Equal(DateTime.UtcNow.Date.AddDays(2), todo.DueDate.Date);
+				Assert.Equal(Outlook.OlImportance.olImportanceHigh, todo.Importance);
+			}
+		}
+
+		[Fact]
+		public void Outlook_adds_changes_and_deletes_reach_the_server_once()
+		{
+			using (AddinHarness h = new AddinHarness())
+			{
+				Outlook.MAPIFolder calendar, taskList;
+				SyncedProfile(h, out calendar, out taskList);
+				Outlook.AppointmentItem lunch = (Outlook.AppointmentItem)calendar.Items.Add();
+				lunch.Subject = "Lunch";
+				lunch.Start = DateTime.Today.AddDays(1).AddHours(12);
+				lunch.End = lunch.Start.AddHours(1);
+				lunch.Save();
+				Outlook.TaskItem call = (Outlook.TaskItem)taskList.Items.Add();
+				call.Subject = "Call Bob";
+				call.Save();
+				WaitFor(() => ServerText(cal).Contains("SUMMARY:Lunch") && ServerText(tasks).Contains("SUMMARY:Call Bob"), "the uploads");
+
+				lunch.Subject = "Lunch with Ann";
+				lunch.Save();
+				call.Subject = "Call Bob back";
+				call.Save();
+				WaitFor(() => ServerText(cal).Contains("SUMMARY:Lunch with Ann") && ServerText(tasks).Contains("SUMMARY:Call Bob back"), "the changes");
+
+				Pass(h);
+				Assert.Equal(4, calendar.Items.Count);
+				Assert.Equal(2, taskList.Items.Count);
+				Assert.Equal(4, new CardDav.Client(cal, dav.User, dav.Password) { clientMode = 1 }.Get("").Cards.Count);
+
+				lunch.Delete();
+				call.Delete();
+				WaitFor(() => !ServerText(cal).Contains("Lunch") && !ServerText(tasks).Contains("Call Bob"), "the deletes");
+			}
+		}
+
+		[Fact]
+		public void Server_changes_and_deletes_reach_outlook_at_the_next_sync()
+		{
+			using (AddinHarness h = new AddinHarness())
+			{
+				Outlook.MAPIFolder calendar, taskList;
+				SyncedProfile(h, out calendar, out taskList);
+				Put(cal, "alarm", Event("alarm", "Dentist at noon", "DTSTART:" + Day(5, "T120000Z") + "\r\nDTEND:" + Day(5, "T130000Z") + "\r\n"));
+				Delete(cal, "allday");
+				Put(tasks, "rent", "BEGIN:VTODO\r\nUID:rent\r\nDTSTAMP:20240101T000000Z\r\nSUMMARY:Pay rent\r\nEND:VTODO\r\n");
+				Delete(tasks, "todo");
+				Pass(h);
+				Assert.NotNull(Find<Outlook.AppointmentItem>(calendar, "Dentist at noon"));
+				Assert.Null(Find<Outlook.AppointmentItem>(calendar, "Dentist"));
+				Assert.Null(Find<Outlook.AppointmentItem>(calendar, "Holiday"));
+				Assert.Equal("Pay rent", ((Outlook.TaskItem)taskList.Items.Cast<object>().Single()).Subject);
+			}
+		}
+
+		[Fact]
+		public void Download_all_fills_an_empty_folder_and_overwrites_only_when_answered_yes()
+		{
+			using (AddinHarness h = new AddinHarness())
+			{
+				FillServer();
+				h.Control<ADXRibbonCheckBox>("chkAcctSyncCal").PerformClick();
+				Apply(h);
+				WaitFor(() => h.Module.bAnyEnabled && !h.Module.bIsSyncing && h.Module.sleptTime < h.Module.syncInterval - 8000, "the first pass");
+				Assert.Contains("4", DownloadAll(h, DialogResult.No));
+				Outlook.MAPIFolder calendar = Folder(h, h.Module.calendarFolder1ID);
+				Assert.Equal(3, calendar.Items.Count);
+				Assert.Equal(1, Folder(h, h.Module.taskFolder1ID).Items.Count);
+
+				Put(cal, "alarm", Event("alarm", "Dentist at noon", "DTSTART:" + Day(5, "T120000Z") + "\r\nDTEND:" + Day(5, "T130000Z") + "\r\n"));
+				DownloadAll(h, DialogResult.No);
+				Assert.NotNull(Find<Outlook.AppointmentItem>(calendar, "Dentist"));
+				DownloadAll(h, DialogResult.Yes);
+				Assert.NotNull(Find<Outlook.AppointmentItem>(calendar, "Dentist at noon"));
+				Assert.Equal(3, calendar.Items.Count);
+			}
+		}
+
+		[Fact]
+		public void Download_modes_skip_overwrite_when_newer_or_always()
+		{
+			using (AddinHarness h = new AddinHarness())
+			{
+				Outlook.MAPIFolder calendar, taskList;
+				SyncedProfile(h, out calendar, out taskList);
+				Put(cal, "alarm", Event("alarm", "Dentist at noon", "DTSTART:" + Day(5, "T120000Z") + "\r\nDTEND:" + Day(5, "T130000Z") + "\r\n"));
+				// Events whose ETag is the one synced last are passed over in modes 0 and 2.
+				int added = 0, overwritten = 0, skipped = 0;
+				h.Module.UTL_download_vobject(1, 0, ref added, ref overwritten, ref skipped, Id);
+				Assert.Equal(new[] { 0, 0, 1 }, new[] { added, overwritten, skipped });
+				Assert.NotNull(Find<Outlook.AppointmentItem>(calendar, "Dentist"));
+
+				// Mode 0 took the new ETag as seen; Apply forgets the seen ETags.
+				skipped = 0;
+				h.Module.itemCalendarETAG[Id].Clear();
+				h.Module.UTL_download_vobject(1, 2, ref added, ref overwritten, ref skipped, Id);
+				Assert.Equal(new[] { 0, 1, 0 }, new[] { added, overwritten, skipped });
+				Assert.NotNull(Find<Outlook.AppointmentItem>(calendar, "Dentist at noon"));
+
+				overwritten = skipped = 0;
+				h.Module.UTL_download_vobject(1, 1, ref added, ref overwritten, ref skipped, Id);
+				Assert.Equal(new[] { 0, 3, 0 }, new[] { added, overwritten, skipped });
+				Assert.Equal(3, calendar.Items.Count);
+			}
+		}
+
+		[Fact]
+		public void A_full_comparison_after_apply_adds_no_duplicates()
+		{
+			using (AddinHarness h = new AddinHarness())
+			{
+				Outlook.MAPIFolder calendar, taskList;
+				SyncedProfile(h, out calendar, out taskList);
+				Apply(h);
+				h.Module.caldavCtag[Id].Clear();
+				h.Module.taskCtag[Id].Clear();
+				h.Module.itemCalendarETAG[Id].Clear();
+				h.Module.itemTaskETAG[Id].Clear();
+				Pass(h);
+				Assert.Equal(3, calendar.Items.Count);
+				Assert.Equal(1, taskList.Items.Count);
+			}
+		}
+	}
+}
