@@ -479,6 +479,44 @@ namespace ZalraZo
 		/// </summary>
 		public string SUPP_vcal_escape(string s)
 		{
+			return SUPP_escape(s, "\\;,");
+		}
+
+		/// <summary>
+		/// Undoes SUPP_vcal_escape; \n and \N become CRLF, as Outlook keeps its text. Gmail
+		/// values may carry escapes of other characters too (\: for one), so with gmail set any
+		/// other escaped character loses its backslash. null gives "".
+		/// </summary>
+		public string SUPP_vcal_unescape(string s, bool gmail = false)
+		{
+			return SUPP_unescape(s, "\\;,", gmail);
+		}
+
+		/// <summary>
+		/// Escapes a URL or name for a vCard line. Commas, semicolons and colons stay as they are;
+		/// only backslashes and line breaks are escaped, so SUPP_vcal_unescape and
+		/// SUPP_url_unescape both read the result back. null gives "".
+		/// </summary>
+		public string SUPP_url_escape(string s)
+		{
+			return SUPP_escape(s, "\\");
+		}
+
+		/// <summary>
+		/// Reads a URL value back: servers escape ':' ',' ';' in URLs (http\://...), and
+		/// SUPP_url_escape escapes backslashes and line breaks. null gives "".
+		/// </summary>
+		public string SUPP_url_unescape(string s)
+		{
+			return SUPP_unescape(s, "\\:;,", false);
+		}
+
+		/// <summary>
+		/// Puts a backslash before each character of escaped and turns CRLF, CR and LF into one
+		/// \n. null gives "".
+		/// </summary>
+		private string SUPP_escape(string s, string escaped)
+		{
 			if (s == null)
 				return "";
 
@@ -486,12 +524,11 @@ namespace ZalraZo
 			for (int i = 0; i < s.Length; i++)
 			{
 				char c = s[i];
-				if (c == '\\')
-					sb.Append("\\\\");
-				else if (c == ';')
-					sb.Append("\\;");
-				else if (c == ',')
-					sb.Append("\\,");
+				if (escaped.IndexOf(c) >= 0)
+				{
+					sb.Append('\\');
+					sb.Append(c);
+				}
 				else if (c == '\r')
 				{
 					// CRLF, CR and LF all become one \n
@@ -508,11 +545,11 @@ namespace ZalraZo
 		}
 
 		/// <summary>
-		/// Undoes SUPP_vcal_escape; \n and \N become CRLF, as Outlook keeps its text. Gmail
-		/// values may carry escapes of other characters too (\: for one), so with gmail set any
-		/// other escaped character loses its backslash. null gives "".
+		/// Undoes SUPP_escape: a backslash before a character of escaped goes, \n and \N become
+		/// CRLF; before any other character the backslash goes only with dropOtherBackslash.
+		/// null gives "".
 		/// </summary>
-		public string SUPP_vcal_unescape(string s, bool gmail = false)
+		private string SUPP_unescape(string s, string escaped, bool dropOtherBackslash)
 		{
 			if (s == null)
 				return "";
@@ -524,7 +561,7 @@ namespace ZalraZo
 				if (c == '\\' && i + 1 < s.Length)
 				{
 					char n = s[i + 1];
-					if (n == '\\' || n == ';' || n == ',')
+					if (escaped.IndexOf(n) >= 0)
 					{
 						sb.Append(n);
 						i++;
@@ -534,74 +571,9 @@ namespace ZalraZo
 						sb.Append("\r\n");
 						i++;
 					}
-					else if (gmail)
+					else if (dropOtherBackslash)
 					{
 						sb.Append(n);
-						i++;
-					}
-					else
-						sb.Append(c);
-				}
-				else
-					sb.Append(c);
-			}
-			return sb.ToString();
-		}
-
-		/// <summary>
-		/// Escapes a URL or name for a vCard line. Commas, semicolons and colons stay as they are;
-		/// only backslashes and line breaks are escaped, so SUPP_vcal_unescape and
-		/// SUPP_url_unescape both read the result back. null gives "".
-		/// </summary>
-		public string SUPP_url_escape(string s)
-		{
-			if (s == null)
-				return "";
-
-			StringBuilder sb = new StringBuilder(s.Length + 8);
-			for (int i = 0; i < s.Length; i++)
-			{
-				char c = s[i];
-				if (c == '\\')
-					sb.Append("\\\\");
-				else if (c == '\r')
-				{
-					sb.Append("\\n");
-					if (i + 1 < s.Length && s[i + 1] == '\n')
-						i++;
-				}
-				else if (c == '\n')
-					sb.Append("\\n");
-				else
-					sb.Append(c);
-			}
-			return sb.ToString();
-		}
-
-		/// <summary>
-		/// Reads a URL value back: servers escape ':' ',' ';' in URLs (http\://...), and
-		/// SUPP_url_escape escapes backslashes and line breaks. null gives "".
-		/// </summary>
-		public string SUPP_url_unescape(string s)
-		{
-			if (s == null)
-				return "";
-
-			StringBuilder sb = new StringBuilder(s.Length);
-			for (int i = 0; i < s.Length; i++)
-			{
-				char c = s[i];
-				if (c == '\\' && i + 1 < s.Length)
-				{
-					char n = s[i + 1];
-					if (n == '\\' || n == ':' || n == ';' || n == ',')
-					{
-						sb.Append(n);
-						i++;
-					}
-					else if (n == 'n' || n == 'N')
-					{
-						sb.Append("\r\n");
 						i++;
 					}
 					else

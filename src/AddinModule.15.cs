@@ -197,56 +197,8 @@ namespace ZalraZo
 		/// </summary>
 		public void UTL_delete_appointment(string entryid, int id, string callerid)
 		{
-			if (entryid == null || entryid == "")
-				return;
-
-			Dictionary<string, string> ext = new Dictionary<string, string>();
-			SUPP_load_vobjextension_from_localfile(id, 1, entryid, ref ext, true);
-			string uid = "";
-			if (ext.ContainsKey("UID"))
-				uid = ext["UID"];
-
-			Outlook.AppointmentItem item = null;
-			try
-			{
-				item = ((Outlook._NameSpace)OutlookApp.GetNamespace("MAPI")).GetItemFromID(entryid, Missing.Value) as Outlook.AppointmentItem;
-			}
-			catch (System.Exception)
-			{
-			}
-			if (item != null)
-			{
-				try
-				{
-					if (!ItemEntryIdDeletedByProgram.ContainsKey(entryid))
-						ItemEntryIdDeletedByProgram.Add(entryid, uid);
-					UTL_save_log(string.Format("{0,-20} Profile {1} SYNC DEL ({2}) AppointmentItem.Subject=\"{3,-20}\" {4}", DateTime.UtcNow.ToString(), (id + 1).ToString(), callerid, item.Subject, entryid), 0);
-					item.Delete();
-				}
-				catch (System.Exception ex)
-				{
-					UTL_save_log(string.Format("{0,-20} Profile {1} SYNC DEL AppointmentItem failed {2} {3}", DateTime.UtcNow.ToString(), (id + 1).ToString(), entryid, ex.Message), 0);
-				}
-			}
-
-			SUPP_delete_vobjextension(id, 1, entryid);
-			if (uid != "" && caleUIDtoENTRYID[id] != null && caleUIDtoENTRYID[id].ContainsKey(uid) && caleUIDtoENTRYID[id][uid] == entryid)
-				caleUIDtoENTRYID[id].Remove(uid);
-			if (uid != "" && callerid == "sync.delete")
-			{
-				string localname = localVeventFolder[id] + "\\" + uid.Replace(":", "%3A").Replace("/", "%2F").Replace("\"", "_");
-				foreach (string ext_name in new string[] { ".ics", ".ics.outlook", ".ics.outlook.last" })
-				{
-					try
-					{
-						if (File.Exists(localname + ext_name))
-							File.Delete(localname + ext_name);
-					}
-					catch (System.Exception)
-					{
-					}
-				}
-			}
+			SUPP_delete_item_by_program<Outlook.AppointmentItem>(entryid, id, 1, caleUIDtoENTRYID, callerid == "sync.delete" ? localVeventFolder : null, ".ics", "AppointmentItem",
+				item => string.Format("({0}) AppointmentItem.Subject=\"{1,-20}\"", callerid, item.Subject), item => item.Delete());
 		}
 
 		/// <summary>
@@ -256,59 +208,14 @@ namespace ZalraZo
 		/// </summary>
 		public void UTL_delete_contact(string entryid, int id)
 		{
-			if (entryid == null || entryid == "")
-				return;
-
-			Dictionary<string, string> ext = new Dictionary<string, string>();
-			SUPP_load_vobjextension_from_localfile(id, 0, entryid, ref ext, true);
-			string uid = "";
-			if (ext.ContainsKey("UID"))
-				uid = ext["UID"];
-
-			object item = null;
-			try
-			{
-				item = ((Outlook._NameSpace)OutlookApp.GetNamespace("MAPI")).GetItemFromID(entryid, Missing.Value);
-			}
-			catch (System.Exception)
-			{
-			}
-			if (item != null)
-			{
-				try
+			SUPP_delete_item_by_program<object>(entryid, id, 0, cardUIDtoENTRYID, localVcardFolder, ".vcf", "ContactItem",
+				item => "ContactItem", item =>
 				{
-					if (!ItemEntryIdDeletedByProgram.ContainsKey(entryid))
-						ItemEntryIdDeletedByProgram.Add(entryid, uid);
-					UTL_save_log(string.Format("{0,-20} Profile {1} SYNC DEL ContactItem {2}", DateTime.UtcNow.ToString(), (id + 1).ToString(), entryid), 0);
 					if (item is Outlook.ContactItem)
 						((Outlook.ContactItem)item).Delete();
 					else if (item is Outlook.DistListItem)
 						((Outlook.DistListItem)item).Delete();
-				}
-				catch (System.Exception ex)
-				{
-					UTL_save_log(string.Format("{0,-20} Profile {1} SYNC DEL ContactItem failed {2} {3}", DateTime.UtcNow.ToString(), (id + 1).ToString(), entryid, ex.Message), 0);
-				}
-			}
-
-			SUPP_delete_vobjextension(id, 0, entryid);
-			if (uid != "" && cardUIDtoENTRYID[id] != null && cardUIDtoENTRYID[id].ContainsKey(uid) && cardUIDtoENTRYID[id][uid] == entryid)
-				cardUIDtoENTRYID[id].Remove(uid);
-			if (uid != "")
-			{
-				string localname = localVcardFolder[id] + "\\" + uid.Replace(":", "%3A").Replace("/", "%2F").Replace("\"", "_");
-				foreach (string ext_name in new string[] { ".vcf", ".vcf.outlook", ".vcf.outlook.last" })
-				{
-					try
-					{
-						if (File.Exists(localname + ext_name))
-							File.Delete(localname + ext_name);
-					}
-					catch (System.Exception)
-					{
-					}
-				}
-			}
+				});
 		}
 
 		/// <summary>
@@ -318,41 +225,8 @@ namespace ZalraZo
 		/// </summary>
 		public void UTL_delete_contact_group(string entryid, int id)
 		{
-			if (entryid == null || entryid == "")
-				return;
-
-			Dictionary<string, string> ext = new Dictionary<string, string>();
-			SUPP_load_vobjextension_from_localfile(id, 0, entryid, ref ext, true);
-			string uid = "";
-			if (ext.ContainsKey("UID"))
-				uid = ext["UID"];
-
-			Outlook.DistListItem item = null;
-			try
-			{
-				item = ((Outlook._NameSpace)OutlookApp.GetNamespace("MAPI")).GetItemFromID(entryid, Missing.Value) as Outlook.DistListItem;
-			}
-			catch (System.Exception)
-			{
-			}
-			if (item != null)
-			{
-				try
-				{
-					if (!ItemEntryIdDeletedByProgram.ContainsKey(entryid))
-						ItemEntryIdDeletedByProgram.Add(entryid, uid);
-					UTL_save_log(string.Format("{0,-20} Profile {1} SYNC DEL DistListItem.DLName=\"{2,-20}\" {3}", DateTime.UtcNow.ToString(), (id + 1).ToString(), item.DLName, entryid), 0);
-					item.Delete();
-				}
-				catch (System.Exception ex)
-				{
-					UTL_save_log(string.Format("{0,-20} Profile {1} SYNC DEL DistListItem failed {2} {3}", DateTime.UtcNow.ToString(), (id + 1).ToString(), entryid, ex.Message), 0);
-				}
-			}
-
-			SUPP_delete_vobjextension(id, 0, entryid);
-			if (uid != "" && cardUIDtoENTRYID[id] != null && cardUIDtoENTRYID[id].ContainsKey(uid) && cardUIDtoENTRYID[id][uid] == entryid)
-				cardUIDtoENTRYID[id].Remove(uid);
+			SUPP_delete_item_by_program<Outlook.DistListItem>(entryid, id, 0, cardUIDtoENTRYID, null, null, "DistListItem",
+				item => string.Format("DistListItem.DLName=\"{0,-20}\"", item.DLName), item => item.Delete());
 		}
 
 		/// <summary>
@@ -362,19 +236,33 @@ namespace ZalraZo
 		/// </summary>
 		public void UTL_delete_task(string entryid, int id)
 		{
+			SUPP_delete_item_by_program<Outlook.TaskItem>(entryid, id, 2, taskUIDtoENTRYID, localVtodoFolder, ".ics", "TaskItem",
+				item => string.Format("TaskItem.Subject=\"{0,-20}\"", item.Subject), item => item.Delete());
+		}
+
+		/// <summary>
+		/// What the UTL_delete_* members share. Reads the UID from the side file of kind (0 card,
+		/// 1 event, 2 task), deletes the item of type T found under the EntryID after recording it
+		/// in ItemEntryIdDeletedByProgram (logged as "SYNC DEL " + describe(item), or
+		/// "SYNC DEL " + itemName + " failed" when that throws), then deletes the side file, the
+		/// entry of uidToEntryid[id] that points at this EntryID and, unless localFolders is null,
+		/// the local copies (fileExt, .outlook, .outlook.last) in localFolders[id].
+		/// </summary>
+		private void SUPP_delete_item_by_program<T>(string entryid, int id, int kind, Dictionary<string, string>[] uidToEntryid, string[] localFolders, string fileExt, string itemName, Func<T, string> describe, Action<T> delete) where T : class
+		{
 			if (entryid == null || entryid == "")
 				return;
 
 			Dictionary<string, string> ext = new Dictionary<string, string>();
-			SUPP_load_vobjextension_from_localfile(id, 2, entryid, ref ext, true);
+			SUPP_load_vobjextension_from_localfile(id, kind, entryid, ref ext, true);
 			string uid = "";
 			if (ext.ContainsKey("UID"))
 				uid = ext["UID"];
 
-			Outlook.TaskItem item = null;
+			T item = null;
 			try
 			{
-				item = ((Outlook._NameSpace)OutlookApp.GetNamespace("MAPI")).GetItemFromID(entryid, Missing.Value) as Outlook.TaskItem;
+				item = ((Outlook._NameSpace)OutlookApp.GetNamespace("MAPI")).GetItemFromID(entryid, Missing.Value) as T;
 			}
 			catch (System.Exception)
 			{
@@ -385,22 +273,22 @@ namespace ZalraZo
 				{
 					if (!ItemEntryIdDeletedByProgram.ContainsKey(entryid))
 						ItemEntryIdDeletedByProgram.Add(entryid, uid);
-					UTL_save_log(string.Format("{0,-20} Profile {1} SYNC DEL TaskItem.Subject=\"{2,-20}\" {3}", DateTime.UtcNow.ToString(), (id + 1).ToString(), item.Subject, entryid), 0);
-					item.Delete();
+					UTL_save_log(string.Format("{0,-20} Profile {1} SYNC DEL {2} {3}", DateTime.UtcNow.ToString(), (id + 1).ToString(), describe(item), entryid), 0);
+					delete(item);
 				}
 				catch (System.Exception ex)
 				{
-					UTL_save_log(string.Format("{0,-20} Profile {1} SYNC DEL TaskItem failed {2} {3}", DateTime.UtcNow.ToString(), (id + 1).ToString(), entryid, ex.Message), 0);
+					UTL_save_log(string.Format("{0,-20} Profile {1} SYNC DEL {2} failed {3} {4}", DateTime.UtcNow.ToString(), (id + 1).ToString(), itemName, entryid, ex.Message), 0);
 				}
 			}
 
-			SUPP_delete_vobjextension(id, 2, entryid);
-			if (uid != "" && taskUIDtoENTRYID[id] != null && taskUIDtoENTRYID[id].ContainsKey(uid) && taskUIDtoENTRYID[id][uid] == entryid)
-				taskUIDtoENTRYID[id].Remove(uid);
-			if (uid != "")
+			SUPP_delete_vobjextension(id, kind, entryid);
+			if (uid != "" && uidToEntryid[id] != null && uidToEntryid[id].ContainsKey(uid) && uidToEntryid[id][uid] == entryid)
+				uidToEntryid[id].Remove(uid);
+			if (uid != "" && localFolders != null)
 			{
-				string localname = localVtodoFolder[id] + "\\" + uid.Replace(":", "%3A").Replace("/", "%2F").Replace("\"", "_");
-				foreach (string ext_name in new string[] { ".ics", ".ics.outlook", ".ics.outlook.last" })
+				string localname = localFolders[id] + "\\" + uid.Replace(":", "%3A").Replace("/", "%2F").Replace("\"", "_");
+				foreach (string ext_name in new string[] { fileExt, fileExt + ".outlook", fileExt + ".outlook.last" })
 				{
 					try
 					{

@@ -164,28 +164,7 @@ namespace ZalraZo
 		/// </summary>
 		private void adxCommandBarButton5_Click(object sender)
 		{
-			if (!bAnyEnabled) { MessageBox.Show(res002); return; }
-			if (!bNetworkUp) { MessageBox.Show(res004); return; }
-			if (bIsSyncing) { MessageBox.Show(res003); return; }
-
-			int mode = 0;
-			if (MessageBox.Show(res1, adxRibbon.Caption, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
-				mode = 1;
-
-			int added = 0;
-			int overwritten = 0;
-			int skipped = 0;
-			bool bFailed = false;
-			for (int i = 0; i < MaxProfiles; i++)
-			{
-				if (prefEnabled[i] != "TRUE" || UTL_getdav_server_url(i) == "")
-					continue;
-
-				if (UTL_download_vobject(0, mode, ref added, ref overwritten, ref skipped, i) < 0)
-					bFailed = true;
-			}
-
-			MessageBox.Show(string.Format(bFailed ? res13 : res7, added, overwritten, skipped));
+			SUPP_download_all(res003, res1, res7, res13, 0);
 		}
 
 		private void ButtonDownloadAllCalDAV(object sender, IRibbonControl control, bool pressed)
@@ -199,12 +178,23 @@ namespace ZalraZo
 		/// </summary>
 		private void adxCommandBarButton8_Click(object sender)
 		{
+			SUPP_download_all(res006, res12, res11, res14, 1, 2);
+		}
+
+		/// <summary>
+		/// The Download-all handlers' shared part: busyText while a sync pass runs; Yes to question
+		/// is mode 1 (overwrite), No mode 0. Every enabled profile downloads each kind (0 contacts,
+		/// 1 events, 2 tasks) it has an address for; doneText, or failedText when one failed, gets
+		/// the added, overwritten and skipped counts.
+		/// </summary>
+		private void SUPP_download_all(string busyText, string question, string doneText, string failedText, params int[] kinds)
+		{
 			if (!bAnyEnabled) { MessageBox.Show(res002); return; }
 			if (!bNetworkUp) { MessageBox.Show(res004); return; }
-			if (bIsSyncing) { MessageBox.Show(res006); return; }
+			if (bIsSyncing) { MessageBox.Show(busyText); return; }
 
 			int mode = 0;
-			if (MessageBox.Show(res12, adxRibbon.Caption, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+			if (MessageBox.Show(question, adxRibbon.Caption, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
 				mode = 1;
 
 			int added = 0;
@@ -216,19 +206,15 @@ namespace ZalraZo
 				if (prefEnabled[i] != "TRUE")
 					continue;
 
-				if (UTL_getcaldav_server_url(i) != "")
+				foreach (int kind in kinds)
 				{
-					if (UTL_download_vobject(1, mode, ref added, ref overwritten, ref skipped, i) < 0)
-						bFailed = true;
-				}
-				if (UTL_getcaldav_task_server_url(i) != "")
-				{
-					if (UTL_download_vobject(2, mode, ref added, ref overwritten, ref skipped, i) < 0)
+					string url = kind == 0 ? UTL_getdav_server_url(i) : (kind == 1 ? UTL_getcaldav_server_url(i) : UTL_getcaldav_task_server_url(i));
+					if (url != "" && UTL_download_vobject(kind, mode, ref added, ref overwritten, ref skipped, i) < 0)
 						bFailed = true;
 				}
 			}
 
-			MessageBox.Show(string.Format(bFailed ? res14 : res11, added, overwritten, skipped));
+			MessageBox.Show(string.Format(bFailed ? failedText : doneText, added, overwritten, skipped));
 		}
 		#endregion
 

@@ -86,27 +86,24 @@ namespace Microsoft.Office.Interop.Outlook
 
 		public MAPIFolder GetFolderFromID(string EntryIDFolder, object EntryIDStore = null)
 		{
-			lock (_Application.Sync)
-			{
-				foreach (Store s in stores)
-				{
-					MAPIFolder f = s.FindFolder(EntryIDFolder);
-					if (f != null)
-						return f;
-				}
-			}
-			throw new COMException("The attempted operation failed.  An object could not be found.");
+			return FindInStores(s => s.FindFolder(EntryIDFolder));
 		}
 
 		public object GetItemFromID(string EntryIDItem, object EntryIDStore = null)
+		{
+			return FindInStores(s => s.FindItem(EntryIDItem));
+		}
+
+		/// <summary>The first thing find gives in the open stores; none found throws, as Outlook does.</summary>
+		T FindInStores<T>(Func<Store, T> find) where T : class
 		{
 			lock (_Application.Sync)
 			{
 				foreach (Store s in stores)
 				{
-					ItemBase i = s.FindItem(EntryIDItem);
-					if (i != null)
-						return i;
+					T found = find(s);
+					if (found != null)
+						return found;
 				}
 			}
 			throw new COMException("The attempted operation failed.  An object could not be found.");

@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
-using AddinExpress.MSO;
 using Xunit;
 using Outlook = Microsoft.Office.Interop.Outlook;
 
@@ -44,7 +42,7 @@ namespace ZalraZo.Tests
 				Assert.Contains("prefCalURL=" + dav.CalendarUrl + "\r\n", ini);
 				Assert.Contains("prefEnabled=TRUE\r\n", ini);
 				string[] wanted = { "CardDAV contacts 21", "CalDAV calendars 21", "CalDAV tasks 21" };
-				Assert.True(WaitFor(() => wanted.All(FolderNames(h.App).Contains)), string.Join(", ", FolderNames(h.App)));
+				AddinHarness.WaitFor(() => wanted.All(FolderNames(h.App).Contains), 30, () => string.Join(", ", FolderNames(h.App)));
 			}
 		}
 
@@ -92,34 +90,14 @@ namespace ZalraZo.Tests
 			}
 		}
 
-		/// <summary>
-		/// Clicks Configure on an STA thread (the handler shows the form modally there), picks the
-		/// profile row and runs script on the form's thread, then closes the form.
-		/// </summary>
+		/// <summary>Clicks Configure; on the form, picks the profile row and runs script.</summary>
 		static void Configure(AddinHarness h, Action<Account> script)
 		{
-			Thread ui = new Thread(() => h.Control<ADXRibbonButton>("btnAcctConf").PerformClick());
-			ui.SetApartmentState(ApartmentState.STA);
-			ui.Start();
-			Account acc = null;
-			Assert.True(WaitFor(() => (acc = Application.OpenForms.Cast<Form>().ToList().OfType<Account>().FirstOrDefault(f => f.IsHandleCreated && f.Visible)) != null));
-			Exception error = null;
-			acc.BeginInvoke((MethodInvoker)delegate
+			h.OnModalForm<Account>("btnAcctConf", acc => true, acc =>
 			{
-				try
-				{
-					Get<ListView>(acc, "profileList").Items[Id].Selected = true;
-					script(acc);
-				}
-				catch (Exception ex)
-				{
-					error = ex;
-				}
-				acc.Close();
+				Get<ListView>(acc, "profileList").Items[Id].Selected = true;
+				script(acc);
 			});
-			Assert.True(ui.Join(120000), "the Account form did not close");
-			if (error != null)
-				throw error;
 		}
 
 		void Fill(Account acc, string password)
@@ -139,17 +117,6 @@ namespace ZalraZo.Tests
 		static T Get<T>(Account acc, string field)
 		{
 			return (T)typeof(Account).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(acc);
-		}
-
-		static bool WaitFor(Func<bool> done)
-		{
-			for (int i = 0; i < 300; i++)
-			{
-				if (done())
-					return true;
-				Thread.Sleep(100);
-			}
-			return false;
 		}
 
 		static List<string> FolderNames(Outlook.Application app)

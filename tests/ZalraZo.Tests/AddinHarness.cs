@@ -66,6 +66,76 @@ namespace ZalraZo.Tests
 		}
 
 		/// <summary>
+		/// Clicks the ribbon button on an STA thread (its handler shows form T modally there), waits
+		/// until the form is shown and ready, runs script on the form's thread, then closes the form.
+		/// </summary>
+		public void OnModalForm<T>(string button, Func<T, bool> ready, Action<T> script) where T : Form
+		{
+			Thread ui = new Thread(() => Control<ADXRibbonButton>(button).PerformClick());
+			ui.SetApartmentState(ApartmentState.STA);
+			ui.Start();
+			T form = null;
+			WaitFor(() => (form = Application.OpenForms.Cast<Form>().ToList().OfType<T>().FirstOrDefault(f => f.IsHandleCreated && f.Visible)) != null && ready(form), 30);
+			Exception error = null;
+			form.BeginInvoke((MethodInvoker)delegate
+			{
+				try { script(form); }
+				catch (Exception e) { error = e; }
+				form.Close();
+			});
+			Assert.True(ui.Join(120000), "the " + typeof(T).Name + " form did not close");
+			if (error != null)
+				throw error;
+		}
+
+		/// <summary>
+		/// Clicks the ribbon button, answers the question it asks with answer and the box with its
+		/// result with OK (at most seconds); returns the result's text.
+		/// </summary>
+		public string ClickAnswering(string button, DialogResult answer, int seconds)
+		{
+			Func<string> question = AnswerNextMessageBox(answer);
+			string result = null;
+			ThreadPool.QueueUserWorkItem(delegate { question(); result = AnswerNextMessageBox(DialogResult.OK)(); });
+			Control<ADXRibbonButton>(button).PerformClick();
+			WaitFor(() => result != null, seconds);
+			return result;
+		}
+
+		/// <summary>
+		/// What the Account form's Apply stores for a new profile of the test's Radicale user (an
+		/// unused URL is ""; the folders keep their names, which become the "Original" ones), then
+		/// its MSG_RUN_THREAD.
+		/// </summary>
+		public void SetUpProfile(int id, RadicaleFixture dav, string adrUrl, string calUrl, string taskUrl, bool readOnly = false)
+		{
+			AddinModule m = Module;
+			m.prefAccount[id] = dav.User;
+			m.prefPassword[id] = dav.Password;
+			m.prefServer[id] = dav.BaseUrl;
+			m.prefEnabled[id] = "TRUE";
+			m.prefReadonly[id] = readOnly ? "TRUE" : "FALSE";
+			m.prefAdrURL[id] = adrUrl;
+			m.prefCalURL[id] = calUrl;
+			m.prefTaskURL[id] = taskUrl;
+			m.prefCardFolderOriginal[id] = m.prefCardFolder[id];
+			m.prefCalFolderOriginal[id] = m.prefCalFolder[id];
+			m.prefTaskFolderOriginal[id] = m.prefTaskFolder[id];
+			Assert.True(m.UTL_save_user_file(id));
+			m.SendMessage(m.MSG_RUN_THREAD, new IntPtr(id), IntPtr.Zero);
+		}
+
+		/// <summary>Waits (at most seconds) until the condition holds, else fails the test, saying what (read then).</summary>
+		public static void WaitFor(Func<bool> condition, int seconds, Func<string> what = null)
+		{
+			DateTime end = DateTime.UtcNow.AddSeconds(seconds);
+			bool held;
+			while (!(held = condition()) && DateTime.UtcNow < end)
+				Thread.Sleep(50);
+			Assert.True(held, "not within " + seconds + " s" + (what == null ? "" : ": " + what()));
+		}
+
+		/// <summary>
 		/// Answers the next message box the add-in shows (Mono's message box is an open form) with
 		/// the given button, from a pool thread, and returns its text.
 		/// </summary>

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using AddinExpress.MSO;
 using Xunit;
@@ -74,37 +73,25 @@ namespace ZalraZo.Tests
 			Put(tasks, "todo", "BEGIN:VTODO\r\nUID:todo\r\nDTSTAMP:20240101T000000Z\r\nDUE;VALUE=DATE:" + Day(2) + "\r\nSUMMARY:Buy milk\r\nPRIORITY:1\r\nEND:VTODO\r\n");
 		}
 
-		/// <summary>What the Account form's Apply stores for a new profile with a calendar and a task list, then its MSG_RUN_THREAD.</summary>
+		/// <summary>The server's Dentist event moved to noon.</summary>
+		void DentistMovesToNoonOnTheServer()
+		{
+			Put(cal, "alarm", Event("alarm", "Dentist at noon", "DTSTART:" + Day(5, "T120000Z") + "\r\nDTEND:" + Day(5, "T130000Z") + "\r\n"));
+		}
+
+		/// <summary>The Account form's Apply for a new profile with a calendar and a task list in folders of their own names.</summary>
 		void Apply(AddinHarness h)
 		{
-			AddinModule m = h.Module;
-			m.prefAccount[Id] = dav.User;
-			m.prefPassword[Id] = dav.Password;
-			m.prefServer[Id] = dav.BaseUrl;
-			m.prefEnabled[Id] = "TRUE";
-			m.prefReadonly[Id] = "FALSE";
-			m.prefCalURL[Id] = cal;
-			m.prefTaskURL[Id] = tasks;
-			m.prefCalFolder[Id] = m.prefCalFolderOriginal[Id] = "Team calendar";
-			m.prefTaskFolder[Id] = m.prefTaskFolderOriginal[Id] = "Team tasks";
-			m.prefCardFolderOriginal[Id] = m.prefCardFolder[Id];
-			Assert.True(m.UTL_save_user_file(Id));
-			m.SendMessage(m.MSG_RUN_THREAD, new IntPtr(Id), IntPtr.Zero);
+			h.Module.prefCalFolder[Id] = "Team calendar";
+			h.Module.prefTaskFolder[Id] = "Team tasks";
+			h.SetUpProfile(Id, dav, "", cal, tasks);
 		}
 
 		/// <summary>The Synchronize button, once the sync thread has seen an enabled profile (before that it says so in a message box).</summary>
 		static void Synchronize(AddinHarness h)
 		{
-			WaitFor(() => h.Module.bAnyEnabled, "an enabled profile");
+			AddinHarness.WaitFor(() => h.Module.bAnyEnabled, 40);
 			h.Control<ADXRibbonButton>("btnCardSync").PerformClick();
-		}
-
-		/// <summary>Waits (at most 40 s) until the condition holds.</summary>
-		static void WaitFor(Func<bool> condition, string what)
-		{
-			for (int i = 0; i < 160 && !condition(); i++)
-				Thread.Sleep(250);
-			Assert.True(condition(), "timed out waiting for " + what);
 		}
 
 		static Outlook.MAPIFolder Folder(AddinHarness h, string[] ids)
@@ -123,9 +110,9 @@ namespace ZalraZo.Tests
 			FillServer();
 			Apply(h);
 			Synchronize(h);
-			WaitFor(() => Find<Outlook.AppointmentItem>(Folder(h, h.Module.calendarFolder1ID), "Dentist") != null &&
-				Find<Outlook.TaskItem>(Folder(h, h.Module.taskFolder1ID), "Buy milk") != null, "the first sync");
-			WaitFor(() => !h.Module.bIsSyncing, "the first pass to end");
+			AddinHarness.WaitFor(() => Find<Outlook.AppointmentItem>(Folder(h, h.Module.calendarFolder1ID), "Dentist") != null &&
+				Find<Outlook.TaskItem>(Folder(h, h.Module.taskFolder1ID), "Buy milk") != null, 40);
+			AddinHarness.WaitFor(() => !h.Module.bIsSyncing, 40);
 			calendar = Folder(h, h.Module.calendarFolder1ID);
 			taskList = Folder(h, h.Module.taskFolder1ID);
 		}
@@ -141,19 +128,8 @@ namespace ZalraZo.Tests
 		static void Pass(AddinHarness h)
 		{
 			Synchronize(h);
-			WaitFor(() => h.Module.bIsSyncing, "the pass to start");
-			WaitFor(() => !h.Module.bIsSyncing, "the pass to end");
-		}
-
-		/// <summary>Download all for calendars and tasks: the overwrite question answered, then the result's text.</summary>
-		static string DownloadAll(AddinHarness h, DialogResult overwrite)
-		{
-			Func<string> question = AddinHarness.AnswerNextMessageBox(overwrite);
-			string result = null;
-			ThreadPool.QueueUserWorkItem(delegate { question(); result = AddinHarness.AnswerNextMessageBox(DialogResult.OK)(); });
-			h.Control<ADXRibbonButton>("btnCalDown").PerformClick();
-			WaitFor(() => result != null, "the result of Download all");
-			return result;
+			AddinHarness.WaitFor(() => h.Module.bIsSyncing, 40);
+			AddinHarness.WaitFor(() => !h.Module.bIsSyncing, 40);
 		}
 
 		[Fact]
@@ -205,13 +181,13 @@ namespace ZalraZo.Tests
 				Outlook.TaskItem call = (Outlook.TaskItem)taskList.Items.Add();
 				call.Subject = "Call Bob";
 				call.Save();
-				WaitFor(() => ServerText(cal).Contains("SUMMARY:Lunch") && ServerText(tasks).Contains("SUMMARY:Call Bob"), "the uploads");
+				AddinHarness.WaitFor(() => ServerText(cal).Contains("SUMMARY:Lunch") && ServerText(tasks).Contains("SUMMARY:Call Bob"), 40);
 
 				lunch.Subject = "Lunch with Ann";
 				lunch.Save();
 				call.Subject = "Call Bob back";
 				call.Save();
-				WaitFor(() => ServerText(cal).Contains("SUMMARY:Lunch with Ann") && ServerText(tasks).Contains("SUMMARY:Call Bob back"), "the changes");
+				AddinHarness.WaitFor(() => ServerText(cal).Contains("SUMMARY:Lunch with Ann") && ServerText(tasks).Contains("SUMMARY:Call Bob back"), 40);
 
 				Pass(h);
 				Assert.Equal(4, calendar.Items.Count);
@@ -220,7 +196,7 @@ namespace ZalraZo.Tests
 
 				lunch.Delete();
 				call.Delete();
-				WaitFor(() => !ServerText(cal).Contains("Lunch") && !ServerText(tasks).Contains("Call Bob"), "the deletes");
+				AddinHarness.WaitFor(() => !ServerText(cal).Contains("Lunch") && !ServerText(tasks).Contains("Call Bob"), 40);
 			}
 		}
 
@@ -231,7 +207,7 @@ namespace ZalraZo.Tests
 			{
 				Outlook.MAPIFolder calendar, taskList;
 				SyncedProfile(h, out calendar, out taskList);
-				Put(cal, "alarm", Event("alarm", "Dentist at noon", "DTSTART:" + Day(5, "T120000Z") + "\r\nDTEND:" + Day(5, "T130000Z") + "\r\n"));
+				DentistMovesToNoonOnTheServer();
 				Delete(cal, "allday");
 				Put(tasks, "rent", "BEGIN:VTODO\r\nUID:rent\r\nDTSTAMP:20240101T000000Z\r\nSUMMARY:Pay rent\r\nEND:VTODO\r\n");
 				Delete(tasks, "todo");
@@ -251,16 +227,16 @@ namespace ZalraZo.Tests
 				FillServer();
 				h.Control<ADXRibbonCheckBox>("chkAcctSyncCal").PerformClick();
 				Apply(h);
-				WaitFor(() => h.Module.bAnyEnabled && !h.Module.bIsSyncing && h.Module.sleptTime < h.Module.syncInterval - 8000, "the first pass");
-				Assert.Contains("4", DownloadAll(h, DialogResult.No));
+				AddinHarness.WaitFor(() => h.Module.bAnyEnabled && !h.Module.bIsSyncing && h.Module.sleptTime < h.Module.syncInterval - 8000, 40);
+				Assert.Contains("4", h.ClickAnswering("btnCalDown", DialogResult.No, 40));
 				Outlook.MAPIFolder calendar = Folder(h, h.Module.calendarFolder1ID);
 				Assert.Equal(3, calendar.Items.Count);
 				Assert.Equal(1, Folder(h, h.Module.taskFolder1ID).Items.Count);
 
-				Put(cal, "alarm", Event("alarm", "Dentist at noon", "DTSTART:" + Day(5, "T120000Z") + "\r\nDTEND:" + Day(5, "T130000Z") + "\r\n"));
-				DownloadAll(h, DialogResult.No);
+				DentistMovesToNoonOnTheServer();
+				h.ClickAnswering("btnCalDown", DialogResult.No, 40);
 				Assert.NotNull(Find<Outlook.AppointmentItem>(calendar, "Dentist"));
-				DownloadAll(h, DialogResult.Yes);
+				h.ClickAnswering("btnCalDown", DialogResult.Yes, 40);
 				Assert.NotNull(Find<Outlook.AppointmentItem>(calendar, "Dentist at noon"));
 				Assert.Equal(3, calendar.Items.Count);
 			}
@@ -273,7 +249,7 @@ namespace ZalraZo.Tests
 			{
 				Outlook.MAPIFolder calendar, taskList;
 				SyncedProfile(h, out calendar, out taskList);
-				Put(cal, "alarm", Event("alarm", "Dentist at noon", "DTSTART:" + Day(5, "T120000Z") + "\r\nDTEND:" + Day(5, "T130000Z") + "\r\n"));
+				DentistMovesToNoonOnTheServer();
 				// Events whose ETag is the one synced last are passed over in modes 0 and 2.
 				int added = 0, overwritten = 0, skipped = 0;
 				h.Module.UTL_download_vobject(1, 0, ref added, ref overwritten, ref skipped, Id);

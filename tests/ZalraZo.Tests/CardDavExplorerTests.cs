@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using AddinExpress.MSO;
 using Xunit;
@@ -28,51 +27,24 @@ namespace ZalraZo.Tests
 			cal = dav.NewCollection(true);
 		}
 
-		/// <summary>What the Account form's Apply stores for a new profile, then its MSG_RUN_THREAD.</summary>
+		/// <summary>The Account form's Apply for a new profile with an address book and a calendar that also holds the tasks.</summary>
 		void Apply(AddinHarness h)
 		{
-			AddinModule m = h.Module;
-			m.prefAccount[Id] = dav.User;
-			m.prefPassword[Id] = dav.Password;
-			m.prefServer[Id] = dav.BaseUrl;
-			m.prefEnabled[Id] = "TRUE";
-			m.prefReadonly[Id] = "FALSE";
-			m.prefAdrURL[Id] = book;
-			m.prefCalURL[Id] = m.prefTaskURL[Id] = cal;
-			Assert.True(m.UTL_save_user_file(Id));
-			m.SendMessage(m.MSG_RUN_THREAD, new IntPtr(Id), IntPtr.Zero);
+			h.SetUpProfile(Id, dav, book, cal, cal);
 			// The browse buttons come on at the end of a sync pass: Synchronize, then sync off.
 			ADXRibbonButton sync = h.Control<ADXRibbonButton>("btnCardSync");
-			Assert.True(WaitFor(() => sync.Enabled));
+			AddinHarness.WaitFor(() => sync.Enabled, 30);
 			sync.PerformClick();
-			Assert.True(WaitFor(() => h.Control<ADXRibbonButton>("btnCardBrow").Enabled && h.Control<ADXRibbonButton>("btnCalBrow").Enabled));
+			AddinHarness.WaitFor(() => h.Control<ADXRibbonButton>("btnCardBrow").Enabled && h.Control<ADXRibbonButton>("btnCalBrow").Enabled, 30);
 			h.Control<ADXRibbonCheckBox>("chkAcctSyncContact").PerformClick();
 			h.Control<ADXRibbonCheckBox>("chkAcctSyncCal").PerformClick();
 		}
 
-		/// <summary>
-		/// Clicks the ribbon button on an STA thread (the handler shows the explorer modally there),
-		/// runs script on the explorer's thread once it lists the first profile, then closes it.
-		/// </summary>
+		/// <summary>Clicks the ribbon button; runs script on the explorer once it lists the first profile.</summary>
 		static void Open(AddinHarness h, string button, Action<CardDavExplorer> script)
 		{
 			Assert.True(h.Control<ADXRibbonButton>(button).Enabled);
-			Thread ui = new Thread(() => h.Control<ADXRibbonButton>(button).PerformClick());
-			ui.SetApartmentState(ApartmentState.STA);
-			ui.Start();
-			CardDavExplorer ex = null;
-			Assert.True(WaitFor(() => (ex = Application.OpenForms.Cast<Form>().ToList().OfType<CardDavExplorer>().FirstOrDefault(f => f.IsHandleCreated && f.Visible)) != null &&
-				Get<ComboBox>(ex, "profileBox").SelectedIndex == 0));
-			Exception error = null;
-			ex.BeginInvoke((MethodInvoker)delegate
-			{
-				try { script(ex); }
-				catch (Exception e) { error = e; }
-				ex.Close();
-			});
-			Assert.True(ui.Join(120000), "the explorer did not close");
-			if (error != null)
-				throw error;
+			h.OnModalForm<CardDavExplorer>(button, ex => Get<ComboBox>(ex, "profileBox").SelectedIndex == 0, script);
 		}
 
 		/// <summary>Selects the row named name, clicks Upload and picks the first target profile in the menu; returns the result box.</summary>
@@ -96,17 +68,6 @@ namespace ZalraZo.Tests
 		static T Get<T>(CardDavExplorer ex, string field)
 		{
 			return (T)typeof(CardDavExplorer).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(ex);
-		}
-
-		static bool WaitFor(Func<bool> done)
-		{
-			for (int i = 0; i < 300; i++)
-			{
-				if (done())
-					return true;
-				Thread.Sleep(100);
-			}
-			return false;
 		}
 
 		void Put(string name, string body)

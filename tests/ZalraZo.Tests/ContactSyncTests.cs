@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using AddinExpress.MSO;
 using Xunit;
@@ -22,21 +21,13 @@ namespace ZalraZo.Tests
 
 		public ContactSyncTests(RadicaleFixture dav) { this.dav = dav; }
 
-		/// <summary>What the Account form's Apply stores for a new profile, then its MSG_RUN_THREAD.</summary>
+		/// <summary>The Account form's Apply for a new profile with an address book, then the ribbon's buttons brought up to date.</summary>
 		static void Apply(AddinHarness h, string adrUrl, RadicaleFixture dav, bool readOnly = false)
 		{
 			AddinModule m = h.Module;
 			// The pauses that keep each status text readable on the ribbon are not needed here.
 			typeof(AddinModule).GetField("threadmsgdelay", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(m, 0);
-			m.prefAccount[Id] = dav.User;
-			m.prefPassword[Id] = dav.Password;
-			m.prefServer[Id] = dav.BaseUrl;
-			m.prefEnabled[Id] = "TRUE";
-			m.prefReadonly[Id] = readOnly ? "TRUE" : "FALSE";
-			m.prefAdrURL[Id] = adrUrl;
-			m.prefCardFolderOriginal[Id] = m.prefCardFolder[Id];
-			Assert.True(m.UTL_save_user_file(Id));
-			m.SendMessage(m.MSG_RUN_THREAD, new IntPtr(Id), IntPtr.Zero);
+			h.SetUpProfile(Id, dav, adrUrl, "", "", readOnly);
 			m.AlterRibbonButtonStates();
 		}
 
@@ -93,28 +84,10 @@ namespace ZalraZo.Tests
 		static void Pass(AddinHarness h)
 		{
 			ADXRibbonButton sync = h.Control<ADXRibbonButton>("btnCardSync");
-			Wait(() => sync.Enabled && !h.Module.bIsSyncing, 10);
+			AddinHarness.WaitFor(() => sync.Enabled && !h.Module.bIsSyncing, 10);
 			sync.PerformClick();
-			Wait(() => h.Module.bIsSyncing, 10);
-			Wait(() => !h.Module.bIsSyncing, 30, h.Control<ADXRibbonLabel>("infobar"));
-		}
-
-		static void Wait(Func<bool> cond, int seconds, ADXRibbonLabel status = null)
-		{
-			for (int i = 0; i < seconds * 20 && !cond(); i++)
-				Thread.Sleep(50);
-			Assert.True(cond(), "not within " + seconds + " s " + (status != null ? status.Caption : ""));
-		}
-
-		/// <summary>Download all contacts as the (hidden) ribbon button does, answering the overwrite question; returns the result text.</summary>
-		static string DownloadAll(AddinHarness h, DialogResult overwrite)
-		{
-			Func<string> question = AddinHarness.AnswerNextMessageBox(overwrite);
-			string result = null;
-			ThreadPool.QueueUserWorkItem(delegate { question(); result = AddinHarness.AnswerNextMessageBox(DialogResult.OK)(); });
-			h.Control<ADXRibbonButton>("btnCardDown").PerformClick();
-			Wait(() => result != null, 10);
-			return result;
+			AddinHarness.WaitFor(() => h.Module.bIsSyncing, 10);
+			AddinHarness.WaitFor(() => !h.Module.bIsSyncing, 30, () => h.Control<ADXRibbonLabel>("infobar").Caption);
 		}
 
 		/// <summary>A new address book with two contacts and a group of both, set up as the profile's.</summary>
@@ -141,7 +114,7 @@ namespace ZalraZo.Tests
 			using (AddinHarness h = new AddinHarness())
 			{
 				AppliedBook(h);
-				Wait(() => Contacts(h).Count == 2 && Folder(h).OfType<Outlook.DistListItem>().Any(), 20);
+				AddinHarness.WaitFor(() => Contacts(h).Count == 2 && Folder(h).OfType<Outlook.DistListItem>().Any(), 20);
 				Outlook.ContactItem ann = Contacts(h).Single(c => c.Email1Address == "ann@example.org");
 				Assert.Equal(new[] { "Ann", "Lee", "+4912345", "Acme" }, new[] { ann.FirstName, ann.LastName, ann.MobileTelephoneNumber, ann.CompanyName });
 				Outlook.DistListItem team = Folder(h).OfType<Outlook.DistListItem>().Single();
@@ -200,15 +173,15 @@ namespace ZalraZo.Tests
 				h.Control<ADXRibbonCheckBox>("chkAcctSyncContact").PerformClick();
 				SyncedBook(h);
 				Assert.Empty(Contacts(h));
-				Assert.Contains("Added: 2", DownloadAll(h, DialogResult.No));
+				Assert.Contains("Added: 2", h.ClickAnswering("btnCardDown", DialogResult.No, 10));
 				Assert.Equal(2, Contacts(h).Count);
 
 				Outlook.ContactItem ann = Contacts(h).Single(c => c.Email1Address == "ann@example.org");
 				ann.CompanyName = "Local";
 				ann.Save();
-				DownloadAll(h, DialogResult.No);
+				h.ClickAnswering("btnCardDown", DialogResult.No, 10);
 				Assert.Equal("Local", Contacts(h).Single(c => c.Email1Address == "ann@example.org").CompanyName);
-				Assert.Contains("Overwritten: 2", DownloadAll(h, DialogResult.Yes));
+				Assert.Contains("Overwritten: 2", h.ClickAnswering("btnCardDown", DialogResult.Yes, 10));
 				Assert.Equal("Acme", Contacts(h).Single(c => c.Email1Address == "ann@example.org").CompanyName);
 				Assert.Equal(2, Contacts(h).Count);
 			}
@@ -243,7 +216,7 @@ namespace ZalraZo.Tests
 
 				ADXRibbonDropDown interval = h.Control<ADXRibbonDropDown>("adxRibbonDropDown1");
 				interval.PerformAction(interval.Items.FindIndex(i => i.Id == "15m"));
-				Wait(() => h.Control<ADXRibbonButton>("btnCardSync").Caption.Contains("(89"), 5);
+				AddinHarness.WaitFor(() => h.Control<ADXRibbonButton>("btnCardSync").Caption.Contains("(89"), 5);
 			}
 		}
 
@@ -294,7 +267,7 @@ namespace ZalraZo.Tests
 				Put(book + "dan.vcf", Card("dan", "Dan Oak", "dan@example.org"));
 				int added = 0, overwritten = 0, skipped = 0;
 				Assert.Equal(-1, h.Module.UTL_download_vobject(0, 2, ref added, ref overwritten, ref skipped, Id));
-				Wait(() => !h.Control<ADXRibbonButton>("btnCardSync").Enabled, 5);
+				AddinHarness.WaitFor(() => !h.Control<ADXRibbonButton>("btnCardSync").Enabled, 5);
 				Assert.Equal(2, Contacts(h).Count);
 			}
 		}
