@@ -117,11 +117,11 @@ namespace ZalraZo.Tests
 			taskList = Folder(h, h.Module.taskFolder1ID);
 		}
 
-		/// <summary>Every object's text in a collection, as the server has it now.</summary>
+		/// <summary>Every object's text in a collection, as the server has it now (one the add-in deletes meanwhile counts as gone).</summary>
 		string ServerText(string coll)
 		{
 			CardDav.Client c = new CardDav.Client(coll, dav.User, dav.Password) { clientMode = 1 };
-			return string.Concat(c.Get("").Cards.Select(e => c.GetVCalendar(e.DavName).vCardSource));
+			return string.Concat(c.Get("").Cards.Select(e => { try { return c.GetVCalendar(e.DavName).vCardSource; } catch (CardDav.HTTPException) { return ""; } }));
 		}
 
 		/// <summary>Synchronize, and wait for the pass it starts to end.</summary>
