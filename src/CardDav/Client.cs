@@ -17,7 +17,7 @@ namespace CardDav
 	/// Google Calendar v3, Toodledo) are not spoken yet: their listings and writes fail as a
 	/// failed request does, and GetCTAG only probes the sign-in.
 	/// </summary>
-	public class Client
+	public partial class Client
 	{
 		public string username = "";
 		string password = "";
