@@ -216,23 +216,53 @@ namespace ZalraZo
             OAuthWindow auth = new OAuthWindow();
             auth.premail = mail;
             auth.bRequireGmail = PushMail.Checked;
-            auth.ShowDialog();
-            string code = auth.successcode;
-            auth.Dispose();
+            string code = SUPP_oauth_code(auth);
             if (code == "")
-            {
-                MessageBox.Show(res08);
                 return;
-            }
 
-            string tokenUrl = "https://oauth2.googleapis.com/token";
             string body = "code=" + Uri.EscapeDataString(code)
                 + "&client_id=" + Uri.EscapeDataString("YOUR_CLIENT_ID.apps.googleusercontent.com")
                 + "&redirect_uri=" + Uri.EscapeDataString("http://127.0.0.1:16818/gapi")
                 + "&grant_type=authorization_code";
-            Dictionary<string, string> reply = SUPP_dav_query(tokenUrl, "", "", "POST", body, "application/x-www-form-urlencoded", null);
+            string refreshToken;
+            string accessToken = SUPP_oauth_tokens("https://oauth2.googleapis.com/token", "", "", body, out refreshToken);
+            if (accessToken == "")
+                return;
+
+            eAccount.Text = accessToken;
+            if (refreshToken != "")
+                ePassword.Text = refreshToken;
+            serverURL.Text = "https://www.googleapis.com/.well-known/carddav";
+            AdrURL.Text = "https://www.googleapis.com/carddav/v1/principals/" + mail + "/lists/default/";
+            CalURL.Text = "https://apidata.googleusercontent.com/caldav/v2/" + mail + "/events/";
+            TaskURL.Text = "https://www.googleapis.com/tasks/v1/users/@me/lists/@default/tasks";
+            eEnabled.Checked = true;
+            MessageBox.Show(res15 != "" ? res15 : "Success");
+        }
+
+        /// <summary>
+        /// Shows the sign-in window and returns the code it caught; "" (after res08) when there is none.
+        /// </summary>
+        private string SUPP_oauth_code(OAuthWindow auth)
+        {
+            auth.ShowDialog();
+            string code = auth.successcode;
+            auth.Dispose();
+            if (code == "")
+                MessageBox.Show(res08);
+            return code;
+        }
+
+        /// <summary>
+        /// Exchanges a sign-in code (the form-encoded body) at tokenUrl, with Basic client credentials
+        /// when user is given. Returns the access token, or "" after res07; the refresh token goes to
+        /// refreshToken ("" when none was sent).
+        /// </summary>
+        private string SUPP_oauth_tokens(string tokenUrl, string user, string pass, string body, out string refreshToken)
+        {
+            Dictionary<string, string> reply = SUPP_dav_query(tokenUrl, user, pass, "POST", body, "application/x-www-form-urlencoded", null);
             string accessToken = "";
-            string refreshToken = "";
+            refreshToken = "";
             if (reply != null && SUPP_dav_status(reply) == 200)
             {
                 try
@@ -247,20 +277,8 @@ namespace ZalraZo
                 }
             }
             if (accessToken == "")
-            {
                 MessageBox.Show(res07);
-                return;
-            }
-
-            eAccount.Text = accessToken;
-            if (refreshToken != "")
-                ePassword.Text = refreshToken;
-            serverURL.Text = "https://www.googleapis.com/.well-known/carddav";
-            AdrURL.Text = "https://www.googleapis.com/carddav/v1/principals/" + mail + "/lists/default/";
-            CalURL.Text = "https://apidata.googleusercontent.com/caldav/v2/" + mail + "/events/";
-            TaskURL.Text = "https://www.googleapis.com/tasks/v1/users/@me/lists/@default/tasks";
-            eEnabled.Checked = true;
-            MessageBox.Show(res15 != "" ? res15 : "Success");
+            return accessToken;
         }
 
         /// <summary>
