@@ -19,6 +19,8 @@ namespace Host
 		static void Main()
 		{
 			Application.EnableVisualStyles();
+			// As Outlook does, an exception an add-in handler leaves unhandled is shown, and the host goes on.
+			Application.ThreadException += (sender, e) => MessageBox.Show(e.Exception.Message, "Host");
 			Application.Run(new HostForm());
 			// Outlook ends its process with the add-in's threads in it.
 			Environment.Exit(0);
