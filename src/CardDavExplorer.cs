@@ -10,8 +10,9 @@ namespace ZalraZo
     /// <summary>
     /// Server explorer and local browser, opened modal from the ribbon while sync pauses.
     /// The constructor's flag picks the side: false lists the objects on a profile's server
-    /// (source, download, delete), true lists the items of the profile's Outlook folder and
-    /// uploads the selected ones to a chosen profile ("O2C"). mode is set by the caller after
+    /// (source, download, delete), true lists the items of the profile's Outlook folder (or, as
+    /// the first entry, of Outlook's default folders) and uploads the selected ones to a chosen
+    /// profile ("O2C"). mode is set by the caller after
     /// construction: 0 and 1 work on contacts, 2 and 3 on calendars and tasks.
     /// </summary>
     public partial class CardDavExplorer : Form
@@ -23,6 +24,8 @@ namespace ZalraZo
         // Object kinds as the side files number them: 0 contact or group, 1 event, 2 task.
         int[] kinds;
         List<int> profileIds = new List<int>();
+        // The id of the local browsers' first entry: Outlook's default folders of the kinds.
+        const int DefaultFolders = -2;
         ListViewColumnSorter sorter = new ListViewColumnSorter();
 
         /// <summary>
@@ -74,6 +77,12 @@ namespace ZalraZo
                     profileIds.Add(i);
                     profileBox.Items.Add(ProfileLabel(i));
                 }
+            }
+            // Items made before sync are in the default folders; listed first, they can be uploaded.
+            if (localMode && profileIds.Count > 0)
+            {
+                profileIds.Insert(0, DefaultFolders);
+                profileBox.Items.Insert(0, calendars ? "Outlook default calendar and tasks" : "Outlook default contacts");
             }
         }
 
@@ -143,6 +152,8 @@ namespace ZalraZo
 
         private string FolderId(int id, int kind)
         {
+            if (id == DefaultFolders)
+                return ThisAddIn.OutlookApp.ActiveExplorer().Session.GetDefaultFolder(kind == 0 ? Outlook.OlDefaultFolders.olFolderContacts : (kind == 1 ? Outlook.OlDefaultFolders.olFolderCalendar : Outlook.OlDefaultFolders.olFolderTasks)).EntryID;
             if (kind == 0) return ThisAddIn.contactFolderID[id];
             if (kind == 1) return ThisAddIn.calendarFolder1ID[id];
             return ThisAddIn.taskFolder1ID[id];
@@ -150,7 +161,7 @@ namespace ZalraZo
 
         /// <summary>
         /// The items of the profile's Outlook folder for one kind, each with its side file as
-        /// loaded for that profile.
+        /// loaded for that profile. The default folders' items belong to no profile: listed as not synced.
         /// </summary>
         private List<Row> ScanFolder(int id, int kind)
         {
@@ -189,7 +200,7 @@ namespace ZalraZo
                     continue;
                 }
                 if (r.name == null) r.name = "";
-                r.synced = ThisAddIn.SUPP_load_vobjextension_from_localfile(id, kind, r.entryid, ref r.ext, true);
+                r.synced = id != DefaultFolders && ThisAddIn.SUPP_load_vobjextension_from_localfile(id, kind, r.entryid, ref r.ext, true);
                 if (r.ext.ContainsKey("DAVNAME")) r.davname = r.ext["DAVNAME"];
                 if (r.ext.ContainsKey("ETAG")) r.etag = r.ext["ETAG"];
                 rows.Add(r);
@@ -200,7 +211,7 @@ namespace ZalraZo
         private void FillList()
         {
             int id = SelectedProfile();
-            if (id < 0) return;
+            if (id == -1) return;
 
             sourceBox.Text = "";
             itemList.BeginUpdate();
@@ -494,7 +505,7 @@ namespace ZalraZo
             targetMenu.Items.Clear();
             foreach (int i in profileIds)
             {
-                if (ThisAddIn.prefReadonly[i] != "FALSE") continue;
+                if (i == DefaultFolders || ThisAddIn.prefReadonly[i] != "FALSE") continue;
                 ToolStripItem it = targetMenu.Items.Add(ProfileLabel(i));
                 it.Tag = i;
                 it.Click += new EventHandler(this.targetMenu_Click);

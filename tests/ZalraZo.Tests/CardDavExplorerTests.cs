@@ -130,19 +130,31 @@ namespace ZalraZo.Tests
 		{
 			using (AddinHarness h = new AddinHarness())
 			{
+				// A contact from before sync, in Outlook's default Contacts folder.
+				Outlook.ContactItem old = (Outlook.ContactItem)h.App.Session.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderContacts).Items.Add(Outlook.OlItemType.olContactItem);
+				old.FullName = "Dee Fern";
+				old.Save();
 				Apply(h);
 				NewContact(h);
-				string result = null, etag = null;
+				string[] listed = null;
+				string oldResult = null, result = null, etag = null;
 				Open(h, "btnCardBrow", ex =>
 				{
+					ComboBox profiles = Get<ComboBox>(ex, "profileBox");
+					listed = new[] { (string)profiles.Items[0] }.Concat(Get<ListView>(ex, "itemList").Items.Cast<ListViewItem>().Select(i => i.Text)).ToArray();
+					oldResult = Upload(ex, "Dee Fern");
+					profiles.SelectedIndex = 1;
 					result = Upload(ex, "Cy Moss");
 					etag = Get<ListView>(ex, "itemList").Items[0].SubItems[1].Text;
 				});
 
+				Assert.Equal(new[] { "Outlook default contacts", "Dee Fern" }, listed);
+				Assert.Equal("Uploaded: 1\nFailed: 0", oldResult);
 				Assert.Equal("Uploaded: 1\nFailed: 0", result);
 				Assert.NotEqual("", etag);
-				string card = Server(book, false).Single();
-				Assert.Contains("FN:Cy Moss", card);
+				string[] cards = Server(book, false);
+				Assert.Contains(cards, c => c.Contains("FN:Dee Fern"));
+				string card = cards.Single(c => c.Contains("FN:Cy Moss"));
 				Assert.Contains("cy@example.org", card);
 			}
 		}
@@ -159,7 +171,11 @@ namespace ZalraZo.Tests
 				a.End = a.Start.AddHours(1);
 				a.Save();
 				string result = null;
-				Open(h, "btnCalBrow", ex => result = Upload(ex, "Review"));
+				Open(h, "btnCalBrow", ex =>
+				{
+					Get<ComboBox>(ex, "profileBox").SelectedIndex = 1;
+					result = Upload(ex, "Review");
+				});
 
 				Assert.Equal("Uploaded: 1\nFailed: 0", result);
 				string ics = Server(cal, true).Single();
@@ -177,7 +193,11 @@ namespace ZalraZo.Tests
 				h.Module.prefPassword[Id] = "wrong";
 				NewContact(h);
 				string result = null;
-				Open(h, "btnCardBrow", ex => result = Upload(ex, "Cy Moss"));
+				Open(h, "btnCardBrow", ex =>
+				{
+					Get<ComboBox>(ex, "profileBox").SelectedIndex = 1;
+					result = Upload(ex, "Cy Moss");
+				});
 
 				Assert.StartsWith("Uploaded: 0\nFailed: 1\n", result);
 				Assert.Contains("401", result);
