@@ -914,6 +914,7 @@ namespace ZalraZo
                                     if (ics.ContactItem.ContainsKey("EVENT.OL.TZID.START") && ics.ContactItem.ContainsKey("EVENT.OL.TZID.END") && ics.ContactItem["EVENT.OL.TZID.START"] == ics.ContactItem["EVENT.OL.TZID.END"])
                                     {
                                         matchingStartEnd = true;
+                                        OutlookAppointment.EndTimeZone = lvtimeZoneStart;
                                     }
                                 }
                                 else

@@ -211,11 +211,22 @@ namespace ZalraZo.Tests
 				Delete(cal, "allday");
 				Put(tasks, "rent", "BEGIN:VTODO\r\nUID:rent\r\nDTSTAMP:20240101T000000Z\r\nSUMMARY:Pay rent\r\nEND:VTODO\r\n");
 				Delete(tasks, "todo");
+				Put(cal, "berlin", Event("berlin", "Review", "DTSTART;TZID=Europe/Berlin:" + Day(6, "T150000") + "\r\nDTEND;TZID=Europe/Berlin:" + Day(6, "T160000") + "\r\n"));
 				Pass(h);
 				Assert.NotNull(Find<Outlook.AppointmentItem>(calendar, "Dentist at noon"));
 				Assert.Null(Find<Outlook.AppointmentItem>(calendar, "Dentist"));
 				Assert.Null(Find<Outlook.AppointmentItem>(calendar, "Holiday"));
 				Assert.Equal("Pay rent", ((Outlook.TaskItem)taskList.Items.Cast<object>().Single()).Subject);
+
+				// A Berlin event keeps its hour while the machine's zone is another, there and back.
+				var berlin = System.TimeZoneInfo.FindSystemTimeZoneById("Europe/Berlin");
+				Outlook.AppointmentItem review = Find<Outlook.AppointmentItem>(calendar, "Review");
+				Assert.Equal(System.TimeZoneInfo.ConvertTime(new DateTime(DateTime.UtcNow.Date.AddDays(6).AddHours(15).Ticks), berlin, System.TimeZoneInfo.Local), review.Start);
+				Assert.Equal(review.Start.AddHours(1), review.End);
+				review.Location = "Room 2";
+				review.Save();
+				AddinHarness.WaitFor(() => Get(cal, "berlin").Contains("LOCATION:Room 2"), 40);
+				Assert.Contains("\nDTEND;TZID=Europe/Berlin:" + Day(6, "T160000") + "\r\n", Get(cal, "berlin"));
 			}
 		}
 
