@@ -291,6 +291,7 @@ namespace CardDav
 		{
 			CardDavResponse res = new CardDavResponse();
 			detectedSyncToken = "";
+			if (IsWebcal(url)) return WebcalGet();
 			RefuseRest();
 			string token;
 			if (!string.IsNullOrEmpty(syncToken))
@@ -357,6 +358,7 @@ namespace CardDav
 				string cached;
 				return multiCache.TryGetValue(davName, out cached) ? Parse(cached, ics) : null;
 			}
+			if (IsWebcal(url)) return WebcalObject(davName, ics);
 			RefuseRest();
 			Answer a = Send(ResourceUrl(davName), "GET", null, null, null, null);
 			if (!a.Ok) throw new HTTPException(a.Text);
@@ -375,6 +377,7 @@ namespace CardDav
 		public void GetVCardMulti()
 		{
 			if (IsRest(url)) { pendingNames.Clear(); return; }
+			if (IsWebcal(url)) { WebcalMulti(); return; }
 			string basePath = new Uri(CollectionUrl()).AbsolutePath;
 			for (int i = 0; i < pendingNames.Count; i += 100)
 			{
@@ -405,6 +408,7 @@ namespace CardDav
 		/// </summary>
 		public string GetCTAG(ref string syncToken)
 		{
+			if (IsWebcal(url)) return WebcalCTAG();
 			if (IsRest(url))
 			{
 				Answer probe = Send(url, "GET", null, null, null, null);
