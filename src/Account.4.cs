@@ -308,6 +308,7 @@ namespace ZalraZo
                     autoDiscoveredCalendars.Clear();
                     autoDiscoveredCalendars[url] = url;
                     eEnabled.Checked = true;
+                    ReadOnlyAcct.Checked = true;
                     MessageBox.Show(res15 != "" ? res15 : "Success");
                     return;
                 }

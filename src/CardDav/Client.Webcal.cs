@@ -12,8 +12,8 @@ namespace CardDav
 	/// webcal:// and webcals:// subscriptions, read only. The feed is read with a plain GET, over
 	/// https first, then over http, and served as a collection of one object per UID (the master
 	/// VEVENT with its RECURRENCE-ID exceptions), named UID + ".ics", whose ETag is a hash of its
-	/// text. Writes reach no server: the webcal scheme is unknown to WebRequest, so they fail as a
-	/// refused request does.
+	/// text. Account TEST makes such a profile read only; writes would reach no server anyway (the
+	/// webcal scheme is unknown to WebRequest, so they fail as a refused request does).
 	/// </summary>
 	public partial class Client
 	{

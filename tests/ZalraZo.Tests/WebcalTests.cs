@@ -106,6 +106,10 @@ namespace ZalraZo.Tests
 					Outlook.AppointmentItem moved = Find(calendar(), "Standup").GetRecurrencePattern().GetOccurrence(DateTime.UtcNow.Date.AddDays(2).AddHours(9).ToLocalTime());
 					Assert.Equal("Standup moved", moved.Subject);
 
+					// A local change cannot be sent to a feed; it does not keep the event once the feed drops it.
+					Outlook.AppointmentItem lunch = Find(calendar(), "Lunch");
+					lunch.Location = "Canteen";
+					lunch.Save();
 					feed = Feed(series.Replace("SUMMARY:Standup\r\n", "SUMMARY:Team standup\r\n"));
 					Synchronize(h);
 					AddinHarness.WaitFor(() => h.Module.bIsSyncing, 40);
