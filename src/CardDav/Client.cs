@@ -13,7 +13,7 @@ namespace CardDav
 	/// <summary>
 	/// WebDAV client (CardDAV, CalDAV) for one collection URL. Every request carries the current
 	/// username/password: Basic authentication, or the username as a Bearer token for the OAuth
-	/// services (Google, Microsoft). The REST services (Microsoft Graph, Live, Google Tasks,
+	/// services (Google, Microsoft). Microsoft Graph is spoken in Client.Graph.cs; the other REST services (Live, Google Tasks,
 	/// Google Calendar v3, Toodledo) are not spoken yet: their listings and writes fail as a
 	/// failed request does, and GetCTAG only probes the sign-in.
 	/// </summary>
@@ -291,6 +291,7 @@ namespace CardDav
 		{
 			CardDavResponse res = new CardDavResponse();
 			detectedSyncToken = "";
+			if (IsGraph(url)) return GraphGet(syncToken);
 			RefuseRest();
 			string token;
 			if (!string.IsNullOrEmpty(syncToken))
@@ -357,6 +358,7 @@ namespace CardDav
 				string cached;
 				return multiCache.TryGetValue(davName, out cached) ? Parse(cached, ics) : null;
 			}
+			if (IsGraph(url)) return GraphFetch(davName, ics);
 			RefuseRest();
 			Answer a = Send(ResourceUrl(davName), "GET", null, null, null, null);
 			if (!a.Ok) throw new HTTPException(a.Text);
@@ -423,6 +425,7 @@ namespace CardDav
 
 		public string GetRemoteETag(string davName)
 		{
+			if (IsGraph(url)) return GraphETag(davName);
 			if (IsRest(url)) return "";
 			Answer a = Send(ResourceUrl(davName), "PROPFIND", PropfindBody(D + "getetag"), xmlType, "0", null);
 			if (a.Status != 207) return "";
@@ -439,6 +442,7 @@ namespace CardDav
 		public string Add(vCard card)
 		{
 			addResultEtag = "";
+			if (IsGraph(url)) return GraphAdd(card);
 			RefuseRest();
 			string uid = card.ContactItem.ContainsKey("UID") ? card.ContactItem["UID"] : "";
 			if (uid == "") throw new HTTPException("no UID");
@@ -454,6 +458,7 @@ namespace CardDav
 		public bool Update(vCard card, string davName, string etag)
 		{
 			addResultEtag = "";
+			if (IsGraph(url)) return GraphUpdate(card, davName);
 			if (IsRest(url)) return false;
 			Dictionary<string, string> h = new Dictionary<string, string>();
 			if (!string.IsNullOrEmpty(etag)) h["If-Match"] = etag;
@@ -466,6 +471,7 @@ namespace CardDav
 		/// <summary>DELETE; true when the resource is gone (2xx or 404).</summary>
 		public bool Delete(string davName)
 		{
+			if (IsGraph(url)) return GraphDelete(davName);
 			if (IsRest(url)) return false;
 			Answer a = Send(ResourceUrl(davName), "DELETE", null, null, null, null);
 			return a.Ok || a.Status == 404;
