@@ -180,7 +180,11 @@ namespace ZalraZo
             this.Cursor = Cursors.WaitCursor;
             try
             {
-                if (isOauthService(workingID))
+                if (workingID == ThisAddIn.microsoftprofileno)
+                {
+                    SUPP_test_365();
+                }
+                else if (isOauthService(workingID))
                 {
                     SUPP_test_oauth();
                 }
@@ -236,6 +240,41 @@ namespace ZalraZo
             AdrURL.Text = "https://www.googleapis.com/carddav/v1/principals/" + mail + "/lists/default/";
             CalURL.Text = "https://apidata.googleusercontent.com/caldav/v2/" + mail + "/events/";
             TaskURL.Text = "https://www.googleapis.com/tasks/v1/users/@me/lists/@default/tasks";
+            eEnabled.Checked = true;
+            MessageBox.Show(res15 != "" ? res15 : "Success");
+        }
+
+        /// <summary>
+        /// Microsoft sign-in (slot 13, common endpoint): opens OAuthWindow on the authorize address,
+        /// exchanges the returned code at the token endpoint the refresh uses and sets the Microsoft
+        /// Graph URLs (contacts, events of the default calendar, the default To Do list). The access
+        /// token goes into the account field and the refresh token into the password field.
+        /// </summary>
+        private void SUPP_test_365()
+        {
+            string redirect = Uri.EscapeDataString("http://127.0.0.1:16818/gapi");
+            string scopes = Uri.EscapeDataString("offline_access https://graph.microsoft.com/Contacts.ReadWrite https://graph.microsoft.com/Calendars.ReadWrite https://graph.microsoft.com/Tasks.ReadWrite");
+            OAuthWindow auth = new OAuthWindow();
+            auth.preURL = "https://login.microsoftonline.com/common/oauth2/v2.0/authorize?client_id=YOUR_CLIENT_ID&response_type=code&response_mode=query"
+                + "&redirect_uri=" + redirect + "&scope=" + scopes;
+            string code = SUPP_oauth_code(auth);
+            if (code == "")
+                return;
+
+            string body = "code=" + Uri.EscapeDataString(code) + "&client_id=YOUR_CLIENT_ID&redirect_uri=" + redirect
+                + "&scope=" + scopes + "&grant_type=authorization_code";
+            string refreshToken;
+            string accessToken = SUPP_oauth_tokens("https://login.microsoftonline.com/common/oauth2/v2.0/token", "", "", body, out refreshToken);
+            if (accessToken == "")
+                return;
+
+            eAccount.Text = accessToken;
+            if (refreshToken != "")
+                ePassword.Text = refreshToken;
+            serverURL.Text = "https://login.microsoftonline.com/common";
+            AdrURL.Text = "https://graph.microsoft.com/v1.0/me/contacts";
+            CalURL.Text = "https://graph.microsoft.com/v1.0/me/events";
+            TaskURL.Text = "https://graph.microsoft.com/v1.0/me/todo/lists";
             eEnabled.Checked = true;
             MessageBox.Show(res15 != "" ? res15 : "Success");
         }

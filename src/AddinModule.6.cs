@@ -2066,6 +2066,9 @@ namespace ZalraZo
 								// resource id nor a channel id yet.
 								if (gsyncloopcount == 1 || (pushNotifyResourceId[gmailprofileno] == "" && pushNotifyChannelId[gmailprofileno] == ""))
 									UTL_start_google_push_notification_webhook(null);	
+								// The Microsoft Graph subscription (slot 13) likewise, until it has an id.
+								if (gsyncloopcount == 1 || pushNotifyChannelId[microsoftprofileno] == "")
+									UTL_start_microsoft_push_notification_webhook(null);
 								
 								// The push thread is flagged for restart only when a subscription
 								// exists (both ids set), no restart is already pending, and the
