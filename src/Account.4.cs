@@ -180,7 +180,11 @@ namespace ZalraZo
             this.Cursor = Cursors.WaitCursor;
             try
             {
-                if (isOauthService(workingID))
+                if (workingID == 11)
+                {
+                    SUPP_test_toodledo();
+                }
+                else if (isOauthService(workingID))
                 {
                     SUPP_test_oauth();
                 }
@@ -235,7 +239,36 @@ namespace ZalraZo
             serverURL.Text = "https://www.googleapis.com/.well-known/carddav";
             AdrURL.Text = "https://www.googleapis.com/carddav/v1/principals/" + mail + "/lists/default/";
             CalURL.Text = "https://apidata.googleusercontent.com/caldav/v2/" + mail + "/events/";
-            TaskURL.Text = "https://www.googleapis.com/tasks/v1/users/@me/lists/@default/tasks";
+            TaskURL.Text = "https://www.googleapis.com/tasks/v1/users/@me/lists/@default";
+            eEnabled.Checked = true;
+            MessageBox.Show(res15 != "" ? res15 : "Success");
+        }
+
+        /// <summary>
+        /// Toodledo sign-in (slot 11): opens OAuthWindow on Toodledo's authorize address, exchanges
+        /// the returned code at Toodledo's token endpoint (client id and secret as Basic) and sets
+        /// the task URL. Access token and refresh token go where the sync thread expects them.
+        /// </summary>
+        private void SUPP_test_toodledo()
+        {
+            OAuthWindow auth = new OAuthWindow();
+            auth.preURL = "https://api.toodledo.com/3/account/authorize.php?response_type=code&client_id=YOUR_CLIENT_ID&state=" + RandomString(16)
+                + "&scope=basic%20tasks%20write&redirect_uri=" + Uri.EscapeDataString("http://127.0.0.1:16818/gapi");
+            string code = SUPP_oauth_code(auth);
+            if (code == "")
+                return;
+
+            string refreshToken;
+            string accessToken = SUPP_oauth_tokens("https://api.toodledo.com/3/account/token.php", "YOUR_CLIENT_ID", "YOUR_CLIENT_SECRET",
+                "grant_type=authorization_code&code=" + Uri.EscapeDataString(code), out refreshToken);
+            if (accessToken == "")
+                return;
+
+            eAccount.Text = accessToken;
+            if (refreshToken != "")
+                ePassword.Text = refreshToken;
+            serverURL.Text = "api.toodledo.com";
+            TaskURL.Text = "https://api.toodledo.com/3/tasks/";
             eEnabled.Checked = true;
             MessageBox.Show(res15 != "" ? res15 : "Success");
         }

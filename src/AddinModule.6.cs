@@ -1616,7 +1616,7 @@ namespace ZalraZo
 																			sctag_task = client.GetCTAG(ref tmpSyncToken);
 																			if (sctag_task == "google_auth_error:401") 
 																			{
-																				if (isToodledo(davtaskurl) && UTL_refresh_gmail_access_token(i) == true) 																										
+																				if (isToodledo(davtaskurl) && UTL_refresh_toodledo_access_token(i) == true) 																										
 																					client.username = prefAccount[i];
 																				else if (isGoogleTaskAPI(davtaskurl) && UTL_refresh_gmail_access_token(i) == true) 
 																					client.username = prefAccount[i];
@@ -1941,9 +1941,6 @@ namespace ZalraZo
 																string ctag_task = client.GetCTAG(ref tmpSyncToken);			
 																if (ctag_task == "google_auth_error:401") 
 																{
-																	// Toodledo has its own refresh here, while the
-																	// first-pass refresh above uses the Google one for
-																	// Toodledo.
 																	if (isToodledo(davtaskurl) && UTL_refresh_toodledo_access_token(i) == true) 			                                                                                                                                    
 																		client.username = prefAccount[i];
 																	else if (isGoogleTaskAPI(davtaskurl) && UTL_refresh_gmail_access_token(i) == true) 

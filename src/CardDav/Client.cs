@@ -13,9 +13,10 @@ namespace CardDav
 	/// <summary>
 	/// WebDAV client (CardDAV, CalDAV) for one collection URL. Every request carries the current
 	/// username/password: Basic authentication, or the username as a Bearer token for the OAuth
-	/// services (Google, Microsoft). The REST services (Microsoft Graph, Live, Google Tasks,
-	/// Google Calendar v3, Toodledo) are not spoken yet: their listings and writes fail as a
-	/// failed request does, and GetCTAG only probes the sign-in.
+	/// services (Google, Microsoft). Google Tasks and Toodledo are spoken in Client.GoogleTasks.cs
+	/// and Client.Toodledo.cs. The other REST services (Microsoft Graph, Live, Google Calendar v3)
+	/// are not spoken yet: their listings and writes fail as a failed request does, and GetCTAG
+	/// only probes the sign-in.
 	/// </summary>
 	public partial class Client
 	{
@@ -129,7 +130,9 @@ namespace CardDav
 
 		string AuthHeader(string target)
 		{
-			if (IsOAuth(target)) return username != "" ? "Bearer " + username : "";
+			// Toodledo takes its token as the access_token parameter; its token endpoint wants Basic.
+			if (isToodledo(target) && !target.Contains("/account/token.php")) return "";
+			if (IsOAuth(target) && !isToodledo(target)) return username != "" ? "Bearer " + username : "";
 			if (username == "" && password == "") return "";
 			return "Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes(username + ":" + password));
 		}
@@ -291,6 +294,8 @@ namespace CardDav
 		{
 			CardDavResponse res = new CardDavResponse();
 			detectedSyncToken = "";
+			if (isGoogleTaskAPI(url)) return GTasksGet();
+			if (isToodledo(url)) return TdGet();
 			RefuseRest();
 			string token;
 			if (!string.IsNullOrEmpty(syncToken))
@@ -357,6 +362,8 @@ namespace CardDav
 				string cached;
 				return multiCache.TryGetValue(davName, out cached) ? Parse(cached, ics) : null;
 			}
+			if (isGoogleTaskAPI(url)) return GTaskFetch(davName);
+			if (isToodledo(url)) return TdFetch(davName);
 			RefuseRest();
 			Answer a = Send(ResourceUrl(davName), "GET", null, null, null, null);
 			if (!a.Ok) throw new HTTPException(a.Text);
@@ -405,6 +412,8 @@ namespace CardDav
 		/// </summary>
 		public string GetCTAG(ref string syncToken)
 		{
+			if (isGoogleTaskAPI(url)) return GTasksCtag();
+			if (isToodledo(url)) return TdCtag();
 			if (IsRest(url))
 			{
 				Answer probe = Send(url, "GET", null, null, null, null);
@@ -423,6 +432,8 @@ namespace CardDav
 
 		public string GetRemoteETag(string davName)
 		{
+			if (isGoogleTaskAPI(url)) return GTaskETag(davName);
+			if (isToodledo(url)) return TdETag(davName);
 			if (IsRest(url)) return "";
 			Answer a = Send(ResourceUrl(davName), "PROPFIND", PropfindBody(D + "getetag"), xmlType, "0", null);
 			if (a.Status != 207) return "";
@@ -439,6 +450,8 @@ namespace CardDav
 		public string Add(vCard card)
 		{
 			addResultEtag = "";
+			if (isGoogleTaskAPI(url)) return GTaskAdd(card);
+			if (isToodledo(url)) return TdAdd(card);
 			RefuseRest();
 			string uid = card.ContactItem.ContainsKey("UID") ? card.ContactItem["UID"] : "";
 			if (uid == "") throw new HTTPException("no UID");
@@ -454,6 +467,8 @@ namespace CardDav
 		public bool Update(vCard card, string davName, string etag)
 		{
 			addResultEtag = "";
+			if (isGoogleTaskAPI(url)) return GTaskUpdate(card, davName);
+			if (isToodledo(url)) return TdUpdate(card, davName);
 			if (IsRest(url)) return false;
 			Dictionary<string, string> h = new Dictionary<string, string>();
 			if (!string.IsNullOrEmpty(etag)) h["If-Match"] = etag;
@@ -466,6 +481,8 @@ namespace CardDav
 		/// <summary>DELETE; true when the resource is gone (2xx or 404).</summary>
 		public bool Delete(string davName)
 		{
+			if (isGoogleTaskAPI(url)) return GTaskDelete(davName);
+			if (isToodledo(url)) return TdDelete(davName);
 			if (IsRest(url)) return false;
 			Answer a = Send(ResourceUrl(davName), "DELETE", null, null, null, null);
 			return a.Ok || a.Status == 404;

@@ -1,0 +1,215 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using AddinExpress.MSO;
+using Newtonsoft.Json.Linq;
+using RestServices;
+using Xunit;
+using Outlook = Microsoft.Office.Interop.Outlook;
+
+namespace ZalraZo.Tests
+{
+	/// <summary>
+	/// The task list of a Google Tasks (Gmail slot) or Toodledo profile synced through the add-in as
+	/// the Host loads it, against stubs/RestServices started here; the profile's task URL carries the
+	/// service's host name in its path.
+	/// </summary>
+	public class TaskServiceSyncTests : IDisposable
+	{
+		const string Token = "good-token";
+		readonly RestServer server;
+
+		public TaskServiceSyncTests()
+		{
+			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+			probe.Start();
+			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+			probe.Stop();
+			server = new RestServer(port, Token);
+			server.Start();
+		}
+
+		public void Dispose()
+		{
+			server.Dispose();
+		}
+
+		static int Slot(string service) { return service == "google" ? 5 : 11; }
+
+		string TaskUrl(string service)
+		{
+			return server.BaseUrl + (service == "google" ? "www.googleapis.com/tasks/v1/users/@me/lists/work" : "api.toodledo.com/3/tasks/");
+		}
+
+		/// <summary>A task made on the service (not by the add-in): due in two days, with a note.</summary>
+		void PutOnServer(string service, string title)
+		{
+			CardDav.Client c = new CardDav.Client(server.BaseUrl, Token, "");
+			DateTime due = DateTime.UtcNow.Date.AddDays(2);
+			Dictionary<string, string> a = service == "google"
+				? c.Query(server.BaseUrl + "www.googleapis.com/tasks/v1/lists/work/tasks", "POST",
+					new JObject { { "title", title }, { "notes", "2 litres" }, { "due", due.ToString("yyyy-MM-dd'T'00:00:00.000'Z'") } }.ToString(), "application/json", null, null)
+				: c.Query(server.BaseUrl + "api.toodledo.com/3/tasks/add.php", "POST", "access_token=" + Token + "&tasks=" + Uri.EscapeDataString(
+					new JArray(new JObject { { "title", title }, { "note", "2 litres" }, { "duedate", (long)(due.AddHours(12) - new DateTime(1970, 1, 1)).TotalSeconds } }).ToString()),
+					"application/x-www-form-urlencoded", null, null);
+			Assert.Equal("200", a["status"]);
+		}
+
+		/// <summary>The titles of the service's tasks, sorted, joined with "|".</summary>
+		string Titles(string service)
+		{
+			CardDav.Client c = new CardDav.Client(server.BaseUrl, Token, "");
+			IEnumerable<JToken> tasks = service == "google"
+				? JObject.Parse(c.Query(server.BaseUrl + "www.googleapis.com/tasks/v1/lists/work/tasks?maxResults=100", "GET", null, null, null, null)["response"])["items"]
+				: JArray.Parse(c.Query(server.BaseUrl + "api.toodledo.com/3/tasks/get.php?access_token=" + Token, "GET", null, null, null, null)["response"]).Skip(1);
+			return string.Join("|", tasks.Select(t => (string)t["title"]).OrderBy(t => t));
+		}
+
+		/// <summary>
+		/// What the Account form's Apply stores for the profile (the access token as account, the
+		/// refresh token as password, the task URL alone), Synchronize, and the profile's task folder
+		/// once the server's task has arrived in it.
+		/// </summary>
+		Outlook.MAPIFolder Synced(AddinHarness h, string service)
+		{
+			int id = Slot(service);
+			AddinModule m = h.Module;
+			m.prefAccount[id] = Token;
+			m.prefPassword[id] = "refresh-token";
+			m.prefServer[id] = service == "google" ? "https://www.googleapis.com/.well-known/carddav" : "api.toodledo.com";
+			m.prefEnabled[id] = "TRUE";
+			m.prefReadonly[id] = "FALSE";
+			m.prefAdrURL[id] = "";
+			m.prefCalURL[id] = "";
+			m.prefTaskURL[id] = TaskUrl(service);
+			m.prefTaskFolderOriginal[id] = m.prefTaskFolder[id];
+			Assert.True(m.UTL_save_user_file(id));
+			m.SendMessage(m.MSG_RUN_THREAD, new IntPtr(id), IntPtr.Zero);
+			AddinHarness.WaitFor(() => m.bAnyEnabled, 40);
+			h.Control<ADXRibbonButton>("btnCardSync").PerformClick();
+			Func<Outlook.MAPIFolder> folder = () => m.taskFolder1ID[id] == "" ? null : h.App.Session.GetFolderFromID(m.taskFolder1ID[id]);
+			AddinHarness.WaitFor(() => Find(folder(), "Buy milk") != null, 40);
+			AddinHarness.WaitFor(() => !m.bIsSyncing, 40);
+			return folder();
+		}
+
+		static Outlook.TaskItem Find(Outlook.MAPIFolder f, string subject)
+		{
+			return f == null ? null : f.Items.Cast<object>().OfType<Outlook.TaskItem>().FirstOrDefault(t => t.Subject == subject);
+		}
+
+		static Outlook.TaskItem AddTask(Outlook.MAPIFolder f, string subject)
+		{
+			Outlook.TaskItem t = (Outlook.TaskItem)f.Items.Add();
+			t.Subject = subject;
+			t.Save();
+			return t;
+		}
+
+		[Theory]
+		[InlineData("google")]
+		[InlineData("toodledo")]
+		public void Server_task_arrives_and_outlook_add_change_delete_reach_the_service_once(string service)
+		{
+			PutOnServer(service, "Buy milk");
+			using (AddinHarness h = new AddinHarness())
+			{
+				Outlook.MAPIFolder tasks = Synced(h, service);
+				Outlook.TaskItem milk = Find(tasks, "Buy milk");
+				Assert.Equal("2 litres", milk.Body);
+				Assert.Equal(DateTime.UtcNow.Date.AddDays(2), milk.DueDate.Date);
+
+				Outlook.TaskItem call = AddTask(tasks, "Call Bob");
+				AddinHarness.WaitFor(() => Titles(service) == "Buy milk|Call Bob", 40, () => Titles(service));
+				// Google's own id becomes the task's name once the pass ends.
+				AddinHarness.WaitFor(() => !h.Module.bIsSyncing, 40);
+				call.Subject = "Call Bob back";
+				call.Save();
+				AddinHarness.WaitFor(() => Titles(service) == "Buy milk|Call Bob back", 40, () => Titles(service));
+
+				// A pass after that neither uploads the task again nor brings it back twice.
+				AddinHarness.WaitFor(() => !h.Module.bIsSyncing, 40);
+				h.Control<ADXRibbonButton>("btnCardSync").PerformClick();
+				AddinHarness.WaitFor(() => h.Module.bIsSyncing, 40);
+				AddinHarness.WaitFor(() => !h.Module.bIsSyncing, 40);
+				Assert.Equal(2, tasks.Items.Count);
+				Assert.Equal("Buy milk|Call Bob back", Titles(service));
+
+				call.Delete();
+				AddinHarness.WaitFor(() => Titles(service) == "Buy milk", 40, () => Titles(service));
+			}
+		}
+
+		/// <summary>
+		/// The token expires after the first sync; an Outlook task added then makes the pass ask the
+		/// service's own token endpoint for a new token (seen at a proxy that answers nothing), and
+		/// the pass ends with the task kept in Outlook and nothing on the service.
+		/// </summary>
+		[Theory]
+		[InlineData("google", "accounts.google.com")]
+		[InlineData("toodledo", "api.toodledo.com")]
+		public void An_expired_token_makes_the_pass_call_the_services_refresh_and_fail_cleanly(string service, string tokenHost)
+		{
+			PutOnServer(service, "Buy milk");
+			using (AddinHarness h = new AddinHarness())
+			using (ProxyWatch proxy = new ProxyWatch())
+			{
+				Outlook.MAPIFolder tasks = Synced(h, service);
+				server.Token = "renewed";
+				AddTask(tasks, "Call Bob");
+				AddinHarness.WaitFor(() => proxy.Hosts.Count > 0, 40);
+				AddinHarness.WaitFor(() => !h.Module.bIsSyncing, 40);
+				Assert.Equal(new[] { tokenHost }, proxy.Hosts.Distinct().ToArray());
+				Assert.Equal(Token, h.Module.prefAccount[Slot(service)]);
+				Assert.Equal(2, tasks.Items.Count);
+				server.Token = Token;
+				Assert.Equal("Buy milk", Titles(service));
+			}
+		}
+
+		/// <summary>
+		/// The process's web proxy for the test: it notes the host of each request (an https request
+		/// comes as CONNECT host:443) and closes the connection unanswered. 127.0.0.1 goes direct.
+		/// </summary>
+		sealed class ProxyWatch : IDisposable
+		{
+			public readonly List<string> Hosts = new List<string>();
+			readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+			readonly IWebProxy before = WebRequest.DefaultWebProxy;
+
+			public ProxyWatch()
+			{
+				listener.Start();
+				new Thread(() =>
+				{
+					try
+					{
+						while (true)
+						{
+							using (TcpClient c = listener.AcceptTcpClient())
+							{
+								string line = new StreamReader(c.GetStream()).ReadLine() ?? "";
+								lock (Hosts)
+									Hosts.Add(line.Split(' ').Length > 1 ? new Uri("http://" + line.Split(' ')[1].Replace("http://", "").Replace("https://", "")).Host : line);
+							}
+						}
+					}
+					catch (Exception)
+					{
+					}
+				}) { IsBackground = true }.Start();
+				WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port + "/", true);
+			}
+
+			public void Dispose()
+			{
+				WebRequest.DefaultWebProxy = before;
+				listener.Stop();
+			}
+		}
+	}
+}
