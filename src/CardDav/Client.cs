@@ -13,9 +13,10 @@ namespace CardDav
 	/// <summary>
 	/// WebDAV client (CardDAV, CalDAV) for one collection URL. Every request carries the current
 	/// username/password: Basic authentication, or the username as a Bearer token for the OAuth
-	/// services (Google, Microsoft). Microsoft Graph is spoken in Client.Graph.cs; the other REST services (Live, Google Tasks,
-	/// Google Calendar v3, Toodledo) are not spoken yet: their listings and writes fail as a
-	/// failed request does, and GetCTAG only probes the sign-in.
+	/// services (Google, Microsoft). Microsoft Graph, Google Tasks and Toodledo are spoken in
+	/// Client.Graph.cs, Client.GoogleTasks.cs and Client.Toodledo.cs, webcal:// feeds in Client.Webcal.cs.
+	/// Live and Google Calendar v3 are not spoken: their listings and writes fail as a failed
+	/// request does, and GetCTAG only probes the sign-in.
 	/// </summary>
 	public partial class Client
 	{
@@ -129,7 +130,9 @@ namespace CardDav
 
 		string AuthHeader(string target)
 		{
-			if (IsOAuth(target)) return username != "" ? "Bearer " + username : "";
+			// Toodledo takes its token as the access_token parameter; its token endpoint wants Basic.
+			if (isToodledo(target) && !target.Contains("/account/token.php")) return "";
+			if (IsOAuth(target) && !isToodledo(target)) return username != "" ? "Bearer " + username : "";
 			if (username == "" && password == "") return "";
 			return "Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes(username + ":" + password));
 		}
@@ -293,6 +296,8 @@ namespace CardDav
 			detectedSyncToken = "";
 			if (IsWebcal(url)) return WebcalGet();
 			if (IsGraph(url)) return GraphGet(syncToken);
+			if (isGoogleTaskAPI(url)) return GTasksGet();
+			if (isToodledo(url)) return TdGet();
 			RefuseRest();
 			string token;
 			if (!string.IsNullOrEmpty(syncToken))
@@ -361,6 +366,8 @@ namespace CardDav
 			}
 			if (IsWebcal(url)) return WebcalObject(davName, ics);
 			if (IsGraph(url)) return GraphFetch(davName, ics);
+			if (isGoogleTaskAPI(url)) return GTaskFetch(davName);
+			if (isToodledo(url)) return TdFetch(davName);
 			RefuseRest();
 			Answer a = Send(ResourceUrl(davName), "GET", null, null, null, null);
 			if (!a.Ok) throw new HTTPException(a.Text);
@@ -411,6 +418,8 @@ namespace CardDav
 		public string GetCTAG(ref string syncToken)
 		{
 			if (IsWebcal(url)) return WebcalCTAG();
+			if (isGoogleTaskAPI(url)) return GTasksCtag();
+			if (isToodledo(url)) return TdCtag();
 			if (IsRest(url))
 			{
 				Answer probe = Send(url, "GET", null, null, null, null);
@@ -430,6 +439,8 @@ namespace CardDav
 		public string GetRemoteETag(string davName)
 		{
 			if (IsGraph(url)) return GraphETag(davName);
+			if (isGoogleTaskAPI(url)) return GTaskETag(davName);
+			if (isToodledo(url)) return TdETag(davName);
 			if (IsRest(url)) return "";
 			Answer a = Send(ResourceUrl(davName), "PROPFIND", PropfindBody(D + "getetag"), xmlType, "0", null);
 			if (a.Status != 207) return "";
@@ -447,6 +458,8 @@ namespace CardDav
 		{
 			addResultEtag = "";
 			if (IsGraph(url)) return GraphAdd(card);
+			if (isGoogleTaskAPI(url)) return GTaskAdd(card);
+			if (isToodledo(url)) return TdAdd(card);
 			RefuseRest();
 			string uid = card.ContactItem.ContainsKey("UID") ? card.ContactItem["UID"] : "";
 			if (uid == "") throw new HTTPException("no UID");
@@ -463,6 +476,8 @@ namespace CardDav
 		{
 			addResultEtag = "";
 			if (IsGraph(url)) return GraphUpdate(card, davName);
+			if (isGoogleTaskAPI(url)) return GTaskUpdate(card, davName);
+			if (isToodledo(url)) return TdUpdate(card, davName);
 			if (IsRest(url)) return false;
 			Dictionary<string, string> h = new Dictionary<string, string>();
 			if (!string.IsNullOrEmpty(etag)) h["If-Match"] = etag;
@@ -476,6 +491,8 @@ namespace CardDav
 		public bool Delete(string davName)
 		{
 			if (IsGraph(url)) return GraphDelete(davName);
+			if (isGoogleTaskAPI(url)) return GTaskDelete(davName);
+			if (isToodledo(url)) return TdDelete(davName);
 			if (IsRest(url)) return false;
 			Answer a = Send(ResourceUrl(davName), "DELETE", null, null, null, null);
 			return a.Ok || a.Status == 404;
