@@ -109,10 +109,16 @@ namespace ZalraZo.Tests
 		/// </summary>
 		public void SetUpProfile(int id, RadicaleFixture dav, string adrUrl, string calUrl, string taskUrl, bool readOnly = false)
 		{
+			SetUpProfile(id, dav.User, dav.Password, dav.BaseUrl, adrUrl, calUrl, taskUrl, readOnly);
+		}
+
+		/// <summary>The same for any account, password and server.</summary>
+		public void SetUpProfile(int id, string account, string password, string server, string adrUrl, string calUrl, string taskUrl, bool readOnly = false)
+		{
 			AddinModule m = Module;
-			m.prefAccount[id] = dav.User;
-			m.prefPassword[id] = dav.Password;
-			m.prefServer[id] = dav.BaseUrl;
+			m.prefAccount[id] = account;
+			m.prefPassword[id] = password;
+			m.prefServer[id] = server;
 			m.prefEnabled[id] = "TRUE";
 			m.prefReadonly[id] = readOnly ? "TRUE" : "FALSE";
 			m.prefAdrURL[id] = adrUrl;
@@ -123,6 +129,16 @@ namespace ZalraZo.Tests
 			m.prefTaskFolderOriginal[id] = m.prefTaskFolder[id];
 			Assert.True(m.UTL_save_user_file(id));
 			m.SendMessage(m.MSG_RUN_THREAD, new IntPtr(id), IntPtr.Zero);
+		}
+
+		/// <summary>A free TCP port on 127.0.0.1.</summary>
+		public static int FreePort()
+		{
+			System.Net.Sockets.TcpListener probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+			probe.Start();
+			int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
+			probe.Stop();
+			return port;
 		}
 
 		/// <summary>Waits (at most seconds) until the condition holds, else fails the test, saying what (read then).</summary>

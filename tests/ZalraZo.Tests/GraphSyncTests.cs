@@ -23,11 +23,7 @@ namespace ZalraZo.Tests
 
 		public GraphSyncTests()
 		{
-			TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-			free.Start();
-			int port = ((IPEndPoint)free.LocalEndpoint).Port;
-			free.Stop();
-			server = new RestServices.RestServer(port, Token);
+			server = new RestServices.RestServer(AddinHarness.FreePort(), Token);
 			server.Start();
 			me = server.BaseUrl + "https://graph.microsoft.com/v1.0/me/";
 		}
@@ -57,19 +53,7 @@ namespace ZalraZo.Tests
 		{
 			AddinModule m = h.Module;
 			typeof(AddinModule).GetField("threadmsgdelay", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(m, 0);
-			m.prefAccount[Id] = Token;
-			m.prefPassword[Id] = "refresh";
-			m.prefServer[Id] = "https://login.microsoftonline.com/common";
-			m.prefEnabled[Id] = "TRUE";
-			m.prefReadonly[Id] = "FALSE";
-			m.prefAdrURL[Id] = adr;
-			m.prefCalURL[Id] = cal;
-			m.prefTaskURL[Id] = task;
-			m.prefCardFolderOriginal[Id] = m.prefCardFolder[Id];
-			m.prefCalFolderOriginal[Id] = m.prefCalFolder[Id];
-			m.prefTaskFolderOriginal[Id] = m.prefTaskFolder[Id];
-			Assert.True(m.UTL_save_user_file(Id));
-			m.SendMessage(m.MSG_RUN_THREAD, new IntPtr(Id), IntPtr.Zero);
+			h.SetUpProfile(Id, Token, "refresh", "https://login.microsoftonline.com/common", adr, cal, task);
 			AddinHarness.WaitFor(() => m.bAnyEnabled, 40);
 			h.Control<ADXRibbonButton>("btnCardSync").PerformClick();
 		}

@@ -24,10 +24,7 @@ namespace ZalraZo.Tests
 			folder = Path.Combine(Path.GetTempPath(), "radicale-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(folder);
 			File.WriteAllText(Path.Combine(folder, "users"), User + ":" + Password + "\n");
-			TcpListener probe = new TcpListener(System.Net.IPAddress.Loopback, 0);
-			probe.Start();
-			int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
-			probe.Stop();
+			int port = AddinHarness.FreePort();
 			// A config file of our own (no system config): the option names are stable across 3.x.
 			string config = Path.Combine(folder, "config");
 			File.WriteAllText(config, "[server]\nhosts = 127.0.0.1:" + port + "\n[auth]\ntype = htpasswd\nhtpasswd_filename = " + folder + "/users\n" +

@@ -25,11 +25,7 @@ namespace ZalraZo.Tests
 
 		public TaskServiceSyncTests()
 		{
-			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-			probe.Start();
-			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-			probe.Stop();
-			server = new RestServer(port, Token);
+			server = new RestServer(AddinHarness.FreePort(), Token);
 			server.Start();
 		}
 
@@ -78,17 +74,7 @@ namespace ZalraZo.Tests
 		{
 			int id = Slot(service);
 			AddinModule m = h.Module;
-			m.prefAccount[id] = Token;
-			m.prefPassword[id] = "refresh-token";
-			m.prefServer[id] = service == "google" ? "https://www.googleapis.com/.well-known/carddav" : "api.toodledo.com";
-			m.prefEnabled[id] = "TRUE";
-			m.prefReadonly[id] = "FALSE";
-			m.prefAdrURL[id] = "";
-			m.prefCalURL[id] = "";
-			m.prefTaskURL[id] = TaskUrl(service);
-			m.prefTaskFolderOriginal[id] = m.prefTaskFolder[id];
-			Assert.True(m.UTL_save_user_file(id));
-			m.SendMessage(m.MSG_RUN_THREAD, new IntPtr(id), IntPtr.Zero);
+			h.SetUpProfile(id, Token, "refresh-token", service == "google" ? "https://www.googleapis.com/.well-known/carddav" : "api.toodledo.com", "", "", TaskUrl(service));
 			AddinHarness.WaitFor(() => m.bAnyEnabled, 40);
 			h.Control<ADXRibbonButton>("btnCardSync").PerformClick();
 			Func<Outlook.MAPIFolder> folder = () => m.taskFolder1ID[id] == "" ? null : h.App.Session.GetFolderFromID(m.taskFolder1ID[id]);

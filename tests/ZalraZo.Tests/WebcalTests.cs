@@ -64,10 +64,7 @@ namespace ZalraZo.Tests
 				"BEGIN:VEVENT\r\nUID:daily\r\nDTSTAMP:20240101T000000Z\r\nRECURRENCE-ID:" + Time(2, 9) + "\r\nDTSTART:" + Time(2, 15) +
 				"\r\nDTEND:" + Time(2, 16) + "\r\nSUMMARY:Standup moved\r\nEND:VEVENT\r\n";
 			string feed = Feed(series + Event("lunch", "Lunch", 3));
-			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-			probe.Start();
-			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-			probe.Stop();
+			int port = AddinHarness.FreePort();
 			HttpListener server = new HttpListener();
 			server.Prefixes.Add("http://127.0.0.1:" + port + "/");
 			server.Start();
