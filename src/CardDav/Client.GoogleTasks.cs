@@ -67,8 +67,8 @@ namespace CardDav
 		static string GTaskIcs(JObject t)
 		{
 			string completed = Str(t, "completed");
-			return TodoIcs("UID:" + Str(t, "id"), "LAST-MODIFIED:" + IcsTime(Str(t, "updated")), "SUMMARY:" + IcsText(Str(t, "title")),
-				"DESCRIPTION:" + IcsText(Str(t, "notes")), "DUE:" + IcsTime(Str(t, "due")), "COMPLETED:" + IcsTime(completed),
+			return TodoIcs("UID:" + Str(t, "id"), "LAST-MODIFIED:" + IcsTime(Str(t, "updated")), "SUMMARY:" + Esc(Str(t, "title")),
+				"DESCRIPTION:" + Esc(Str(t, "notes")), "DUE:" + IcsTime(Str(t, "due")), "COMPLETED:" + IcsTime(completed),
 				"STATUS:" + (Str(t, "status") == "completed" ? "COMPLETED" : "NEEDS-ACTION"));
 		}
 
@@ -152,11 +152,6 @@ namespace CardDav
 			return s == "" ? "" : JsonTime(s).ToString("yyyyMMdd'T'HHmmss'Z'", en);
 		}
 
-		static string IcsText(string s)
-		{
-			return s.Replace("\\", "\\\\").Replace(";", "\\;").Replace(",", "\\,").Replace("\r\n", "\\n").Replace("\n", "\\n");
-		}
-
 		// A VTODO of "NAME:value" lines; lines with no value are left out.
 		static string TodoIcs(params string[] lines)
 		{
@@ -180,7 +175,7 @@ namespace CardDav
 				if (l.Name == "BEGIN") { depth++; if (l.Value.Trim().ToUpperInvariant() == "VTODO") inTodo = true; continue; }
 				if (l.Name == "END") { depth--; if (l.Value.Trim().ToUpperInvariant() == "VTODO") inTodo = false; continue; }
 				if (!inTodo || depth != 2 || f.ContainsKey(l.Name)) continue;
-				f[l.Name] = Regex.Replace(l.Value, @"\\(.)", m => m.Groups[1].Value == "n" || m.Groups[1].Value == "N" ? "\n" : m.Groups[1].Value);
+				f[l.Name] = Unesc(l.Value);
 			}
 			return f;
 		}

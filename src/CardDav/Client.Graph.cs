@@ -21,7 +21,6 @@ namespace CardDav
 	/// </summary>
 	public partial class Client
 	{
-		static readonly CultureInfo gInv = CultureInfo.InvariantCulture;
 		static readonly string[] graphIndex = { "first", "second", "third", "fourth", "last" };
 		static readonly string[] graphDays = { "sunday", "monday", "tuesday", "wednesday", "thursday", "friday", "saturday" };
 		// Graph contact property, vCard line, parser key.
@@ -58,7 +57,7 @@ namespace CardDav
 			Dictionary<string, string> h = new Dictionary<string, string> { { "Prefer", "outlook.body-content-type=\"text\"" } };
 			Answer a = Send(target, method, body == null ? null : body.ToString(Formatting.None), "application/json", null, h);
 			if (!a.Ok) throw new HTTPException(a.Text);
-			return a.Body.Trim() == "" ? new JObject() : JsonConvert.DeserializeObject<JObject>(a.Body, new JsonSerializerSettings { DateParseHandling = DateParseHandling.None });
+			return a.Body.Trim() == "" ? new JObject() : (JObject)Json(a.Body);
 		}
 
 		// The collection: the profile's URL, or for …/todo/lists the tasks of the default list.
@@ -94,8 +93,8 @@ namespace CardDav
 			{
 				string b = GraphBase();
 				next = b.Substring(0, b.LastIndexOf('/')) + "/calendarView/delta?startDateTime="
-					+ DateTime.UtcNow.Date.AddDays(-adjustedCalBackwardSyncRange).ToString("yyyy-MM-dd'T'HH:mm:ss'Z'", gInv)
-					+ "&endDateTime=" + DateTime.UtcNow.Date.AddDays(adjustedCalForwardSyncRange).ToString("yyyy-MM-dd'T'HH:mm:ss'Z'", gInv);
+					+ DateTime.UtcNow.Date.AddDays(-adjustedCalBackwardSyncRange).ToString("yyyy-MM-dd'T'HH:mm:ss'Z'", en)
+					+ "&endDateTime=" + DateTime.UtcNow.Date.AddDays(adjustedCalForwardSyncRange).ToString("yyyy-MM-dd'T'HH:mm:ss'Z'", en);
 			}
 			HashSet<string> seen = new HashSet<string>();
 			while (!string.IsNullOrEmpty(next))
@@ -114,7 +113,7 @@ namespace CardDav
 					{
 						c.eTag = (string)o["@odata.etag"] ?? "";
 						DateTime m;
-						if (DateTime.TryParse((string)o["lastModifiedDateTime"], gInv, DateTimeStyles.AssumeUniversal | DateTimeStyles.AdjustToUniversal, out m)) c.Modified = m;
+						if (DateTime.TryParse((string)o["lastModifiedDateTime"], en, DateTimeStyles.AssumeUniversal | DateTimeStyles.AdjustToUniversal, out m)) c.Modified = m;
 						graphCache[c.Id] = GraphText(o);
 					}
 					res.Cards.Add(c);
@@ -190,7 +189,7 @@ namespace CardDav
 		static string GraphStamp(JToken t)
 		{
 			DateTime d;
-			return DateTime.TryParse((string)t, gInv, DateTimeStyles.AssumeUniversal | DateTimeStyles.AdjustToUniversal, out d) ? d.ToString("yyyyMMdd'T'HHmmss'Z'", gInv) : "";
+			return DateTime.TryParse((string)t, en, DateTimeStyles.AssumeUniversal | DateTimeStyles.AdjustToUniversal, out d) ? d.ToString("yyyyMMdd'T'HHmmss'Z'", en) : "";
 		}
 
 		// A dateTimeTimeZone's wall-clock time ("yyyy-MM-ddTHH:mm:ss.fffffff"), or null.
@@ -198,7 +197,7 @@ namespace CardDav
 		{
 			string s = t is JObject ? (string)t["dateTime"] : null;
 			DateTime d;
-			return s != null && s.Length >= 19 && DateTime.TryParseExact(s.Substring(0, 19), "yyyy-MM-dd'T'HH:mm:ss", gInv, DateTimeStyles.None, out d) ? d : (DateTime?)null;
+			return s != null && s.Length >= 19 && DateTime.TryParseExact(s.Substring(0, 19), "yyyy-MM-dd'T'HH:mm:ss", en, DateTimeStyles.None, out d) ? d : (DateTime?)null;
 		}
 
 		static string ContactText(JObject c)
@@ -256,9 +255,9 @@ namespace CardDav
 				if (d == null) continue;
 				string tz = (string)e[side]["timeZone"] ?? "UTC";
 				string name = side == "start" ? "DTSTART" : "DTEND";
-				if (allDay) Line(sb, name + ";VALUE=DATE", d.Value.ToString("yyyyMMdd", gInv));
-				else if (tz == "UTC") Line(sb, name, d.Value.ToString("yyyyMMdd'T'HHmmss'Z'", gInv));
-				else Line(sb, name + ";TZID=" + tz, d.Value.ToString("yyyyMMdd'T'HHmmss", gInv));
+				if (allDay) Line(sb, name + ";VALUE=DATE", d.Value.ToString("yyyyMMdd", en));
+				else if (tz == "UTC") Line(sb, name, d.Value.ToString("yyyyMMdd'T'HHmmss'Z'", en));
+				else Line(sb, name + ";TZID=" + tz, d.Value.ToString("yyyyMMdd'T'HHmmss", en));
 			}
 			Line(sb, "LOCATION", Esc((string)e.SelectToken("location.displayName")));
 			string show = ((string)e["showAs"] ?? "").ToUpperInvariant();
@@ -291,11 +290,11 @@ namespace CardDav
 			for (int i = 0; i < 3; i++)
 			{
 				DateTime? d = GraphWall(t[times[i, 0]]);
-				if (d != null) Line(sb, times[i, 1], d.Value.ToString("yyyyMMdd'T'HHmmss", gInv));
+				if (d != null) Line(sb, times[i, 1], d.Value.ToString("yyyyMMdd'T'HHmmss", en));
 			}
 			DateTime? remind = GraphWall(t["reminderDateTime"]);
 			if ((bool?)t["isReminderOn"] == true && remind != null)
-				sb.Append("BEGIN:VALARM\r\nACTION:DISPLAY\r\nDESCRIPTION:Reminder\r\nTRIGGER;VALUE=DATE-TIME:" + remind.Value.ToString("yyyyMMdd'T'HHmmss'Z'", gInv) + "\r\nEND:VALARM\r\n");
+				sb.Append("BEGIN:VALARM\r\nACTION:DISPLAY\r\nDESCRIPTION:Reminder\r\nTRIGGER;VALUE=DATE-TIME:" + remind.Value.ToString("yyyyMMdd'T'HHmmss'Z'", en) + "\r\nEND:VALARM\r\n");
 			return IcsTail(sb, "VTODO");
 		}
 
@@ -310,7 +309,7 @@ namespace CardDav
 			if (freq == null) return "";
 			string rule = "RRULE:FREQ=" + freq + ";INTERVAL=" + ((int?)p["interval"] ?? 1);
 			int ix = Array.IndexOf(graphIndex, (string)p["index"] ?? "first");
-			string prefix = type.StartsWith("relative") ? (ix == 4 ? "-1" : (ix + 1).ToString(gInv)) : "";
+			string prefix = type.StartsWith("relative") ? (ix == 4 ? "-1" : (ix + 1).ToString(en)) : "";
 			if (type == "weekly" || prefix != "")
 				rule += ";BYDAY=" + string.Join(",", GraphArray(p["daysOfWeek"]).Select(d => prefix + ((string)d).Substring(0, 2).ToUpperInvariant()));
 			if (type.EndsWith("Yearly")) rule += ";BYMONTH=" + (int?)p["month"];
@@ -412,7 +411,7 @@ namespace CardDav
 				string tz = isDate || isUtc ? "UTC" : l.Param("X-OLTZ") != "" ? l.Param("X-OLTZ") : l.Param("TZID");
 				if (tz == "") { dt = dt.ToUniversalTime(); tz = "UTC"; }
 				allDay = isDate;
-				e[l.Name == "DTSTART" ? "start" : "end"] = new JObject { { "dateTime", dt.ToString("yyyy-MM-dd'T'HH:mm:ss", gInv) }, { "timeZone", tz } };
+				e[l.Name == "DTSTART" ? "start" : "end"] = new JObject { { "dateTime", dt.ToString("yyyy-MM-dd'T'HH:mm:ss", en) }, { "timeZone", tz } };
 			}
 			if (e["end"] == null) e["end"] = e["start"];
 			e["isAllDay"] = allDay;
@@ -470,12 +469,12 @@ namespace CardDav
 			JObject p = new JObject { { "type", type }, { "interval", int.TryParse(Key(k, P + "RecurrenceInterval"), out interval) ? interval : 1 } };
 			if (days.Length > 0)
 				p["daysOfWeek"] = new JArray(days.Select(d => graphDays.First(g => g.Substring(0, 2).ToUpperInvariant() == d.Substring(d.Length - 2))));
-			if (ix != "") p["index"] = ix == "-1" ? "last" : graphIndex[Math.Min(Math.Max(int.Parse(ix, gInv), 1), 4) - 1];
-			if (Key(k, P + "DayOfMonth") != "") p["dayOfMonth"] = int.Parse(Key(k, P + "DayOfMonth").Split(',')[0], gInv);
-			if (Key(k, P + "MonthOfYear") != "") p["month"] = int.Parse(Key(k, P + "MonthOfYear"), gInv);
+			if (ix != "") p["index"] = ix == "-1" ? "last" : graphIndex[Math.Min(Math.Max(int.Parse(ix, en), 1), 4) - 1];
+			if (Key(k, P + "DayOfMonth") != "") p["dayOfMonth"] = int.Parse(Key(k, P + "DayOfMonth").Split(',')[0], en);
+			if (Key(k, P + "MonthOfYear") != "") p["month"] = int.Parse(Key(k, P + "MonthOfYear"), en);
 			JObject range = new JObject { { "type", "noEnd" }, { "startDate", ((string)start["dateTime"]).Substring(0, 10) }, { "recurrenceTimeZone", tz } };
 			string count = Key(k, P + "RecurrenceCount"), until = Key(k, P + "EndTime");
-			if (count != "") { range["type"] = "numbered"; range["numberOfOccurrences"] = int.Parse(count, gInv); }
+			if (count != "") { range["type"] = "numbered"; range["numberOfOccurrences"] = int.Parse(count, en); }
 			else if (until.Length >= 10) { range["type"] = "endDate"; range["endDate"] = until.Substring(0, 10); }
 			return new JObject { { "pattern", p }, { "range", range } };
 		}

@@ -78,10 +78,10 @@ namespace CardDav
 			int status = (int?)t["status"] ?? 0;
 			int priority = (int?)t["priority"] ?? 0;
 			string done = UnixIcs(Str(t, "completed"), "yyyyMMdd'T'HHmmss'Z'");
-			List<string> cats = Str(t, "tag").Split(',').Select(s => IcsText(s.Trim())).Where(s => s != "").ToList();
+			List<string> cats = Str(t, "tag").Split(',').Select(s => Esc(s.Trim())).Where(s => s != "").ToList();
 			if (status > 0 && status < toodledoStatus.Length) cats.Add("☑" + toodledoStatus[status]);
 			return TodoIcs("UID:" + StripExtension(TdName(t)), "LAST-MODIFIED:" + UnixIcs(Str(t, "modified"), "yyyyMMdd'T'HHmmss'Z'"),
-				"SUMMARY:" + IcsText(Str(t, "title")), "DESCRIPTION:" + IcsText(Str(t, "note")), "DTSTART;VALUE=DATE:" + UnixIcs(Str(t, "startdate"), "yyyyMMdd"),
+				"SUMMARY:" + Esc(Str(t, "title")), "DESCRIPTION:" + Esc(Str(t, "note")), "DTSTART;VALUE=DATE:" + UnixIcs(Str(t, "startdate"), "yyyyMMdd"),
 				"DUE;VALUE=DATE:" + UnixIcs(Str(t, "duedate"), "yyyyMMdd"), "COMPLETED:" + done, "STATUS:" + (done != "" ? "COMPLETED" : "NEEDS-ACTION"),
 				"CATEGORIES:" + string.Join(",", cats), "PRIORITY:" + (priority >= 2 ? "1" : priority == 1 ? "5" : "9"), "RRULE:" + Str(t, "repeat"));
 		}
