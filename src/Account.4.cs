@@ -232,14 +232,9 @@ namespace ZalraZo
                 + "&client_id=" + Uri.EscapeDataString("YOUR_CLIENT_ID.apps.googleusercontent.com")
                 + "&redirect_uri=" + Uri.EscapeDataString("http://127.0.0.1:16818/gapi")
                 + "&grant_type=authorization_code";
-            string refreshToken;
-            string accessToken = SUPP_oauth_tokens("https://oauth2.googleapis.com/token", "", "", body, out refreshToken);
-            if (accessToken == "")
+            if (!SUPP_oauth_tokens("https://oauth2.googleapis.com/token", "", "", body))
                 return;
 
-            eAccount.Text = accessToken;
-            if (refreshToken != "")
-                ePassword.Text = refreshToken;
             serverURL.Text = "https://www.googleapis.com/.well-known/carddav";
             AdrURL.Text = "https://www.googleapis.com/carddav/v1/principals/" + mail + "/lists/default/";
             CalURL.Text = "https://apidata.googleusercontent.com/caldav/v2/" + mail + "/events/";
@@ -262,15 +257,10 @@ namespace ZalraZo
             if (code == "")
                 return;
 
-            string refreshToken;
-            string accessToken = SUPP_oauth_tokens("https://api.toodledo.com/3/account/token.php", "YOUR_CLIENT_ID", "YOUR_CLIENT_SECRET",
-                "grant_type=authorization_code&code=" + Uri.EscapeDataString(code), out refreshToken);
-            if (accessToken == "")
+            if (!SUPP_oauth_tokens("https://api.toodledo.com/3/account/token.php", "YOUR_CLIENT_ID", "YOUR_CLIENT_SECRET",
+                "grant_type=authorization_code&code=" + Uri.EscapeDataString(code)))
                 return;
 
-            eAccount.Text = accessToken;
-            if (refreshToken != "")
-                ePassword.Text = refreshToken;
             serverURL.Text = "api.toodledo.com";
             TaskURL.Text = "https://api.toodledo.com/3/tasks/";
             eEnabled.Checked = true;
@@ -296,14 +286,9 @@ namespace ZalraZo
 
             string body = "code=" + Uri.EscapeDataString(code) + "&client_id=YOUR_CLIENT_ID&redirect_uri=" + redirect
                 + "&scope=" + scopes + "&grant_type=authorization_code";
-            string refreshToken;
-            string accessToken = SUPP_oauth_tokens("https://login.microsoftonline.com/common/oauth2/v2.0/token", "", "", body, out refreshToken);
-            if (accessToken == "")
+            if (!SUPP_oauth_tokens("https://login.microsoftonline.com/common/oauth2/v2.0/token", "", "", body))
                 return;
 
-            eAccount.Text = accessToken;
-            if (refreshToken != "")
-                ePassword.Text = refreshToken;
             serverURL.Text = "https://login.microsoftonline.com/common";
             AdrURL.Text = "https://graph.microsoft.com/v1.0/me/contacts";
             CalURL.Text = "https://graph.microsoft.com/v1.0/me/events";
@@ -327,14 +312,14 @@ namespace ZalraZo
 
         /// <summary>
         /// Exchanges a sign-in code (the form-encoded body) at tokenUrl, with Basic client credentials
-        /// when user is given. Returns the access token, or "" after res07; the refresh token goes to
-        /// refreshToken ("" when none was sent).
+        /// when user is given. The access token goes into the account field and the refresh token
+        /// (when one was sent) into the password field, as the sync thread expects; false after res07.
         /// </summary>
-        private string SUPP_oauth_tokens(string tokenUrl, string user, string pass, string body, out string refreshToken)
+        private bool SUPP_oauth_tokens(string tokenUrl, string user, string pass, string body)
         {
             Dictionary<string, string> reply = SUPP_dav_query(tokenUrl, user, pass, "POST", body, "application/x-www-form-urlencoded", null);
             string accessToken = "";
-            refreshToken = "";
+            string refreshToken = "";
             if (reply != null && SUPP_dav_status(reply) == 200)
             {
                 try
@@ -349,8 +334,14 @@ namespace ZalraZo
                 }
             }
             if (accessToken == "")
+            {
                 MessageBox.Show(res07);
-            return accessToken;
+                return false;
+            }
+            eAccount.Text = accessToken;
+            if (refreshToken != "")
+                ePassword.Text = refreshToken;
+            return true;
         }
 
         /// <summary>
