@@ -69,7 +69,7 @@ namespace CardDav
 			string completed = Str(t, "completed");
 			return TodoIcs("UID:" + Str(t, "id"), "LAST-MODIFIED:" + IcsTime(Str(t, "updated")), "SUMMARY:" + Esc(Str(t, "title")),
 				"DESCRIPTION:" + Esc(Str(t, "notes")), "DUE:" + IcsTime(Str(t, "due")), "COMPLETED:" + IcsTime(completed),
-				"STATUS:" + (Str(t, "status") == "completed" ? "COMPLETED" : "NEEDS-ACTION"));
+				"STATUS:" + (Str(t, "status") == "completed" ? "COMPLETED" : "NOT-STARTED"));
 		}
 
 		// The task JSON of a VTODO: title, notes, status, due and completed.
@@ -158,7 +158,7 @@ namespace CardDav
 			StringBuilder sb = new StringBuilder("BEGIN:VCALENDAR\r\nVERSION:2.0\r\nPRODID:-//ZalraZo//CardDav//EN\r\nBEGIN:VTODO\r\n");
 			foreach (string l in lines)
 			{
-				if (!l.EndsWith(":")) sb.Append(l).Append("\r\n");
+				if (l.IndexOf(':') < l.Length - 1) sb.Append(l).Append("\r\n");
 			}
 			return sb.Append("END:VTODO\r\nEND:VCALENDAR\r\n").ToString();
 		}

@@ -82,7 +82,7 @@ namespace CardDav
 			if (status > 0 && status < toodledoStatus.Length) cats.Add("☑" + toodledoStatus[status]);
 			return TodoIcs("UID:" + StripExtension(TdName(t)), "LAST-MODIFIED:" + UnixIcs(Str(t, "modified"), "yyyyMMdd'T'HHmmss'Z'"),
 				"SUMMARY:" + Esc(Str(t, "title")), "DESCRIPTION:" + Esc(Str(t, "note")), "DTSTART;VALUE=DATE:" + UnixIcs(Str(t, "startdate"), "yyyyMMdd"),
-				"DUE;VALUE=DATE:" + UnixIcs(Str(t, "duedate"), "yyyyMMdd"), "COMPLETED:" + done, "STATUS:" + (done != "" ? "COMPLETED" : "NEEDS-ACTION"),
+				"DUE;VALUE=DATE:" + UnixIcs(Str(t, "duedate"), "yyyyMMdd"), "COMPLETED:" + done, "STATUS:" + (done != "" ? "COMPLETED" : "NOT-STARTED"),
 				"CATEGORIES:" + string.Join(",", cats), "PRIORITY:" + (priority >= 2 ? "1" : priority == 1 ? "5" : "9"), "RRULE:" + Str(t, "repeat"));
 		}
 

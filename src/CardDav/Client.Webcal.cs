@@ -56,9 +56,10 @@ namespace CardDav
 				string name = uid + ".ics", text;
 				if (feedObjects.TryGetValue(name, out text))
 				{
-					// A further VEVENT of the same UID: its lines go before the object's END.
+					// A further VEVENT of the same UID: its lines go before the object's END, or first when it is the series (no RECURRENCE-ID).
 					string part = ev.vcalcontent.Substring(ev.vcalcontent.IndexOf("\r\nBEGIN:VEVENT\r\n", StringComparison.OrdinalIgnoreCase) + 2);
-					feedObjects[name] = text.Substring(0, text.Length - end.Length) + part;
+					int at = ev.RecurrenceId == default(DateTime) ? text.IndexOf("\r\nBEGIN:VEVENT\r\n", StringComparison.OrdinalIgnoreCase) + 2 : text.Length - end.Length;
+					feedObjects[name] = text.Insert(at, part.Substring(0, part.Length - end.Length));
 					continue;
 				}
 				feedObjects[name] = ev.vcalcontent;

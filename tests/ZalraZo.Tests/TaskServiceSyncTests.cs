@@ -42,27 +42,44 @@ namespace ZalraZo.Tests
 		}
 
 		/// <summary>A task made on the service (not by the add-in): due in two days, with a note.</summary>
-		void PutOnServer(string service, string title)
+		void PutOnServer(string service, string title, string note = "2 litres")
 		{
 			CardDav.Client c = new CardDav.Client(server.BaseUrl, Token, "");
 			DateTime due = DateTime.UtcNow.Date.AddDays(2);
 			Dictionary<string, string> a = service == "google"
 				? c.Query(server.BaseUrl + "www.googleapis.com/tasks/v1/lists/work/tasks", "POST",
-					new JObject { { "title", title }, { "notes", "2 litres" }, { "due", due.ToString("yyyy-MM-dd'T'00:00:00.000'Z'") } }.ToString(), "application/json", null, null)
+					new JObject { { "title", title }, { "notes", note }, { "due", due.ToString("yyyy-MM-dd'T'00:00:00.000'Z'") } }.ToString(), "application/json", null, null)
 				: c.Query(server.BaseUrl + "api.toodledo.com/3/tasks/add.php", "POST", "access_token=" + Token + "&tasks=" + Uri.EscapeDataString(
-					new JArray(new JObject { { "title", title }, { "note", "2 litres" }, { "duedate", (long)(due.AddHours(12) - new DateTime(1970, 1, 1)).TotalSeconds } }).ToString()),
+					new JArray(new JObject { { "title", title }, { "note", note }, { "duedate", (long)(due.AddHours(12) - new DateTime(1970, 1, 1)).TotalSeconds } }).ToString()),
 					"application/x-www-form-urlencoded", null, null);
 			Assert.Equal("200", a["status"]);
+		}
+
+		/// <summary>The service's tasks.</summary>
+		IEnumerable<JToken> Tasks(string service)
+		{
+			CardDav.Client c = new CardDav.Client(server.BaseUrl, Token, "");
+			return service == "google"
+				? JObject.Parse(c.Query(server.BaseUrl + "www.googleapis.com/tasks/v1/lists/work/tasks?maxResults=100", "GET", null, null, null, null)["response"])["items"]
+				: JArray.Parse(c.Query(server.BaseUrl + "api.toodledo.com/3/tasks/get.php?access_token=" + Token, "GET", null, null, null, null)["response"]).Skip(1);
 		}
 
 		/// <summary>The titles of the service's tasks, sorted, joined with "|".</summary>
 		string Titles(string service)
 		{
+			return string.Join("|", Tasks(service).Select(t => (string)t["title"]).OrderBy(t => t));
+		}
+
+		/// <summary>A task's title changed on the service (not by the add-in).</summary>
+		void RenameOnServer(string service, string from, string to)
+		{
 			CardDav.Client c = new CardDav.Client(server.BaseUrl, Token, "");
-			IEnumerable<JToken> tasks = service == "google"
-				? JObject.Parse(c.Query(server.BaseUrl + "www.googleapis.com/tasks/v1/lists/work/tasks?maxResults=100", "GET", null, null, null, null)["response"])["items"]
-				: JArray.Parse(c.Query(server.BaseUrl + "api.toodledo.com/3/tasks/get.php?access_token=" + Token, "GET", null, null, null, null)["response"]).Skip(1);
-			return string.Join("|", tasks.Select(t => (string)t["title"]).OrderBy(t => t));
+			JToken id = Tasks(service).First(t => (string)t["title"] == from)["id"];
+			Dictionary<string, string> a = service == "google"
+				? c.Query(server.BaseUrl + "www.googleapis.com/tasks/v1/lists/work/tasks/" + id, "PATCH", new JObject { { "title", to } }.ToString(), "application/json", null, null)
+				: c.Query(server.BaseUrl + "api.toodledo.com/3/tasks/edit.php", "POST", "access_token=" + Token + "&tasks=" + Uri.EscapeDataString(
+					new JArray(new JObject { { "id", id }, { "title", to } }).ToString()), "application/x-www-form-urlencoded", null, null);
+			Assert.Equal("200", a["status"]);
 		}
 
 		/// <summary>
@@ -127,6 +144,42 @@ namespace ZalraZo.Tests
 
 				call.Delete();
 				AddinHarness.WaitFor(() => Titles(service) == "Buy milk", 40, () => Titles(service));
+			}
+		}
+
+		/// <summary>A title and a note that end in ':' arrive whole (a line is left out only when its value is empty).</summary>
+		[Theory]
+		[InlineData("google")]
+		[InlineData("toodledo")]
+		public void A_title_and_note_ending_in_a_colon_arrive_whole(string service)
+		{
+			PutOnServer(service, "Buy milk");
+			PutOnServer(service, "Agenda:", "Bring:");
+			using (AddinHarness h = new AddinHarness())
+			{
+				Outlook.TaskItem agenda = Find(Synced(h, service), "Agenda:");
+				Assert.NotNull(agenda);
+				Assert.Equal("Bring:", agenda.Body);
+			}
+		}
+
+		/// <summary>An open task comes from the service as Not started, not Waiting: one made in Outlook keeps its status after a server edit.</summary>
+		[Theory]
+		[InlineData("google")]
+		[InlineData("toodledo")]
+		public void An_open_task_stays_not_started_after_a_server_edit(string service)
+		{
+			PutOnServer(service, "Buy milk");
+			using (AddinHarness h = new AddinHarness())
+			{
+				Outlook.MAPIFolder tasks = Synced(h, service);
+				AddTask(tasks, "Call Bob");
+				AddinHarness.WaitFor(() => Titles(service) == "Buy milk|Call Bob", 40, () => Titles(service));
+				AddinHarness.WaitFor(() => !h.Module.bIsSyncing, 40);
+				RenameOnServer(service, "Call Bob", "Call Bob back");
+				h.Control<ADXRibbonButton>("btnCardSync").PerformClick();
+				AddinHarness.WaitFor(() => Find(tasks, "Call Bob back") != null, 40);
+				Assert.Equal(Outlook.OlTaskStatus.olTaskNotStarted, Find(tasks, "Call Bob back").Status);
 			}
 		}
 

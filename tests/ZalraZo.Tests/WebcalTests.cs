@@ -56,13 +56,17 @@ namespace ZalraZo.Tests
 			h.Control<ADXRibbonButton>("btnCardSync").PerformClick();
 		}
 
-		[Fact]
-		public void Feed_events_arrive_and_follow_the_feed()
+		/// <summary>The feed may list the moved occurrence before its series: the series still leads the object.</summary>
+		[Theory]
+		[InlineData(false)]
+		[InlineData(true)]
+		public void Feed_events_arrive_and_follow_the_feed(bool movedFirst)
 		{
 			// A daily series with its second day moved to the afternoon, and a lunch.
-			string series = Event("daily", "Standup", 1, "RRULE:FREQ=DAILY;COUNT=5\r\n") +
-				"BEGIN:VEVENT\r\nUID:daily\r\nDTSTAMP:20240101T000000Z\r\nRECURRENCE-ID:" + Time(2, 9) + "\r\nDTSTART:" + Time(2, 15) +
+			string head = Event("daily", "Standup", 1, "RRULE:FREQ=DAILY;COUNT=5\r\n"),
+				occurrence = "BEGIN:VEVENT\r\nUID:daily\r\nDTSTAMP:20240101T000000Z\r\nRECURRENCE-ID:" + Time(2, 9) + "\r\nDTSTART:" + Time(2, 15) +
 				"\r\nDTEND:" + Time(2, 16) + "\r\nSUMMARY:Standup moved\r\nEND:VEVENT\r\n";
+			string series = movedFirst ? occurrence + head : head + occurrence;
 			string feed = Feed(series + Event("lunch", "Lunch", 3));
 			int port = AddinHarness.FreePort();
 			HttpListener server = new HttpListener();
@@ -102,6 +106,8 @@ namespace ZalraZo.Tests
 					Assert.Equal(2, calendar().Items.Count);
 					Outlook.AppointmentItem moved = Find(calendar(), "Standup").GetRecurrencePattern().GetOccurrence(DateTime.UtcNow.Date.AddDays(2).AddHours(9).ToLocalTime());
 					Assert.Equal("Standup moved", moved.Subject);
+					// The feed's object is led by the series, wherever the feed lists its moved occurrence.
+					Assert.Equal("Standup", new CardDav.Client("webcal://127.0.0.1:" + port + "/feed.ics", "", "").GetVCalendar("daily.ics").ContactItem["Subject"]);
 
 					// A local change cannot be sent to a feed; it does not keep the event once the feed drops it.
 					Outlook.AppointmentItem lunch = Find(calendar(), "Lunch");
