@@ -1067,9 +1067,7 @@ namespace ZalraZo
                 this.label1.Text = "ชื่อโฮสต์ (CardDAV/CalDAV) หรือ webcal:// URL";
                 this.label2.Text = " ที่อยู่อีเมล์ที่สมบูรณ์หรือชื่อผู้ใช้";
                 this.Password.Text = "หัสผ่าน";
-                // eEnabled's caption here is taken as written. Change it only together with the
-                // translation source.
-                this.eEnabled.Text = "ล้มเหลว";
+                this.eEnabled.Text = "เปิดใช้งาน";
                 this.TEST.Text = "ทดสอบ";
                 this.SaveButton.Text = "ตกลงใช้";
                 this.QuitButton.Text = "ยกเลิก";

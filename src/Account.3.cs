@@ -13,6 +13,7 @@ namespace ZalraZo
 
         private void SaveButton_Click(object sender, EventArgs e)
         {
+            bool saved = true;
             // After a reset the profile file is deleted and nothing from the form is stored. The
             // list entry below still gets the "not configured" label.
             if (justReset==true)
@@ -47,7 +48,7 @@ namespace ZalraZo
                     {
                         ThisAddIn.enforceOverwriteSync[workingID] = true;
                     }
-                    if (this.b4SetCategory != SetCategory.Checked && b4SetCategoryName != this.CategortName.Text )
+                    if (this.b4SetCategory != SetCategory.Checked || b4SetCategoryName != this.CategortName.Text )
                     {
                         ThisAddIn.enforceOverwriteSync[this.workingID] = true;
                     }
@@ -119,7 +120,8 @@ namespace ZalraZo
 
                     // Everything from here to the closing brace runs only if the file was saved.
                     // If the save fails, no thread restart happens and no tags are cleared.
-                    if (ThisAddIn.UTL_save_user_file(workingID))
+                    saved = ThisAddIn.UTL_save_user_file(workingID);
+                    if (saved)
                     {
                         freshSetup = false;
                         // A sync thread restart is requested only when a folder, the enabled flag,
@@ -317,6 +319,7 @@ namespace ZalraZo
                 profileList.Items[workingID].Text = String.Format("Profile {0} - {1}" , (workingID+1).ToString(), label);
 
             }
+            if (!saved) { MessageBox.Show("Failed"); return; }
             MessageBox.Show("Success");
             // Save stays disabled until something on the form enables it again, which stops a
             // second save of the same values.

@@ -34,6 +34,7 @@ namespace ZalraZo
 			CardDavExplorer explorerForm = new CardDavExplorer(false);
 			explorerForm.mode = 2;
 			explorerForm.ShowDialog();	
+			explorerForm.Dispose();
 			
 			bPauseSync = false;
 		}

@@ -342,9 +342,6 @@ namespace ZalraZo
 
                 this.res25 = "मुफ्त परीक्षण,समय समाप्त है {0:yyyy-MM-dd}";
 
-                // res24 takes the button 9 caption as it stands when this line runs.
-                this.res24 = this.adxCommandBarButton9.Caption + ": अपवाद तुल्यकालन के दौरान हुई,सिंक को पुनः आरंभ?";
-
                 this.res23 = "तुल्यकालन पूरा किया ...";
 
                 this.res22 = "जोड़ रहा {0}";
@@ -397,6 +394,7 @@ namespace ZalraZo
 
                 // The toolbar buttons copy the ribbon tooltips set earlier in this branch.
                 this.adxCommandBarButton9.Caption="आउटलुक के लिए ईवीओ सहयोगी";
+                this.res24 = this.adxCommandBarButton9.Caption + ": अपवाद तुल्यकालन के दौरान हुई,सिंक को पुनः आरंभ?";
                 this.adxCommandBarButton8.TooltipText=this.btnCalDown.ScreenTip;
                 this.adxCommandBarButton8.Caption="डाउनलोड";
 
@@ -415,7 +413,7 @@ namespace ZalraZo
                 this.adxCommandBarButton3.TooltipText=this.btnCardExpl.ScreenTip;
                 this.adxCommandBarButton3.Caption="कार्डडीएवी";
 
-                this.adxCommandBarButton2.TooltipText=this.adxCommandBarButton2.Caption;
+                this.adxCommandBarButton2.TooltipText=this.btnCardSync.Caption;
                 this.adxCommandBarButton2.Caption=this.btnCardSync.Caption;
 
                 this.adxCommandBarButton1.TooltipText=this.btnAcctConf.ScreenTip;
@@ -524,9 +522,6 @@ namespace ZalraZo
 
                 this.res25 = " {0} الاستخدام التجريبي ينتهي في التاريخ التالي ";
 
-                // res24 takes the button 9 caption as it stands when this line runs.
-                this.res24 = this.adxCommandBarButton9.Caption + " استثناء حصل خلال المزامنة الرجاء اعادة تفعيل مزامنة السلسلة";
-
                 this.res23 = "تم تفعيل المزامنة";
 
                 this.res22 = " {0} متصل الى";
@@ -545,9 +540,9 @@ namespace ZalraZo
 
                 this.res15 = "برنامج ايفو المدمج لمزامنة الآوتلوك \n الاستخدام التجريبي قد انتهى الرجاء شراء رخصة جديدة او ازالة برنامج ايكو";
 
-                this.res14 = "فشل \n {مضاف {0  \n متجاهل تقويم مهام {1} مكتوب فوقها تقويم مهام  \n {2} تقويم مهام";
+                this.res14 = "فشل \n مضاف {0}  \n متجاهل تقويم مهام {1} مكتوب فوقها تقويم مهام  \n {2} تقويم مهام";
 
-                this.res13 = " فشل \n {مضاف {0 \n مكتوب فوقها جهات اتصال {1} متجاهل جهات اتصال \n {2} جهات اتصال";
+                this.res13 = " فشل \n مضاف {0} \n مكتوب فوقها جهات اتصال {1} متجاهل جهات اتصال \n {2} جهات اتصال";
 
                 this.res12 = "كتابة فوقية على التقويم المحلي مع نفس التعريف الموحداي يو دي";
 
@@ -578,6 +573,7 @@ namespace ZalraZo
                 this.adxRibbon.Caption = "ايفو";
 
                 this.adxCommandBarButton9.Caption="برنامج ايفو المدمج لمزامنة الآوتلوك";
+                this.res24 = this.adxCommandBarButton9.Caption + " استثناء حصل خلال المزامنة الرجاء اعادة تفعيل مزامنة السلسلة";
                 this.adxCommandBarButton8.TooltipText=this.btnCalDown.ScreenTip;
                 this.adxCommandBarButton8.Caption="تحميل";
 
@@ -596,7 +592,7 @@ namespace ZalraZo
                 this.adxCommandBarButton3.TooltipText=this.btnCardExpl.ScreenTip;
                 this.adxCommandBarButton3.Caption="CardDAV";
 
-                this.adxCommandBarButton2.TooltipText=this.adxCommandBarButton2.Caption;
+                this.adxCommandBarButton2.TooltipText=this.btnCardSync.Caption;
                 this.adxCommandBarButton2.Caption=this.btnCardSync.Caption;
 
                 this.adxCommandBarButton1.TooltipText=this.btnAcctConf.ScreenTip;
@@ -651,7 +647,7 @@ namespace ZalraZo
                 this.adxRibbonGroup2.Caption = "Tindakan CardDAV untuk kenalan";
 
 
-                this.adxRibbonGroup1.Caption = "Tindakan akaun CalDAV & CardDAV";
+                this.adxRibbonGroup1.Caption = "Tindakan akaun CalDAV && CardDAV";
 
                 this.adxRibbonDropDown1.Caption = "Selang";
 
@@ -701,8 +697,6 @@ namespace ZalraZo
                 this.res26 = "Mod percubaan, tamat tempoh pada {0:yyyy-MM-dd}, klik untuk membeli" ;
 
                 this.res25 = "Percubaan percuma, tamat tempoh pada {0:yyyy-MM-dd}";
-
-                this.res24 = this.adxCommandBarButton9.Caption + ": Pengecualian terjadi ketika penyegerakkan, mula semula urutan penyegerakkan?";
 
                 this.res23 = "Penyegerakkan selesai . . .";
 
@@ -754,6 +748,7 @@ namespace ZalraZo
                 this.adxRibbon.Caption = "EVO";
 
                 this.adxCommandBarButton9.Caption="FenvoNo untuk Outlook";
+                this.res24 = this.adxCommandBarButton9.Caption + ": Pengecualian terjadi ketika penyegerakkan, mula semula urutan penyegerakkan?";
                 this.adxCommandBarButton8.TooltipText=this.btnCalDown.ScreenTip;
                 this.adxCommandBarButton8.Caption="Muat Turun";
 
@@ -772,7 +767,7 @@ namespace ZalraZo
                 this.adxCommandBarButton3.TooltipText=this.btnCardExpl.ScreenTip;
                 this.adxCommandBarButton3.Caption="CardDAV";
 
-                this.adxCommandBarButton2.TooltipText=this.adxCommandBarButton2.Caption;
+                this.adxCommandBarButton2.TooltipText=this.btnCardSync.Caption;
                 this.adxCommandBarButton2.Caption=this.btnCardSync.Caption;
 
                 this.adxCommandBarButton1.TooltipText=this.btnAcctConf.ScreenTip;
@@ -988,6 +983,7 @@ namespace ZalraZo
                 this.adxCommandBarButton7.Caption = "Outlook 日历";
                 this.adxCommandBarButton7.TooltipText = this.btnCalBrow.ScreenTip;
                 this.adxCommandBarButton8.Caption = "下载全部日历及任务";
+                this.adxCommandBarButton8.TooltipText = this.btnCalDown.ScreenTip;
                 this.adxCommandBarButton9.Caption = "FenvoNo for Outlook";
 
                 this.res007 = "无需同步联系人";
@@ -1363,8 +1359,6 @@ namespace ZalraZo
 
                 this.res25 = "Gratis PRØVEVERSION, udløber den {0:yyyy-MM-dd}";
 
-                this.res24 = this.adxCommandBarButton9.Caption + ": Fejl under synkroniseringen, genstart?";
-
                 this.res23 = "Synkronseringen er færdig. . .";
 
                 this.res22 = "Forbinder til {0}";
@@ -1415,6 +1409,7 @@ namespace ZalraZo
                 this.adxRibbon.Caption = "EVO";
 
                 this.adxCommandBarButton9.Caption="EVO Bruger til Outlook";
+                this.res24 = this.adxCommandBarButton9.Caption + ": Fejl under synkroniseringen, genstart?";
                 this.adxCommandBarButton8.TooltipText=this.btnCalDown.ScreenTip;
                 this.adxCommandBarButton8.Caption="Hent";
 
@@ -1433,7 +1428,7 @@ namespace ZalraZo
                 this.adxCommandBarButton3.TooltipText=this.btnCardExpl.ScreenTip;
                 this.adxCommandBarButton3.Caption="CardDAV";
 
-                this.adxCommandBarButton2.TooltipText=this.adxCommandBarButton2.Caption;
+                this.adxCommandBarButton2.TooltipText=this.btnCardSync.Caption;
                 this.adxCommandBarButton2.Caption=this.btnCardSync.Caption;
 
                 this.adxCommandBarButton1.TooltipText=this.btnAcctConf.ScreenTip;
@@ -1537,8 +1532,6 @@ namespace ZalraZo
 
                 this.res25 = "Ilmainen KOKEILU, voimassaoloaika päättyy {0:yyyy-MM-dd}";
 
-                this.res24 = this.adxCommandBarButton9.Caption + ": Virhe tapahtui synkronisoidessa, synkronisoi uudelleen?";
-
                 this.res23 = "Synkronisointi valmis ...";
 
                 this.res22 = "Yhdistetään {0}";
@@ -1589,6 +1582,7 @@ namespace ZalraZo
                 this.adxRibbon.Caption = "EVO";
 
                 this.adxCommandBarButton9.Caption="FenvoNo for Outlook";
+                this.res24 = this.adxCommandBarButton9.Caption + ": Virhe tapahtui synkronisoidessa, synkronisoi uudelleen?";
                 this.adxCommandBarButton8.TooltipText=this.btnCalDown.ScreenTip;
                 this.adxCommandBarButton8.Caption="Download";
 
@@ -1607,7 +1601,7 @@ namespace ZalraZo
                 this.adxCommandBarButton3.TooltipText=this.btnCardExpl.ScreenTip;
                 this.adxCommandBarButton3.Caption="CardDAV";
 
-                this.adxCommandBarButton2.TooltipText=this.adxCommandBarButton2.Caption;
+                this.adxCommandBarButton2.TooltipText=this.btnCardSync.Caption;
                 this.adxCommandBarButton2.Caption=this.btnCardSync.Caption;
 
                 this.adxCommandBarButton1.TooltipText=this.btnAcctConf.ScreenTip;
@@ -1712,8 +1706,6 @@ namespace ZalraZo
 
                 this.res25 = "Ingyenes PRÓBA, lejárat ideje {0:yyyy-MM-dd}";
 
-                this.res24 = this.adxCommandBarButton9.Caption + ": Hiba történt a szinkronizáció során, szinkronizációs menet újraindítása?";
-
                 this.res23 = "Szinkronizáció kész ...";
 
                 this.res22 = "Csatlakozás {0}";
@@ -1764,6 +1756,7 @@ namespace ZalraZo
                 this.adxRibbon.Caption = "EVO";
 
                 this.adxCommandBarButton9.Caption="FenvoNo for Outlook";
+                this.res24 = this.adxCommandBarButton9.Caption + ": Hiba történt a szinkronizáció során, szinkronizációs menet újraindítása?";
                 this.adxCommandBarButton8.TooltipText=this.btnCalDown.ScreenTip;
                 this.adxCommandBarButton8.Caption="Letöltés";
 
@@ -1782,7 +1775,7 @@ namespace ZalraZo
                 this.adxCommandBarButton3.TooltipText=this.btnCardExpl.ScreenTip;
                 this.adxCommandBarButton3.Caption="CardDAV";
 
-                this.adxCommandBarButton2.TooltipText=this.adxCommandBarButton2.Caption;
+                this.adxCommandBarButton2.TooltipText=this.btnCardSync.Caption;
                 this.adxCommandBarButton2.Caption=this.btnCardSync.Caption;
 
                 this.adxCommandBarButton1.TooltipText=this.btnAcctConf.ScreenTip;
@@ -1887,8 +1880,6 @@ namespace ZalraZo
 
                 this.res25 = "TESTE gratuito, expira a {0:yyyy-MM-dd}";
 
-                this.res24 = this.adxCommandBarButton9.Caption + ": Algo inesperado aconteceu durante a sincronização, reiniciar sequência de sincronização?";
-
                 this.res23 = "Sincronização terminada . . .";
 
                 this.res22 = "Conectando a {0}";
@@ -1939,6 +1930,7 @@ namespace ZalraZo
                 this.adxRibbon.Caption = "EVO";
 
                 this.adxCommandBarButton9.Caption="FenvoNo para Outlook";
+                this.res24 = this.adxCommandBarButton9.Caption + ": Algo inesperado aconteceu durante a sincronização, reiniciar sequência de sincronização?";
                 this.adxCommandBarButton8.TooltipText=this.btnCalDown.ScreenTip;
                 this.adxCommandBarButton8.Caption="Download";
 
@@ -1957,7 +1949,7 @@ namespace ZalraZo
                 this.adxCommandBarButton3.TooltipText=this.btnCardExpl.ScreenTip;
                 this.adxCommandBarButton3.Caption="CardDAV";
 
-                this.adxCommandBarButton2.TooltipText=this.adxCommandBarButton2.Caption;
+                this.adxCommandBarButton2.TooltipText=this.btnCardSync.Caption;
                 this.adxCommandBarButton2.Caption=this.btnCardSync.Caption;
 
                 this.adxCommandBarButton1.TooltipText=this.btnAcctConf.ScreenTip;
@@ -2064,8 +2056,6 @@ namespace ZalraZo
 
                 this.res25 = "Zkušební verze. Platnost do {0:yyyy-MM-dd}";
 
-                this.res24 = this.adxCommandBarButton9.Caption + ": Došlo k chybě při synchronizaci, restartujte synchronizaci";
-
                 this.res23 = "Synchronizace dokončena . . .";
 
                 this.res22 = "Připojuji k {0}";
@@ -2086,7 +2076,7 @@ namespace ZalraZo
 
                 this.res14 = "Chyba přidání\nkalendářů a úkol: {0}\nPřepsáno kalendářů a úkol: {1}\nIgnorováno kalendářů a úkol: {2}";
 
-                this.res13 = "Chyba přidání\nkalendářů a úkol: {0}\nPřepsáno kalendářů a úkol: {1}\nIgnorováno kalendářů a úkol: {2}";
+                this.res13 = "Chyba přidání\nkontaktů: {0}\nPřepsáno kontaktů: {1}\nIgnorováno kontaktů: {2}";
 
                 this.res12 = "Chcete přepsat místní kalendář se stejným UID (unikátním identifikátorem)?";
 
@@ -2116,6 +2106,7 @@ namespace ZalraZo
                 this.adxRibbon.Caption = "EVO";
 
                 this.adxCommandBarButton9.Caption="FenvoNo for Outlook";
+                this.res24 = this.adxCommandBarButton9.Caption + ": Došlo k chybě při synchronizaci, restartujte synchronizaci";
                 this.adxCommandBarButton8.TooltipText=this.btnCalDown.ScreenTip;
                 this.adxCommandBarButton8.Caption="Stáhnout";
 
@@ -2134,7 +2125,7 @@ namespace ZalraZo
                 this.adxCommandBarButton3.TooltipText=this.btnCardExpl.ScreenTip;
                 this.adxCommandBarButton3.Caption="CardDAV";
 
-                this.adxCommandBarButton2.TooltipText=this.adxCommandBarButton2.Caption;
+                this.adxCommandBarButton2.TooltipText=this.btnCardSync.Caption;
                 this.adxCommandBarButton2.Caption=this.btnCardSync.Caption;
 
                 this.adxCommandBarButton1.TooltipText=this.btnAcctConf.ScreenTip;
@@ -2237,8 +2228,6 @@ namespace ZalraZo
 
                 this.res25 = "Skúšobná licencia, vyprší{0:yyyy-MM-dd}";
 
-                this.res24 = this.adxCommandBarButton9.Caption + ": Počas synchronizácie došlo k výnimke, reštartovať synchronizáciu?";
-
                 this.res23 = "Synchronizácia kompletná. . .";
 
                 this.res22 = "Pripája sa k {0}";
@@ -2289,6 +2278,7 @@ namespace ZalraZo
                 this.adxRibbon.Caption = "EVO";
 
                 this.adxCommandBarButton9.Caption="FenvoNo for Outlook";
+                this.res24 = this.adxCommandBarButton9.Caption + ": Počas synchronizácie došlo k výnimke, reštartovať synchronizáciu?";
                 this.adxCommandBarButton8.TooltipText=this.btnCalDown.ScreenTip;
                 this.adxCommandBarButton8.Caption="Stiahnuť";
 
@@ -2307,7 +2297,7 @@ namespace ZalraZo
                 this.adxCommandBarButton3.TooltipText=this.btnCardExpl.ScreenTip;
                 this.adxCommandBarButton3.Caption="CardDAV";
 
-                this.adxCommandBarButton2.TooltipText=this.adxCommandBarButton2.Caption;
+                this.adxCommandBarButton2.TooltipText=this.btnCardSync.Caption;
                 this.adxCommandBarButton2.Caption=this.btnCardSync.Caption;
 
                 this.adxCommandBarButton1.TooltipText=this.btnAcctConf.ScreenTip;
@@ -2726,7 +2716,7 @@ namespace ZalraZo
 
                 this.adxRibbonGroup2.Caption = "Tindakan CardDAV untuk kontak";
 
-                this.adxRibbonGroup1.Caption = "Tindakan akun CalDAV & CardDAV";
+                this.adxRibbonGroup1.Caption = "Tindakan akun CalDAV && CardDAV";
 
                 this.adxRibbonDropDown1.Caption = "Selang";
 
@@ -2773,8 +2763,6 @@ namespace ZalraZo
                 this.res26 = "Mode percobaan, berakhir pada {0:yyyy-MM-dd}, klik untuk membeli";
 
                 this.res25 = "Percobaan gratis, berakhir pada {0:yyyy-MM-dd}";
-
-                this.res24 = this.adxCommandBarButton9.Caption + ": Pengecualian terjadi ketika sinkronisasi, mulai lagi urutan sinkronisasi?";
 
                 this.res23 = "Sinkronisasi selesai . . .";
 
@@ -2826,6 +2814,7 @@ namespace ZalraZo
                 this.adxRibbon.Caption = "EVO";
 
                 this.adxCommandBarButton9.Caption="FenvoNo untuk Outlook";
+                this.res24 = this.adxCommandBarButton9.Caption + ": Pengecualian terjadi ketika sinkronisasi, mulai lagi urutan sinkronisasi?";
                 this.adxCommandBarButton8.TooltipText=this.btnCalDown.ScreenTip;
                 this.adxCommandBarButton8.Caption="Muat Turun";
 
@@ -2844,7 +2833,7 @@ namespace ZalraZo
                 this.adxCommandBarButton3.TooltipText=this.btnCardExpl.ScreenTip;
                 this.adxCommandBarButton3.Caption="CardDAV";
 
-                this.adxCommandBarButton2.TooltipText=this.adxCommandBarButton2.Caption;
+                this.adxCommandBarButton2.TooltipText=this.btnCardSync.Caption;
                 this.adxCommandBarButton2.Caption=this.btnCardSync.Caption;
 
                 this.adxCommandBarButton1.TooltipText=this.btnAcctConf.ScreenTip;
@@ -3073,8 +3062,6 @@ namespace ZalraZo
 
                 this.res25 = "ทดลองใช้ฟรี, วันหมดอายุ {0:yyyy-MM-dd}";
 
-                this.res24 = this.adxCommandBarButton9.Caption + ": ความผิดปกติเกิด ขึ้นระหว่างการซิงโครไนส์ ต้องการรีสตาร์ทการซิงค์หรือไม่";
-
                 this.res23 = "การซิงโครไนส์เสร็จสิ้น ...";
 
                 this.res22 = "เชื่อมต่อกับ {0}";
@@ -3125,6 +3112,7 @@ namespace ZalraZo
                 this.adxRibbon.Caption = "EVO";
 
                 this.adxCommandBarButton9.Caption="FenvoNo สำหรับ Outlook";
+                this.res24 = this.adxCommandBarButton9.Caption + ": ความผิดปกติเกิด ขึ้นระหว่างการซิงโครไนส์ ต้องการรีสตาร์ทการซิงค์หรือไม่";
                 this.adxCommandBarButton8.TooltipText=this.btnCalDown.ScreenTip;
                 this.adxCommandBarButton8.Caption="ดาวน์โหลด";
 
@@ -3143,7 +3131,7 @@ namespace ZalraZo
                 this.adxCommandBarButton3.TooltipText=this.btnCardExpl.ScreenTip;
                 this.adxCommandBarButton3.Caption="CardDAV";
 
-                this.adxCommandBarButton2.TooltipText=this.adxCommandBarButton2.Caption;
+                this.adxCommandBarButton2.TooltipText=this.btnCardSync.Caption;
                 this.adxCommandBarButton2.Caption=this.btnCardSync.Caption;
 
                 this.adxCommandBarButton1.TooltipText=this.btnAcctConf.ScreenTip;
@@ -3315,7 +3303,7 @@ namespace ZalraZo
                 this.adxCommandBarDropDownList2.Caption = "Intervallo";
                 this.adxRibbonDropDown1.Caption = "Intervallo";
 
-                this.adxRibbonGroup1.Caption = "CalDAV & CardDAV Operazioni Account";
+                this.adxRibbonGroup1.Caption = "CalDAV && CardDAV Operazioni Account";
                 this.btnAcctConf.Caption = "Configura Profilo";
                 this.btnAcctConf.ScreenTip = "Configura server hostname EVO, account utente, password e opzioni sincronizzazione";
 
@@ -3390,6 +3378,8 @@ namespace ZalraZo
                 this.res38 = "Impossibile aggiornare token di accesso a Gmail, sei pregato di convalidare nuovamente il permesso di accesso a FenvoNo for Outlook nel tuo profilo Gmail. Entra nel tuo profilo Gmail, clicca PROVA, poi SALVA nuovamente. \nClicca SI per continuare o NO per disabilitare il profilo Gmail.";
                 this.res39 = "Impossibile inizializzare Security Manager per Outlook\n Se non hai avviato FenvoNo for Outlook installando il programma come Amministratore, per risolvere questo problema, \nsei pregato di disinstallare e reinstallare ECO come Amministratore.";
                 this.res40 = "https://it.evdalin.com/purchaseECO.php";
+                this.res41 = "Impossibile contattare il servizio licenze EVO. Disattiva firewall o antivirus e riavvia Outlook per convalidare la licenza di prova di FenvoNo for Outlook.";
+                this.res42 = "Installa il profilo completo di Microsoft .NET framework 4.0 o 4.5, altrimenti FenvoNo for Outlook non funzionerà.";
 
                 // The user file is written only when savefile is true, after the texts and LANGID
                 // are set.
@@ -3491,8 +3481,6 @@ namespace ZalraZo
 
                 this.res25 = "ucretsiz deneme, sona erecek {0:yyyy-MM-dd}";
 
-                this.res24 = this.adxCommandBarButton9.Caption + ": senkronizasyon surecinde ozel durum olustu, gorev senkronizasyonu yeniden baslat?";
-
                 this.res23 = "senkronizasyon tamamlandi . . .";
 
                 this.res22 = "baglaniyor {0}";
@@ -3543,6 +3531,7 @@ namespace ZalraZo
                 this.adxRibbon.Caption = "EVO";
 
                 this.adxCommandBarButton9.Caption="outlook icin FenvoNo";
+                this.res24 = this.adxCommandBarButton9.Caption + ": senkronizasyon surecinde ozel durum olustu, gorev senkronizasyonu yeniden baslat?";
                 this.adxCommandBarButton8.TooltipText=this.btnCalDown.ScreenTip;
                 this.adxCommandBarButton8.Caption="indir";
 
@@ -3561,7 +3550,7 @@ namespace ZalraZo
                 this.adxCommandBarButton3.TooltipText=this.btnCardExpl.ScreenTip;
                 this.adxCommandBarButton3.Caption="CardDAV";
 
-                this.adxCommandBarButton2.TooltipText=this.adxCommandBarButton2.Caption;
+                this.adxCommandBarButton2.TooltipText=this.btnCardSync.Caption;
                 this.adxCommandBarButton2.Caption=this.btnCardSync.Caption;
 
                 this.adxCommandBarButton1.TooltipText=this.btnAcctConf.ScreenTip;
@@ -3789,8 +3778,6 @@ namespace ZalraZo
 
                 this.res25 = "Darmowy okres próbny, wygasa {0:yyyy-MM-dd}";
 
-                this.res24 = this.adxCommandBarButton9.Caption + ": Wystąpił wyjątek podczas synchronizacji, zrestartować proces synchornizacji?";
-
                 this.res23 = "Synchronizacja ukończona ...";
 
                 this.res22 = "Łączenie z {0}";
@@ -3841,6 +3828,7 @@ namespace ZalraZo
                 this.adxRibbon.Caption = "EVO";
 
                 this.adxCommandBarButton9.Caption="FenvoNo dla programu Outlook";
+                this.res24 = this.adxCommandBarButton9.Caption + ": Wystąpił wyjątek podczas synchronizacji, zrestartować proces synchornizacji?";
                 this.adxCommandBarButton8.TooltipText=this.btnCalDown.ScreenTip;
                 this.adxCommandBarButton8.Caption="Pobierz";
 
@@ -3859,7 +3847,7 @@ namespace ZalraZo
                 this.adxCommandBarButton3.TooltipText=this.btnCardExpl.ScreenTip;
                 this.adxCommandBarButton3.Caption="CardDAV";
 
-                this.adxCommandBarButton2.TooltipText=this.adxCommandBarButton2.Caption;
+                this.adxCommandBarButton2.TooltipText=this.btnCardSync.Caption;
                 this.adxCommandBarButton2.Caption=this.btnCardSync.Caption;
 
                 this.adxCommandBarButton1.TooltipText=this.btnAcctConf.ScreenTip;

@@ -243,7 +243,7 @@ namespace ZalraZo
                             folderid_to_fullfolderpath.Add(newCardDavFolder.EntryID, newCardDavFolder.FolderPath);
                         }
 
-                        if (destFolder != null)
+                        if (destFolder != null && !bShowLocal)
                         {
                             Marshal.ReleaseComObject(destFolder);
                             destFolder = null;
@@ -363,7 +363,7 @@ namespace ZalraZo
                             folderid_to_fullfolderpath.Add(newCalDavFolder.EntryID, newCalDavFolder.FolderPath);
                         }
 
-                        if (destFolder != null)
+                        if (destFolder != null && !bShowLocal)
                         {
                             Marshal.ReleaseComObject(destFolder);
                             destFolder = null;
@@ -484,7 +484,7 @@ namespace ZalraZo
                             folderid_to_fullfolderpath.Add(newCalDavFolder.EntryID, newCalDavFolder.FolderPath);
                         }
 
-                        if (destFolder != null)
+                        if (destFolder != null && !bShowLocal)
                         {
                             Marshal.ReleaseComObject(destFolder);
                             destFolder = null;
@@ -517,7 +517,8 @@ namespace ZalraZo
         {
             string foundString = "";
             bool bFullVersionFound = false;
-            using (RegistryKey ndpKey = RegistryKey.OpenRemoteBaseKey(RegistryHive.LocalMachine, "").OpenSubKey(@"SOFTWARE\Microsoft\NET Framework Setup\NDP\"))
+            using (RegistryKey baseKey = RegistryKey.OpenRemoteBaseKey(RegistryHive.LocalMachine, ""))
+            using (RegistryKey ndpKey = baseKey.OpenSubKey(@"SOFTWARE\Microsoft\NET Framework Setup\NDP\"))
             {
                 foreach (string versionKeyName in ndpKey.GetSubKeyNames())
                 {
@@ -568,8 +569,10 @@ namespace ZalraZo
                                             bFullVersionFound = true;
                                     }
                                 }
+                                subKey.Close();
                             }
                         }
+                        versionKey.Close();
                     }
                 }
             }
@@ -605,7 +608,7 @@ namespace ZalraZo
                     var setting = data.Split('\n');
                     foreach (string s in setting)
                     {
-                        var kv = s.Split('=');
+                        var kv = s.Split(new char[] { '=' }, 2);
                         if (kv[0] == "CustomDocumentBase")
                         {
                             var customDocumentBase = kv[1].Trim();
@@ -698,7 +701,7 @@ namespace ZalraZo
                     var setting = data.Split('\n');
                     foreach (string s in setting)
                     {
-                        var kv = s.Split('=');
+                        var kv = s.Split(new char[] { '=' }, 2);
                         if (kv[0] == "Username")
                         {
                             proxyuser = kv[1].Trim();
@@ -774,6 +777,7 @@ namespace ZalraZo
             var cde = new CardDavExplorer(false);
             cde.mode = 2;
             cde.ShowDialog();
+            cde.Dispose();
             bPauseSync = false;
         }
     }

@@ -162,7 +162,7 @@ namespace ZalraZo
 
         public static double DateTimeToUnixTimestamp( DateTime dateTime )
         {
-            return ( dateTime - new DateTime( 1970, 1, 1 ).ToLocalTime() ).TotalSeconds;
+            return ( dateTime.ToUniversalTime() - new DateTime( 1970, 1, 1, 0, 0, 0, DateTimeKind.Utc ) ).TotalSeconds;
         }
 
         private void AddinModule_AddinInitialize(object sender, EventArgs e)
@@ -196,6 +196,7 @@ namespace ZalraZo
             bPauseSync = true;
             Account acc = new Account();
             acc.ShowDialog();
+            acc.Dispose();
             UTL_sync_sooner(1000);
             bPauseSync = false;
         }
@@ -205,6 +206,7 @@ namespace ZalraZo
             bPauseSync = true;
             Account acc = new Account();
             acc.ShowDialog();
+            acc.Dispose();
             UTL_sync_sooner(1000);
             bPauseSync = false;
         }
@@ -245,6 +247,7 @@ namespace ZalraZo
             bPauseSync = true;
             CardDavExplorer explorer = new CardDavExplorer(false);
             explorer.ShowDialog();
+            explorer.Dispose();
             bPauseSync = false;     
         }
 
@@ -256,6 +259,7 @@ namespace ZalraZo
             bPauseSync = true;
             CardDavExplorer explorer = new CardDavExplorer(false);
             explorer.ShowDialog();
+            explorer.Dispose();
             bPauseSync = false;
         }
 
@@ -273,7 +277,7 @@ namespace ZalraZo
 
             var strEntryId = appt.PropertyAccessor.BinaryToString(appt.PropertyAccessor.GetProperty(schema));
 
-            Microsoft.Office.Interop.Outlook.AddressEntry addrEntry = OlApp.ActiveExplorer().Session.GetAddressEntryFromID(strEntryId);
+            Microsoft.Office.Interop.Outlook.AddressEntry addrEntry = OlApp.Session.GetAddressEntryFromID(strEntryId);
             if (addrEntry != null)
             {
                 return addrEntry;
@@ -289,6 +293,7 @@ namespace ZalraZo
             CardDavExplorer explorer = new CardDavExplorer(true);
             explorer.mode = 1;
             explorer.ShowDialog();
+            explorer.Dispose();
             bPauseSync = false;        
         }
 
@@ -300,6 +305,7 @@ namespace ZalraZo
             CardDavExplorer explorer = new CardDavExplorer(true);
             explorer.mode = 1;
             explorer.ShowDialog();
+            explorer.Dispose();
             bPauseSync = false;
         }
 
@@ -311,6 +317,7 @@ namespace ZalraZo
             CardDavExplorer explorer = new CardDavExplorer(true);
             explorer.mode = 3;
             explorer.ShowDialog();
+            explorer.Dispose();
             bPauseSync = false;
         }
 
@@ -322,6 +329,7 @@ namespace ZalraZo
             CardDavExplorer explorer = new CardDavExplorer(true);
             explorer.mode = 3;
             explorer.ShowDialog();
+            explorer.Dispose();
             bPauseSync = false;
         }
     }

@@ -23,7 +23,7 @@ namespace ZalraZo
 		/// This is one comma-separated string of localized inbox folder names, all in lowercase.
 		/// Compare a folder name in lowercase to match it, and keep commas out of the entries.
 		/// </summary>
-		public string inboxes = "prijemno poštansko sanduče,ulazna pošta,sisse,innboks,кіріс,входящи,iesūtne,prejeto,вхідні,inkorgen,εισερχόμενα,peti masuk,kotak masuk,Hộp thư đến,inbox,bandeja de entrada,收件匣,收件箱,受信トレイ,受信ﾄﾚｲ,doručená pošta,beérkezett üzenetek,boîte de réception,saapuneet,posteingang,indbakke,caixa de entrada,posta in arrivo,받은 편지함,postvak in,входящие,gelen kutusu,กล่องจดหมายเข้า,doručená pošta,a receber,skrzynka odbiorcza,תיבת דואר נכנס,علبة الوارد";
+		public string inboxes = "prijemno poštansko sanduče,ulazna pošta,sisse,innboks,кіріс,входящи,iesūtne,prejeto,вхідні,inkorgen,εισερχόμενα,peti masuk,kotak masuk,hộp thư đến,inbox,bandeja de entrada,收件匣,收件箱,受信トレイ,受信ﾄﾚｲ,doručená pošta,beérkezett üzenetek,boîte de réception,saapuneet,posteingang,indbakke,caixa de entrada,posta in arrivo,받은 편지함,postvak in,входящие,gelen kutusu,กล่องจดหมายเข้า,doručená pošta,a receber,skrzynka odbiorcza,תיבת דואר נכנס,علبة الوارد";
 		/// <summary>
 		/// This is a semicolon-separated domain list. Entries that begin with a dot are written as
 		/// domain suffixes rather than full domains, so their matching differs from the rest.

@@ -41,12 +41,12 @@ namespace ZalraZo
                 if (bRequireGmail)
                 {
                     // we need gmail, user first has to add authorization to granted permissions
-                    x = new Uri("https://accounts.google.com/o/oauth2/auth?response_type=code&client_id=YOUR_CLIENT_ID.apps.googleusercontent.com&redirect_uri=http://127.0.0.1:16818/gapi&scope=https://www.google.com/m8/feeds/%20https://www.googleapis.com/auth/carddav%20https://www.googleapis.com/auth/calendar%20https://www.googleapis.com/auth/tasks%20https://www.googleapis.com/auth/gmail.readonly%20email&login_hint=" + premail);
+                    x = new Uri("https://accounts.google.com/o/oauth2/auth?response_type=code&client_id=YOUR_CLIENT_ID.apps.googleusercontent.com&redirect_uri=http://127.0.0.1:16818/gapi&scope=https://www.google.com/m8/feeds/%20https://www.googleapis.com/auth/carddav%20https://www.googleapis.com/auth/calendar%20https://www.googleapis.com/auth/tasks%20https://www.googleapis.com/auth/gmail.readonly%20email&login_hint=" + Uri.EscapeDataString(premail));
                 }
                 else
                 {
                     // Same consent request without the gmail.readonly scope.
-                    x = new Uri("https://accounts.google.com/o/oauth2/auth?response_type=code&client_id=YOUR_CLIENT_ID.apps.googleusercontent.com&redirect_uri=http://127.0.0.1:16818/gapi&scope=https://www.googleapis.com/auth/calendar%20https://www.google.com/m8/feeds/%20https://www.googleapis.com/auth/carddav%20email%20https://www.googleapis.com/auth/tasks&login_hint=" + premail);
+                    x = new Uri("https://accounts.google.com/o/oauth2/auth?response_type=code&client_id=YOUR_CLIENT_ID.apps.googleusercontent.com&redirect_uri=http://127.0.0.1:16818/gapi&scope=https://www.googleapis.com/auth/calendar%20https://www.google.com/m8/feeds/%20https://www.googleapis.com/auth/carddav%20email%20https://www.googleapis.com/auth/tasks&login_hint=" + Uri.EscapeDataString(premail));
                 }
             webBrowser1.Url = x;
         }

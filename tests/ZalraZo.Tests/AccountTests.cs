@@ -90,6 +90,40 @@ namespace ZalraZo.Tests
 			}
 		}
 
+		[Fact]
+		public void ACategoryChangeAloneAsksForAnOverwriteSync()
+		{
+			using (AddinHarness h = new AddinHarness())
+			{
+				h.Module.prefServer[Id] = new Uri(dav.BaseUrl).Authority;
+				Assert.True(h.Module.UTL_save_user_file(Id));
+				bool overwrite = false;
+				Configure(h, acc =>
+				{
+					Get<CheckBox>(acc, "SetCategory").Checked = true;
+					Answer(() => Get<Button>(acc, "SaveButton").PerformClick());
+					overwrite = h.Module.enforceOverwriteSync[Id];
+				});
+				Assert.True(overwrite);
+			}
+		}
+
+		[Fact]
+		public void ApplyThatCannotWriteTheProfileIsNotReportedAsSuccess()
+		{
+			using (AddinHarness h = new AddinHarness())
+			{
+				Directory.CreateDirectory(h.Module.EvoSettingFile + Id + ".ini");
+				string applied = null;
+				Configure(h, acc =>
+				{
+					Fill(acc, dav.Password);
+					applied = Answer(() => Get<Button>(acc, "SaveButton").PerformClick());
+				});
+				Assert.Equal("Failed", applied);
+			}
+		}
+
 		/// <summary>Clicks Configure; on the form, picks the profile row and runs script.</summary>
 		static void Configure(AddinHarness h, Action<Account> script)
 		{

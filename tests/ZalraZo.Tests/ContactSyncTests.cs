@@ -188,6 +188,22 @@ namespace ZalraZo.Tests
 		}
 
 		[Fact]
+		public void DownloadAllThatFailsShowsItsCountsInEveryLanguage()
+		{
+			using (AddinHarness h = new AddinHarness())
+			{
+				SyncedBook(h);
+				h.Module.prefPassword[Id] = "wrong";
+				ADXRibbonDropDown selector = h.Control<ADXRibbonDropDown>("UiLangSelector");
+				foreach (ADXRibbonItem language in selector.Items)
+				{
+					selector.PerformAction(selector.Items.IndexOf(language));
+					Assert.Contains("0", h.ClickAnswering("btnCardDown", DialogResult.No, 10));
+				}
+			}
+		}
+
+		[Fact]
 		public void CheckboxesStopAndResumeTheirKindOfSyncAndIntervalSetsTheCountdown()
 		{
 			using (AddinHarness h = new AddinHarness())
