@@ -252,7 +252,7 @@ namespace ZalraZo
 			t2w["ANTARCTICA/ROTHERA"] = @"Argentina Standard Time";
 			t2w["ANTARCTICA/SOUTH POLE"] = @"UTC+12";
 			t2w["ANTARCTICA/SYOWA"] = @"Kaliningrad Standard Time";
-			t2w["ANTARCTICA/VOSTOK"] = @"GMT Standard Time";
+			t2w["ANTARCTICA/VOSTOK"] = @"Central Asia Standard Time";
 			t2w["ARCTIC/LONGYEARBYEN"] = @"W. Europe Standard Time";
 			t2w["ASIA/ADEN"] = @"Kaliningrad Standard Time";
 			t2w["ASIA/ALMATY"] = @"Central Asia Standard Time";
@@ -436,14 +436,13 @@ namespace ZalraZo
 			t2w["EUROPE/ZAPOROZHYE"] = @"E. Europe Standard Time";
 			t2w["EUROPE/ZURICH"] = @"W. Europe Standard Time";
 			// All generic UTC spellings ("UNIVERSAL", "UCT", "UTC", "GMT", "ZULU", "ETC/GMT") map
-			// to "GMT Standard Time", not to a zone named "UTC". So an event sent as "UTC" comes
-			// back from w2t as "Europe/London".
-			t2w["UNIVERSAL"] = @"GMT Standard Time";
-			t2w["UCT"] = @"GMT Standard Time";
-			t2w["UTC"] = @"GMT Standard Time";
-			t2w["GMT"] = @"GMT Standard Time";
-			t2w["ZULU"] = @"GMT Standard Time";
-			t2w["ETC/GMT"] = @"GMT Standard Time";
+			// to the Windows zone "UTC", which has no daylight saving time.
+			t2w["UNIVERSAL"] = @"UTC";
+			t2w["UCT"] = @"UTC";
+			t2w["UTC"] = @"UTC";
+			t2w["GMT"] = @"UTC";
+			t2w["ZULU"] = @"UTC";
+			t2w["ETC/GMT"] = @"UTC";
 			t2w["INDIAN/ANTANANARIVO"] = @"Arab Standard Time";
 			t2w["INDIAN/CHAGOS"] = @"Central Asia Standard Time";
 			t2w["INDIAN/CHRISTMAS"] = @"SE Asia Standard Time";
@@ -629,14 +628,11 @@ namespace ZalraZo
 			w2t["Vladivostok Standard Time"] = @"Asia/Sakhalin";
 			w2t["Venezuela Standard Time"] = @"America/Caracas";
 			w2t["Ulaanbaatar Standard Time"] = @"Asia/Ulaanbaatar";
-			// "UTC" maps to itself, but t2w never produces "UTC" as a value. The generic UTC
-			// spellings there yield "GMT Standard Time", which this table turns into
-			// "Europe/London".
+			// "UTC" maps to itself; the generic UTC spellings of t2w yield it.
 			w2t["UTC"] = @"UTC";
-			// The "UTC+n" keys yield "Russia Time Zone" names, not region paths. A caller that
-			// expects a slash-separated name from w2t gets a Windows-style name for these keys.
-			// The number in the value is n minus 1. For example, "UTC+4" gives "Russia Time Zone
-			// 3", and "UTC+12" gives "Russia Time Zone 11".
+			// The "UTC+2" to "UTC+11" keys yield "Russia Time Zone" names, not region paths. A
+			// caller that expects a slash-separated name from w2t gets a Windows-style name for
+			// these keys. The number in the value is n minus 1.
 			w2t["UTC+2"] = @"Russia Time Zone 1";
 			w2t["UTC+3"] = @"Russia Time Zone 2";
 			w2t["UTC+4"] = @"Russia Time Zone 3";
@@ -648,9 +644,11 @@ namespace ZalraZo
 			w2t["UTC+10"] = @"Russia Time Zone 9";
 			w2t["UTC+11"] = @"Russia Time Zone 10";
 			// The key "UTC+12" here is the same string that t2w produces for "ANTARCTICA/MCMURDO".
-			// Such a value comes back as "Russia Time Zone 11", not as an Antarctic or Pacific
-			// region.
-			w2t["UTC+12"] = @"Russia Time Zone 11";
+			w2t["UTC+12"] = @"Etc/GMT-12";
+			// The Russian zones t2w produces, Samara among them.
+			w2t["Russia Time Zone 3"] = @"Europe/Samara";
+			w2t["Russia Time Zone 10"] = @"Asia/Srednekolymsk";
+			w2t["Russia Time Zone 11"] = @"Asia/Kamchatka";
 			w2t["US Mountain Standard Time"] = @"America/Ojinaga";
 			w2t["US Eastern Standard Time"] = @"America/Indiana/Indianapolis";
 			w2t["Turkey Standard Time"] = @"Europe/Istanbul";

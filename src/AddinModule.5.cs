@@ -446,7 +446,7 @@ namespace ZalraZo
                         }
                         else if (wrsu == "RUSSIAN STANDARD TIME")
                         {
-                            rez = "BEGIN:VTIMEZONE\r\nTZID:Russian Standard Time\r\nBEGIN:STANDARD\r\nDTSTART:16010101T000000\r\nTZOFFSETFROM:+0300\r\nTZOFFSETTO:+0300\r\nEND:STANDARD\r\nEND:VTIMEZONE";
+                            rez = "BEGIN:VTIMEZONE\r\nTZID:Russian Standard Time\r\nBEGIN:STANDARD\r\nDTSTART:16010101T000000\r\nTZOFFSETFROM:+0300\r\nTZOFFSETTO:+0300\r\nEND:STANDARD\r\nEND:VTIMEZONE\r\n";
                         }
                         else if (wrsu == "SE ASIA STANDARD TIME")
                         {

@@ -738,7 +738,7 @@ namespace ZalraZo
 
                                 SUPP_addto_dictionary(ref extendedProps, "X-ATTACHMENT-HASH-" + attachmentProps["X-APPLE-FILENAME"], attachHash, 0);
 
-                                System.IO.FileStream attachFile = new System.IO.FileStream(attachFilename, System.IO.FileMode.CreateNew);
+                                System.IO.FileStream attachFile = new System.IO.FileStream(attachFilename, System.IO.FileMode.Create);
                                 attachFile.Write(attachFromBase64, 0, attachFromBase64.Length);
                                 attachFile.Close();
 
@@ -1815,7 +1815,7 @@ namespace ZalraZo
 
                                 SUPP_addto_dictionary(ref extendedProps, "X-ATTACHMENT-HASH-" + attachmentProps["X-APPLE-FILENAME"], attachHash, 0);
 
-                                System.IO.FileStream attachFile = new System.IO.FileStream(attachFilename, System.IO.FileMode.CreateNew);
+                                System.IO.FileStream attachFile = new System.IO.FileStream(attachFilename, System.IO.FileMode.Create);
                                 attachFile.Write(attachFromBase64, 0, attachFromBase64.Length);
                                 attachFile.Close();
 
@@ -1853,17 +1853,14 @@ namespace ZalraZo
                                         }
 
                                         // Get the server's response.    
-                                        WebResponse Response = WebRequestObject.GetResponse();
-
-                                        Stream ResponseStream = Response.GetResponseStream();
                                         byte[] bytes;
-                                        using (BinaryReader reader = new BinaryReader(ResponseStream))
+                                        using (WebResponse Response = WebRequestObject.GetResponse())
+                                        using (Stream ResponseStream = Response.GetResponseStream())
+                                        using (MemoryStream whole = new MemoryStream())
                                         {
-                                            bytes = reader.ReadBytes(10000000); // read up to 10 MB of data
-                                            reader.Close();
+                                            ResponseStream.CopyTo(whole);
+                                            bytes = whole.ToArray();
                                         }
-                                        ResponseStream.Close();
-                                        Response.Close();
 
                                         using (FileStream fs = new FileStream(attachFilename, FileMode.Create))
                                         using (BinaryWriter bw = new BinaryWriter(fs))
@@ -1932,6 +1929,7 @@ namespace ZalraZo
                                         OutlookAppointment.Subject = "Copy: " + OutlookAppointment.Subject;
                                     }
                                     OutlookAppointment.Save();
+                                    OutlookAppointment.SaveAs(edFilename2, Outlook.OlSaveAsType.olICal);
                                     if (ItemEntryIdAddedByProgram.ContainsKey(OutlookAppointment.EntryID) == false)
                                         ItemEntryIdAddedByProgram.Add(OutlookAppointment.EntryID, "");
                                     if (reconnectCaldavEvents)

@@ -361,6 +361,7 @@ namespace ZalraZo
                             try
                             {
                                 contact.SaveAs(arch_file, OlSaveAsType.olICal);
+                                localFileFullPath = arch_file;
                             }
                             catch (System.Exception)
                             {
@@ -459,6 +460,7 @@ namespace ZalraZo
                         line = vobj_array[i++];
                         Stack<string> vstack = new Stack<string>();
                         bool vevent_has_uid_elem = false;
+                        string seriesUidLine = null;
 
                         // ATTENDEE / ORGANIZER on Google Calendar means it a Meeting, so don't change via outlook - so set Organizer = null
 
@@ -902,10 +904,13 @@ namespace ZalraZo
 
                                         // Forces a fresh UID even over the mapped one, for a
                                         // caller that needs the item as a new server object.
-                                        if (reqNewUID)
+                                        if (reqNewUID && seriesUidLine == null)
                                         {
                                             tline = "UID:" + System.Guid.NewGuid().ToString().ToUpper();
                                         }
+                                        // The series and its exceptions all keep the UID the first VEVENT got.
+                                        seriesUidLine = seriesUidLine ?? tline;
+                                        tline = seriesUidLine;
                                     }
                                     else if (pr[0] == ("ATTACH"))
                                     {
@@ -1178,7 +1183,7 @@ namespace ZalraZo
 
                                                 if (vEvent_xprops_from_db.ContainsKey(tagName))
                                                 {
-                                                    mammy = "BEGIN:VALARM\r\n" + vEvent_xprops_from_db[tagName].Replace("\\r\\n", "\r\n") + "END:VALARM";
+                                                    mammy += (mammy.Length > 0 ? "\r\n" : "") + "BEGIN:VALARM\r\n" + vEvent_xprops_from_db[tagName].Replace("\\r\\n", "\r\n") + "END:VALARM";
                                                 }
                                             }
                                         }

@@ -211,8 +211,16 @@ namespace ZalraZo.Tests
 				Delete(cal, "allday");
 				Put(tasks, "rent", "BEGIN:VTODO\r\nUID:rent\r\nDTSTAMP:20240101T000000Z\r\nSUMMARY:Pay rent\r\nEND:VTODO\r\n");
 				Delete(tasks, "todo");
-				Put(cal, "berlin", Event("berlin", "Review", "DTSTART;TZID=Europe/Berlin:" + Day(6, "T150000") + "\r\nDTEND;TZID=Europe/Berlin:" + Day(6, "T160000") + "\r\n"));
+				string alarm = "BEGIN:VALARM\r\nACTION:DISPLAY\r\nDESCRIPTION:Review\r\nTRIGGER:-PT{0}M\r\nEND:VALARM\r\n";
+				Put(cal, "berlin", Event("berlin", "Review", "DTSTART;TZID=Europe/Berlin:" + Day(6, "T150000") + "\r\nDTEND;TZID=Europe/Berlin:" + Day(6, "T160000") + "\r\n",
+					string.Format(alarm, 10) + string.Format(alarm, 20) + string.Format(alarm, 30)));
+				// An attachment whose name is taken in the temp folder.
+				System.IO.File.WriteAllText(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "zalrazo-notes.txt"), "old");
+				Put(cal, "call", Event("call", "Call", "DTSTART:" + Day(7, "T100000Z") + "\r\nDTEND:" + Day(7, "T110000Z") + "\r\n",
+					"ATTACH;ENCODING=BASE64;VALUE=BINARY;X-APPLE-FILENAME=zalrazo-notes.txt:bmV3\r\n"));
 				Pass(h);
+				Outlook.AppointmentItem call = Find<Outlook.AppointmentItem>(calendar, "Call");
+				Assert.Equal(1, call.Attachments.Count);
 				Assert.NotNull(Find<Outlook.AppointmentItem>(calendar, "Dentist at noon"));
 				Assert.Null(Find<Outlook.AppointmentItem>(calendar, "Dentist"));
 				Assert.Null(Find<Outlook.AppointmentItem>(calendar, "Holiday"));
@@ -227,6 +235,7 @@ namespace ZalraZo.Tests
 				review.Save();
 				AddinHarness.WaitFor(() => Get(cal, "berlin").Contains("LOCATION:Room 2"), 40);
 				Assert.Contains("\nDTEND;TZID=Europe/Berlin:" + Day(6, "T160000") + "\r\n", Get(cal, "berlin"));
+				Assert.Equal(3, System.Text.RegularExpressions.Regex.Matches(Get(cal, "berlin"), "BEGIN:VALARM").Count);
 			}
 		}
 
