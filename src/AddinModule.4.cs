@@ -525,7 +525,7 @@ namespace ZalraZo
 
          // The picture is not read directly. Outlook's own vCard export is saved to a temp file
          // and its PHOTO property is copied from there.
-         string contact_vcard_file = Path.ChangeExtension(Path.GetTempFileName(), Guid.NewGuid().ToString() + ".vcf");
+         string contact_vcard_file = Path.ChangeExtension(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString()), Guid.NewGuid().ToString() + ".vcf");
          contact.SaveAs(contact_vcard_file, Outlook.OlSaveAsType.olVCard); 
 
          TextReader is_stream = new StreamReader(contact_vcard_file, System.Text.Encoding.Default);
@@ -676,12 +676,9 @@ namespace ZalraZo
              itotal = itotal + oatt.Size; 
              if (itotal < ilimit)
              {
-               string tempPath = Path.ChangeExtension(Path.GetTempFileName(), oatt.FileName); 
+               string tempPath = Path.ChangeExtension(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString()), oatt.FileName); 
                oatt.SaveAsFile(tempPath);
-               FileStream fs = new System.IO.FileStream(tempPath, FileMode.Open, FileAccess.Read);
-               byte[] bindata = new byte[fs.Length];
-               fs.Read(bindata, 0, Convert.ToInt32(fs.Length));
-               fs.Close();
+               byte[] bindata = File.ReadAllBytes(tempPath);
                string lcscard = "X-ATTACH;ENCODING=BASE64;VALUE=BINARY;X-APPLE-FILENAME=" + oatt.FileName + ":" + System.Convert.ToBase64String(bindata, System.Base64FormattingOptions.None); 
                vcard.AppendFormat("{0}\r\n", SUPP_line_folding(lcscard));
                FileInfo lfi = new FileInfo(tempPath);

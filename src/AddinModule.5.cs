@@ -86,7 +86,7 @@ namespace ZalraZo
                             // A member is written only when its address maps to a known contact
                             // UID for this account. Members with no uploaded card are left out of
                             // the group.
-                            if (globalEmailToUid[id].ContainsKey(recipient.Address))
+                            if (globalEmailToUid[id].ContainsKey(recipient.Address.ToLower()))
                             {
                                 string email = recipient.Address.ToLower();
                                 vcf.AppendFormat("X-ADDRESSBOOKSERVER-MEMBER:urn:uuid:{0}\r\n", globalEmailToUid[id][email]);

@@ -81,26 +81,22 @@ namespace ZalraZo
 									photoUri.Scheme == Uri.UriSchemeHttps &&
 									(photoUri.Host.EndsWith ("contacts.icloud.com", StringComparison.OrdinalIgnoreCase) ||
 									photoUri.Host.EndsWith ("gateway.icloud.com", StringComparison.OrdinalIgnoreCase))) {
-									exportedPhotoFile = Path.ChangeExtension (Path.GetTempFileName (), Guid.NewGuid ().ToString ());
+									exportedPhotoFile = Path.ChangeExtension (Path.Combine (Path.GetTempPath (), Guid.NewGuid ().ToString ()), Guid.NewGuid ().ToString ());
 									if (photoInfo.ContainsKey ("TYPE=JPEG")) {
-										exportedPhotoFile = Path.ChangeExtension (Path.GetTempFileName (), Guid.NewGuid ().ToString () + ".jpg");
+										exportedPhotoFile = Path.ChangeExtension (Path.Combine (Path.GetTempPath (), Guid.NewGuid ().ToString ()), Guid.NewGuid ().ToString () + ".jpg");
 									} else if (photoInfo.ContainsKey ("TYPE=PNG")) {
-										exportedPhotoFile = Path.ChangeExtension (Path.GetTempFileName (), Guid.NewGuid ().ToString () + ".png");
+										exportedPhotoFile = Path.ChangeExtension (Path.Combine (Path.GetTempPath (), Guid.NewGuid ().ToString ()), Guid.NewGuid ().ToString () + ".png");
 									}
 									HttpWebRequest request = (HttpWebRequest)WebRequest.Create (tinyDataTest);
 									request.PreAuthenticate = true;
 									request.Credentials = new NetworkCredential (prefAccount [id], prefPassword [id]);
-									WebResponse response = request.GetResponse ();
-									Stream apiStream = response.GetResponseStream ();
 									byte[] data;
-									using (BinaryReader reader = new BinaryReader (apiStream)) {
-										// At most 500000 bytes are read; a larger image is cut off
-										// at that length.
-										data = reader.ReadBytes (500000);
-										reader.Close ();
+									using (WebResponse response = request.GetResponse ())
+									using (Stream apiStream = response.GetResponseStream ())
+									using (MemoryStream whole = new MemoryStream ()) {
+										apiStream.CopyTo (whole);
+										data = whole.ToArray ();
 									}
-									apiStream.Close ();
-									response.Close ();
 									FileStream fs = new FileStream (exportedPhotoFile, FileMode.Create);
 									using (BinaryWriter writer = new BinaryWriter (fs)) {
 										writer.Write (data);
@@ -113,9 +109,9 @@ namespace ZalraZo
 					} else if (photoInfo.ContainsKey ("ENCODING=B") || photoInfo.ContainsKey ("ENCODING=BASE64") || photoInfo.ContainsKey ("BASE64")) {
 						try {
 							byte[] imageBytes = Convert.FromBase64String(photoData.ToString());
-							exportedPhotoFile = Path.ChangeExtension (Path.GetTempFileName (), Guid.NewGuid ().ToString ());
+							exportedPhotoFile = Path.ChangeExtension (Path.Combine (Path.GetTempPath (), Guid.NewGuid ().ToString ()), Guid.NewGuid ().ToString ());
 							if (photoInfo.ContainsKey ("TYPE=JPEG")) {
-								exportedPhotoFile = Path.ChangeExtension (Path.GetTempFileName (), Guid.NewGuid ().ToString () + ".jpg");
+								exportedPhotoFile = Path.ChangeExtension (Path.Combine (Path.GetTempPath (), Guid.NewGuid ().ToString ()), Guid.NewGuid ().ToString () + ".jpg");
 							}
 							var fs = new FileStream (exportedPhotoFile, FileMode.CreateNew);
 							fs.Write (imageBytes, 0, imageBytes.Length);
@@ -148,6 +144,7 @@ namespace ZalraZo
 										// deleted and the name switched to the new file.
 										newimg1.Save (exportedPhotoFile + ".JPG", myImageEncoderInfo, myEncoderParameters);
 									}
+									newimg1.Dispose ();
 									var f1 = new FileInfo (exportedPhotoFile);
 									if (f1.Exists) {
 										f1.Delete ();
@@ -157,6 +154,7 @@ namespace ZalraZo
 									// weird, we just close
 									fs1.Close ();
 								}
+								img1.Dispose ();
 							}
 						} catch (System.Exception) {
 							exportedPhotoFile = "";
@@ -819,13 +817,11 @@ namespace ZalraZo
 									if (Properties ["X-APPLE-FILENAME"].Length > 0 && !Properties ["X-APPLE-FILENAME"].Contains ("..") && !Properties ["X-APPLE-FILENAME"].Contains ("/") && !Properties ["X-APPLE-FILENAME"].Contains ("\\")) {
                                                                         	wantedAttachment = Path.GetTempPath () + Properties ["X-APPLE-FILENAME"];
                                                                         } else {
-										wantedAttachment = Path.ChangeExtension (Path.GetTempFileName (), Guid.NewGuid ().ToString ());
+										wantedAttachment = Path.ChangeExtension (Path.Combine (Path.GetTempPath (), Guid.NewGuid ().ToString ()), Guid.NewGuid ().ToString ());
 									}
 									byte[] imageBytes = Convert.FromBase64String (vcf.ContactItem [AttachmentData].ToString ());
-									// FileMode.CreateNew throws if the file already exists, for
-									// example when two attachments share the same
-									// X-APPLE-FILENAME. That exception is not caught here.
-									var fs2 = new FileStream (wantedAttachment, FileMode.CreateNew);
+									// An older file of the same name is replaced.
+									var fs2 = new FileStream (wantedAttachment, FileMode.Create);
 									fs2.Write (imageBytes, 0, imageBytes.Length);
 									fs2.Close ();
 									Contact.Attachments.Add (wantedAttachment, Microsoft.Office.Interop.Outlook.OlAttachmentType.olByValue, vCardAttachmentNum, Properties ["X-APPLE-FILENAME"]);
@@ -861,8 +857,7 @@ namespace ZalraZo
 			} else {
 				MAPIFolder destFolder = (oApp.ActiveExplorer().Session.GetFolderFromID (this.contactFolderID [id], System.Reflection.Missing.Value) as MAPIFolder);
 				if (destFolder != null) {
-					// bIgnoreEvent stays true while the item is saved or moved. On the path where
-					// Move throws, it is never set back to false.
+					// bIgnoreEvent stays true while the item is saved or moved.
 					this.bIgnoreEvent = true;
 					Outlook.ContactItem newContact = null;
 					var fullname = "";
@@ -925,6 +920,7 @@ namespace ZalraZo
 								Marshal.ReleaseComObject (newContact);
 							}
 						} catch (System.Exception err) {
+							this.bIgnoreEvent = false;
 							if (OutlookContactFolder == null)
 								System.Windows.Forms.MessageBox.Show (err.Message + "\n" + destFolder.FolderPath);
 							else {

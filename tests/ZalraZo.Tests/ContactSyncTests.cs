@@ -237,6 +237,40 @@ namespace ZalraZo.Tests
 		}
 
 		[Fact]
+		public void GroupAndPhotoContactChangedInOutlookKeepMembersAndLeaveNoTempFile()
+		{
+			using (AddinHarness h = new AddinHarness())
+			{
+				string tmp = System.IO.Path.GetTempPath();
+				string[] before = System.IO.Directory.GetFiles(tmp, "tmp*.tmp");
+				string photo;
+				using (System.Drawing.Bitmap b = new System.Drawing.Bitmap(2, 2))
+				using (System.IO.MemoryStream ms = new System.IO.MemoryStream())
+				{
+					b.Save(ms, System.Drawing.Imaging.ImageFormat.Jpeg);
+					photo = Convert.ToBase64String(ms.ToArray());
+				}
+				string book = dav.NewCollection(false);
+				Put(book + "dee.vcf", Card("dee", "Dee Fox", "Dee@Example.org", "PHOTO;ENCODING=b;TYPE=JPEG:" + photo + "\r\n"));
+				Put(book + "pair.vcf", Group("pair", "Pair"));
+				Apply(h, book, dav);
+				Pass(h);
+				Outlook.ContactItem dee = Contacts(h).Single();
+				dee.JobTitle = "Editor";
+				dee.Save();
+				Outlook.DistListItem pair = Folder(h).OfType<Outlook.DistListItem>().Single();
+				pair.DLName = "Pair 2";
+				pair.AddMember(h.App.Session.CreateRecipient("Dee@Example.org"));
+				pair.Save();
+				Pass(h);
+				Assert.Contains("Editor", Server(book)["dee.vcf"]);
+				Assert.Contains(":Pair 2\r\n", Server(book)["pair.vcf"]);
+				Assert.Contains("X-ADDRESSBOOKSERVER-MEMBER:urn:uuid:dee", Server(book)["pair.vcf"]);
+				Assert.Empty(System.IO.Directory.GetFiles(tmp, "tmp*.tmp").Except(before));
+			}
+		}
+
+		[Fact]
 		public void RestartKeepsProfileFolderAndItemsWithoutDuplicates()
 		{
 			using (AddinHarness h = new AddinHarness())
