@@ -389,6 +389,7 @@ namespace ZalraZo
 				System.Media.SoundPlayer PlaySound = new System.Media.SoundPlayer(strSoundFileNotification);
 				// PlaySync blocks the calling thread until the sound finishes.
 				PlaySound.PlaySync();
+				PlaySound.Dispose();
 			}
 			else
 			{

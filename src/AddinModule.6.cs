@@ -450,9 +450,7 @@ namespace ZalraZo
 																			SUPP_set_infobar(string.Format(res20,"contact",(i+1).ToString()) + " " + xno.ToString() + "/" + carddavToBeAdded[i].Count);
 																																							
 																			// Entries without both PRODID and UID are neither
-																			// sent nor counted as updated. They are still
-																			// dropped if the finally block clears the whole
-																			// queue.
+																			// sent nor counted as updated.
 																			if ((entry_vc.ContactItem.ContainsKey("PRODID")) && (entry_vc.ContactItem.ContainsKey("UID"))) 
 																			{
 																				Boolean bSyncError = false;
@@ -631,14 +629,10 @@ namespace ZalraZo
 																	}
 																	finally 
 																	{
-																		// Finally rule: if the queue size did not change
-																		// during the loop, the whole queue is cleared,
-																		// including entries that failed or were skipped. If
-																		// the queue grew, only the keys that succeeded are
-																		// removed. If it shrank, nothing is removed.
-																		if (maxadds == carddavToBeAdded[i].Count) 
-																			carddavToBeAdded[i].Clear();
-																		else if (maxadds < carddavToBeAdded[i].Count) 
+																		// Finally rule: unless the queue shrank during the
+																		// loop, the keys that succeeded are removed; failed
+																		// or skipped entries stay queued for the next pass.
+																		if (maxadds <= carddavToBeAdded[i].Count) 
 																		{
 																			foreach(int delid in deleteIdList) 																									
 																				carddavToBeAdded[i].Remove(delid);															
@@ -746,10 +740,8 @@ namespace ZalraZo
 																				
 																				string new_entry_etag = "";
 																				
-																				// The old cache entry is removed by its raw key, but
-																				// the new ETag is stored under the decoded key. A
-																				// key containing "%3A" is therefore cached under its
-																				// ":" form from now on.
+																				// The ETag is requested with the decoded key and
+																				// cached under the raw key, which later lookups use.
 																				String key_orig = entry.Key;
 																				if (itemContactETAG[i].ContainsKey(entry.Key) == true) 
 																					itemContactETAG[i].Remove(entry.Key);
@@ -764,7 +756,7 @@ namespace ZalraZo
 																				
 																				if (new_entry_etag != "") 
 																				{																					
-																					SUPP_addto_dictionary(ref itemContactETAG[i],key_orig,new_entry_etag,0);														
+																					SUPP_addto_dictionary(ref itemContactETAG[i],entry.Key,new_entry_etag,0);
 					
 																					if ((entryUID_forLocalCheck != "") && (cardUIDtoENTRYID[i].ContainsKey(entryUID_forLocalCheck) == true))
 																					{
@@ -790,9 +782,7 @@ namespace ZalraZo
 																	}
 																	finally 
 																	{
-																		if (maxadds == carddavToBeChanged[i].Count)
-																			carddavToBeChanged[i].Clear();
-																		else if (maxadds < carddavToBeChanged[i].Count) 
+																		if (maxadds <= carddavToBeChanged[i].Count) 
 																		{
 																			foreach(string delid in deleteIdList) 																									
 																				carddavToBeChanged[i].Remove(delid);															
@@ -812,9 +802,8 @@ namespace ZalraZo
 																	{
 																		foreach (KeyValuePair<String, String> entry in carddavToBeDeleted[i])																			
 																		{
-																			// While offline, delete entries are skipped but stay
-																			// queued when the count is unchanged. They are then
-																			// cleared by the finally block.
+																			// While offline, delete entries are skipped and stay
+																			// queued.
 																			if (bNetworkUp == true) 
 																			{
 																				String key_orig = entry.Key;												
@@ -846,9 +835,7 @@ namespace ZalraZo
 																	}
 																	finally 
 																	{
-																		if (maxadds == carddavToBeDeleted[i].Count)
-																			carddavToBeDeleted[i].Clear();
-																		else if (maxadds < carddavToBeDeleted[i].Count) 
+																		if (maxadds <= carddavToBeDeleted[i].Count) 
 																		{
 																			foreach(string delid in deleteIdList) 																									
 																				carddavToBeDeleted[i].Remove(delid);															
@@ -1208,9 +1195,7 @@ namespace ZalraZo
 																	}
 																	finally 
 																	{
-																		if (maxadds == caldavToBeAdded[i].Count) 
-																			caldavToBeAdded[i].Clear();
-																		else if (maxadds < caldavToBeAdded[i].Count) 
+																		if (maxadds <= caldavToBeAdded[i].Count) 
 																		{
 																			foreach(int delid in deleteIdList) 																									
 																				caldavToBeAdded[i].Remove(delid);															
@@ -1416,9 +1401,7 @@ namespace ZalraZo
 																	}
 																	finally 
 																	{
-																		if (maxadds == caldavToBeChanged[i].Count)
-																			caldavToBeChanged[i].Clear();
-																		else if (maxadds < caldavToBeChanged[i].Count) 
+																		if (maxadds <= caldavToBeChanged[i].Count) 
 																		{
 																			foreach(string delid in deleteIdList) 																									
 																				caldavToBeChanged[i].Remove(delid);															
@@ -1443,10 +1426,9 @@ namespace ZalraZo
 																				String key_orig = entry.Key;												
 																				if (key_orig.Length > 0) 
 																				{
-																					// The delete result is not checked. Every non-empty
-																					// key is recorded as done and dropped from the ETag
-																					// cache.
-																					client.Delete(key_orig);
+																					// Only deletes the server confirmed are recorded as
+																					// done and dropped from the ETag cache.
+																					if (client.Delete(key_orig) == false) continue;
 																					deleteIdList.Add(entry.Key);
 																					if (itemCalendarETAG[i].ContainsKey(key_orig) == true) 																						
 																						itemCalendarETAG[i].Remove(key_orig);
@@ -1464,9 +1446,7 @@ namespace ZalraZo
 																	}
 																	finally 
 																	{
-																		if (maxadds == caldavToBeDeleted[i].Count)
-																			caldavToBeDeleted[i].Clear();
-																		else if (maxadds < caldavToBeDeleted[i].Count) 
+																		if (maxadds <= caldavToBeDeleted[i].Count) 
 																		{
 																			foreach(string delid in deleteIdList) 																									
 																				caldavToBeDeleted[i].Remove(delid);															
@@ -1762,9 +1742,7 @@ namespace ZalraZo
 																	}
 																	finally 
 																	{
-																		if (maxadds == taskToBeAdded[i].Count) 
-																			taskToBeAdded[i].Clear();
-																		else if (maxadds < taskToBeAdded[i].Count) 
+																		if (maxadds <= taskToBeAdded[i].Count) 
 																		{
 																			foreach(int delid in deleteIdList) 																									
 																				taskToBeAdded[i].Remove(delid);															
@@ -1876,9 +1854,7 @@ namespace ZalraZo
 																	}
 																	finally 
 																	{
-																		if (maxadds == taskToBeChanged[i].Count)
-																			taskToBeChanged[i].Clear();
-																		else if (maxadds < taskToBeChanged[i].Count) 
+																		if (maxadds <= taskToBeChanged[i].Count) 
 																		{
 																			foreach(string delid in deleteIdList) 																									
 																				taskToBeChanged[i].Remove(delid);															
@@ -1904,7 +1880,7 @@ namespace ZalraZo
 																				String key_orig = entry.Key;
 																				if (key_orig.Length > 0) 
 																				{
-																					client.Delete(key_orig);
+																				if (client.Delete(key_orig) == false) continue;
 																					deleteIdList.Add(entry.Key);
 																					if (itemTaskETAG[i].ContainsKey(key_orig) == true) 
 																						itemTaskETAG[i].Remove(key_orig);
@@ -1922,9 +1898,7 @@ namespace ZalraZo
 																	}
 																	finally 
 																	{
-																		if (maxadds == taskToBeDeleted[i].Count)
-																			taskToBeDeleted[i].Clear();
-																		else if (maxadds < taskToBeDeleted[i].Count) 
+																		if (maxadds <= taskToBeDeleted[i].Count) 
 																		{
 																			foreach(string delid in deleteIdList) 																									
 																				taskToBeDeleted[i].Remove(delid);															

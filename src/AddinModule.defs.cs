@@ -192,7 +192,7 @@ namespace ZalraZo
                         // Recreation can leave the ID empty. The run stops there instead of
                         // opening an empty ID.
                         if (contactFolderID[id] == "") { bPauseSync = false; return -1; }
-                        mydefaultdir = o.ActiveExplorer().Session.GetFolderFromID(contactFolderID[id], Missing.Value);
+                        mydefaultdir = o.Session.GetFolderFromID(contactFolderID[id], Missing.Value);
                     }
                 }
                 alldir = mydefaultdir.Items;
@@ -331,7 +331,7 @@ namespace ZalraZo
                     {
                         CreateDefaultFolders(id, true, false);
                         if (calendarFolder1ID[id] == "") { bPauseSync = false; return -1; }
-                        mydefaultdir = o.ActiveExplorer().Session.GetFolderFromID(calendarFolder1ID[id], Missing.Value);
+                        mydefaultdir = o.Session.GetFolderFromID(calendarFolder1ID[id], Missing.Value);
                     }
                 }
                 alldir = mydefaultdir.Items;
@@ -451,7 +451,7 @@ namespace ZalraZo
                     {
                         CreateDefaultFolders(id, true, false);
                         if (taskFolder1ID[id] == "") { bPauseSync = false; return -1; }
-                        mydefaultdir = o.ActiveExplorer().Session.GetFolderFromID(taskFolder1ID[id], Missing.Value);
+                        mydefaultdir = o.Session.GetFolderFromID(taskFolder1ID[id], Missing.Value);
                     }
                 }
                 alldir = mydefaultdir.Items;
