@@ -181,12 +181,8 @@ namespace ZalraZo
 						if (reader.Value != null) {
 							value = (reader.Value).ToString();
 
-							// historyId and expiration are both written to the same expiration
-							// slot. When expiration arrives later in the response it overwrites
-							// the historyId. When it is missing, the historyId stays in that slot
-							// and the next expiry check compares against it.
+							// Only the expiration is stored; the historyId is only noted as seen.
 							if (property == "historyId") {
-								pushMailNotifyExpiration[gmailprofileno] = value;
 								bGmailHistoryId = true;
 								continue;
 							}
@@ -464,12 +460,15 @@ namespace ZalraZo
 					else
 					{
 						//update known gmail Inboxes
+						Marshal.ReleaseComObject(ns);
 						ns = OutlookApp.Session;
 						stores = ns.Stores;
 
 						foreach (Store oStore in stores)
 						{
 							//Each store can contain multiple folders, so this will handle the folders in the around
+							if (rfolders != null) Marshal.ReleaseComObject(rfolders);
+							if (rootFolder != null) Marshal.ReleaseComObject(rootFolder);
 							rootFolder = oStore.GetRootFolder();
 							rfolders = rootFolder.Folders;
 
@@ -518,8 +517,8 @@ namespace ZalraZo
 				}
 				finally
 				{
-					// rootFolder and rfolders hold only the last store's objects, so earlier
-					// stores' ones are not released here.
+					// rootFolder and rfolders hold the last store's objects; earlier stores'
+					// ones were released when the loop moved on.
 					if (rfolders != null)
 						Marshal.ReleaseComObject(rfolders);
 					if (rootFolder != null)

@@ -95,8 +95,8 @@ namespace ZalraZo
                     }
                     else
                     {
-                        // The stored token is replaced before any item is processed. If processing
-                        // later fails, the next run still starts from the new token.
+                        // The stored token is replaced before any item is processed. An item that
+                        // later fails to be fetched clears it, so the next run makes a full listing.
                         if (davcom.detectedSyncToken != "")
                         {
                             tokenChanged = true;
@@ -181,7 +181,7 @@ namespace ZalraZo
                 // than recorded, the default folders are recreated and the ID is read again. An ID
                 // missing from folderid_to_fullfolderpath skips the path check.
                 bool fExceptionFromOutlook = false;
-                try { mydefaultdir = o.ActiveExplorer().Session.GetFolderFromID(contactFolderID[id], Missing.Value); }
+                try { mydefaultdir = o.Session.GetFolderFromID(contactFolderID[id], Missing.Value); }
                 catch (Exception eeee) { string wktxt = eeee.Message; fExceptionFromOutlook = true; }
                 string wkFolderID = contactFolderID[id];
                 if (fExceptionFromOutlook == true || folderid_to_fullfolderpath.ContainsKey(wkFolderID))
@@ -189,10 +189,12 @@ namespace ZalraZo
                     if (fExceptionFromOutlook == true || mydefaultdir.FolderPath != folderid_to_fullfolderpath[wkFolderID])
                     {
                         CreateDefaultFolders(id, true, false);
+                        if (mydefaultdir != null) { Marshal.ReleaseComObject(mydefaultdir); mydefaultdir = null; }
                         // Recreation can leave the ID empty. The run stops there instead of
                         // opening an empty ID.
                         if (contactFolderID[id] == "") { bPauseSync = false; return -1; }
-                        mydefaultdir = o.Session.GetFolderFromID(contactFolderID[id], Missing.Value);
+                        try { mydefaultdir = o.Session.GetFolderFromID(contactFolderID[id], Missing.Value); }
+                        catch (Exception) { bPauseSync = false; return -1; }
                     }
                 }
                 alldir = mydefaultdir.Items;
@@ -322,7 +324,7 @@ namespace ZalraZo
             else if (opmode == 1)
             {
                 bool fExceptionFromOutlook = false;
-                try { mydefaultdir = o.ActiveExplorer().Session.GetFolderFromID(calendarFolder1ID[id], Missing.Value); }
+                try { mydefaultdir = o.Session.GetFolderFromID(calendarFolder1ID[id], Missing.Value); }
                 catch (Exception eeee) { string wktxt = eeee.Message; fExceptionFromOutlook = true; }
                 string wkFolderID = calendarFolder1ID[id];
                 if (fExceptionFromOutlook == true || folderid_to_fullfolderpath.ContainsKey(wkFolderID))
@@ -330,8 +332,10 @@ namespace ZalraZo
                     if (fExceptionFromOutlook == true || mydefaultdir.FolderPath != folderid_to_fullfolderpath[wkFolderID])
                     {
                         CreateDefaultFolders(id, true, false);
+                        if (mydefaultdir != null) { Marshal.ReleaseComObject(mydefaultdir); mydefaultdir = null; }
                         if (calendarFolder1ID[id] == "") { bPauseSync = false; return -1; }
-                        mydefaultdir = o.Session.GetFolderFromID(calendarFolder1ID[id], Missing.Value);
+                        try { mydefaultdir = o.Session.GetFolderFromID(calendarFolder1ID[id], Missing.Value); }
+                        catch (Exception) { bPauseSync = false; return -1; }
                     }
                 }
                 alldir = mydefaultdir.Items;
@@ -442,7 +446,7 @@ namespace ZalraZo
             else if (opmode == 2)
             {
                 bool fExceptionFromOutlook = false;
-                try { mydefaultdir = o.ActiveExplorer().Session.GetFolderFromID(taskFolder1ID[id], Missing.Value); }
+                try { mydefaultdir = o.Session.GetFolderFromID(taskFolder1ID[id], Missing.Value); }
                 catch (Exception eeee) { string wktxt = eeee.Message; fExceptionFromOutlook = true; }
                 string wkFolderID = taskFolder1ID[id];
                 if (fExceptionFromOutlook == true || folderid_to_fullfolderpath.ContainsKey(wkFolderID))
@@ -450,8 +454,10 @@ namespace ZalraZo
                     if (fExceptionFromOutlook == true || mydefaultdir.FolderPath != folderid_to_fullfolderpath[wkFolderID])
                     {
                         CreateDefaultFolders(id, true, false);
+                        if (mydefaultdir != null) { Marshal.ReleaseComObject(mydefaultdir); mydefaultdir = null; }
                         if (taskFolder1ID[id] == "") { bPauseSync = false; return -1; }
-                        mydefaultdir = o.Session.GetFolderFromID(taskFolder1ID[id], Missing.Value);
+                        try { mydefaultdir = o.Session.GetFolderFromID(taskFolder1ID[id], Missing.Value); }
+                        catch (Exception) { bPauseSync = false; return -1; }
                     }
                 }
                 alldir = mydefaultdir.Items;
@@ -568,7 +574,7 @@ namespace ZalraZo
                     Int32 recno = 0;
                     foreach (CardDav.Response.CardElement wkCard in wkresult.Cards)
                     {
-                        if ((bNetworkUp == false) || (wkCard.DavName == null) || (wkCard.Id == null)) { continue; }
+                        if ((wkCard.DavName == null) || (wkCard.Id == null)) { continue; }
                         // Items with no Id or DAV name cannot be matched to anything and are
                         // skipped silently, without counting as skipped.
                         if ((wkCard.Id == null || wkCard.Id == "") || wkCard.DavName == null || wkCard.DavName == "") { continue; }
@@ -599,7 +605,8 @@ namespace ZalraZo
                                     {
                                         // The per-profile ETag cache is always overwritten with
                                         // the new ETag, so an item counts as unchanged only if it
-                                        // keeps the same ETag between two runs.
+                                        // keeps the same ETag between two runs. An item that then
+                                        // fails to be fetched has its entry removed again.
                                         if (itemContactETAG[id].ContainsKey(wkCard.DavName) && wkCard.eTag == itemContactETAG[id][wkCard.DavName]) { contentNotChanged = true; }
                                         SUPP_addto_dictionary(ref itemContactETAG[id], wkCard.DavName, wkCard.eTag, 0);
                                     }
@@ -641,6 +648,8 @@ namespace ZalraZo
 
                         try
                         {
+                            // Once the network is down, the remaining items go to the catch below.
+                            if (bNetworkUp == false) { throw new CardDav.HTTPException("network down"); }
                             // Deleted items are collected only on page 1 of a two-step fetch, or
                             // for 365 URLs, so they are not counted twice. They are never fetched.
                             if (tokenChanged && wkCard.deletedItem)
@@ -715,14 +724,19 @@ namespace ZalraZo
                             }
                             // On page 1 the GetVCard or GetVCalendar call only registers the item
                             // for the batch fetch. Processing happens on page 2, where items the
-                            // batch did not return are dropped.
-                            if (multiFetchSupported && pagenum == 2 && wkdata == null) { continue; }
+                            // batch did not return count as failed fetches.
+                            if (multiFetchSupported && pagenum == 2 && wkdata == null) { throw new CardDav.HTTPException("not fetched"); }
                             if (multiFetchSupported && pagenum == 1) { continue; }
                         }
                         catch (Exception ex)
                         {
                             string z = ex.Message;
                             skipped++;
+                            // An item that could not be fetched is kept as present, loses its
+                            // cached ETag and clears an advanced token, so the next run fetches it.
+                            SUPP_addto_dictionary(ref datalist_remote_davname, wkCard.Id, wkCard.DavName, 0);
+                            (opmode == 0 ? itemContactETAG[id] : opmode == 1 ? itemCalendarETAG[id] : itemTaskETAG[id]).Remove(wkCard.DavName);
+                            if (tokenChanged) { if (opmode == 0) { prefSyncTokenAdr[id] = ""; } else if (opmode == 1) { prefSyncTokenCal[id] = ""; } else { prefSyncTokenTask[id] = ""; } }
                             continue;
                         }
 
@@ -1043,13 +1057,16 @@ namespace ZalraZo
 
                             try
                             {
-                                if (bNetworkUp == false) { continue; }
+                                if (bNetworkUp == false) { throw new CardDav.HTTPException("network down"); }
                                 wkdata = davcom.GetVCard(wkCard.DavName);
                             }
                             catch (Exception ex)
                             {
                                 string z = ex.Message;
                                 skipped++;
+                                SUPP_addto_dictionary(ref datalist_remote_davname, wkCard.Id, wkCard.DavName, 0);
+                                itemContactETAG[id].Remove(wkCard.DavName);
+                                if (tokenChanged) { prefSyncTokenAdr[id] = ""; }
                                 continue;
                             }
 

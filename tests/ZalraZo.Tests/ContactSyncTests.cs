@@ -166,6 +166,51 @@ namespace ZalraZo.Tests
 		}
 
 		[Fact]
+		public void ContactAddAndDeleteRefusedByTheServerAreSentAtTheNextSync()
+		{
+			using (AddinHarness h = new AddinHarness())
+			{
+				string book = SyncedBook(h);
+				h.Module.prefPassword[Id] = "wrong";
+				Outlook.ContactItem cy = (Outlook.ContactItem)Folder(h).Add();
+				cy.FirstName = "Cy";
+				cy.Email1Address = "cy@example.org";
+				cy.Save();
+				Contacts(h).Single(c => c.Email1Address == "bob@example.org").Delete();
+				Pass(h);
+				h.Module.prefPassword[Id] = dav.Password;
+				Pass(h);
+				Assert.Single(Server(book).Values, v => v.Contains("cy@example.org"));
+				Assert.DoesNotContain(Server(book).Values, v => v.Contains("bob@example.org"));
+			}
+		}
+
+		[Fact]
+		public void ServerChangesCutOffByANetworkDropKeepTheirContactsAndArriveAtTheNextSync()
+		{
+			using (AddinHarness h = new AddinHarness())
+			{
+				string book = SyncedBook(h);
+				string rev = "TITLE:Chief\r\nREV:" + DateTime.UtcNow.AddMinutes(1).ToString("yyyyMMdd'T'HHmmss'Z'") + "\r\n";
+				Put(book + "ann.vcf", Card("ann", "Ann Lee", "ann@example.org", rev));
+				Put(book + "bob.vcf", Card("bob", "Bob Ray", "bob@example.org", rev));
+				// The first contact the pass changes in Outlook takes the network down.
+				Outlook.ItemsEvents_ItemChangeEventHandler drop = item => h.Module.bNetworkUp = false;
+				Folder(h).ItemChange += drop;
+				int added = 0, overwritten = 0, skipped = 0;
+				h.Module.UTL_download_vobject(0, 2, ref added, ref overwritten, ref skipped, Id);
+				Folder(h).ItemChange -= drop;
+				h.Module.bNetworkUp = true;
+				Assert.Equal(2, Contacts(h).Count);
+				Assert.Single(Folder(h).OfType<Outlook.DistListItem>());
+				Assert.Single(Contacts(h), c => c.JobTitle == "Chief");
+
+				Pass(h);
+				Assert.All(Contacts(h), c => Assert.Equal("Chief", c.JobTitle));
+			}
+		}
+
+		[Fact]
 		public void DownloadAllFillsAnEmptyFolderAndOverwritesOnlyWhenAnsweredYes()
 		{
 			using (AddinHarness h = new AddinHarness())
