@@ -525,7 +525,7 @@ namespace ZalraZo
 
          // The picture is not read directly. Outlook's own vCard export is saved to a temp file
          // and its PHOTO property is copied from there.
-         string contact_vcard_file = Path.ChangeExtension(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString()), Guid.NewGuid().ToString() + ".vcf");
+         string contact_vcard_file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString() + ".vcf");
          contact.SaveAs(contact_vcard_file, Outlook.OlSaveAsType.olVCard); 
 
          TextReader is_stream = new StreamReader(contact_vcard_file, System.Text.Encoding.Default);

@@ -1880,7 +1880,7 @@ namespace ZalraZo
 																				String key_orig = entry.Key;
 																				if (key_orig.Length > 0) 
 																				{
-																				if (client.Delete(key_orig) == false) continue;
+																					if (client.Delete(key_orig) == false) continue;
 																					deleteIdList.Add(entry.Key);
 																					if (itemTaskETAG[i].ContainsKey(key_orig) == true) 
 																						itemTaskETAG[i].Remove(key_orig);

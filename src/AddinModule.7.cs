@@ -720,7 +720,7 @@ namespace ZalraZo
                                 }
                                 else
                                 {
-                                    attachFilename = System.IO.Path.ChangeExtension(System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString()), System.Guid.NewGuid().ToString());
+                                    attachFilename = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString());
                                 }
 
                                 byte[] attachFromBase64 = System.Convert.FromBase64String(ics.ContactItem[myAttachmentData2]);
@@ -1797,7 +1797,7 @@ namespace ZalraZo
                                 }
                                 else
                                 {
-                                    attachFilename = System.IO.Path.ChangeExtension(System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString()), System.Guid.NewGuid().ToString());
+                                    attachFilename = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString());
                                 }
 
                                 byte[] attachFromBase64 = System.Convert.FromBase64String(ics.ContactItem[myAttachmentData2]);
@@ -1841,7 +1841,7 @@ namespace ZalraZo
                                         }
                                         else
                                         {
-                                            attachFilename = System.IO.Path.ChangeExtension(System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString()), System.Guid.NewGuid().ToString());
+                                            attachFilename = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString());
                                         }
 
                                         // Create a request for the URL.   

@@ -81,11 +81,11 @@ namespace ZalraZo
 									photoUri.Scheme == Uri.UriSchemeHttps &&
 									(photoUri.Host.EndsWith ("contacts.icloud.com", StringComparison.OrdinalIgnoreCase) ||
 									photoUri.Host.EndsWith ("gateway.icloud.com", StringComparison.OrdinalIgnoreCase))) {
-									exportedPhotoFile = Path.ChangeExtension (Path.Combine (Path.GetTempPath (), Guid.NewGuid ().ToString ()), Guid.NewGuid ().ToString ());
+									exportedPhotoFile = Path.Combine (Path.GetTempPath (), Guid.NewGuid ().ToString ());
 									if (photoInfo.ContainsKey ("TYPE=JPEG")) {
-										exportedPhotoFile = Path.ChangeExtension (Path.Combine (Path.GetTempPath (), Guid.NewGuid ().ToString ()), Guid.NewGuid ().ToString () + ".jpg");
+										exportedPhotoFile = Path.Combine (Path.GetTempPath (), Guid.NewGuid ().ToString () + ".jpg");
 									} else if (photoInfo.ContainsKey ("TYPE=PNG")) {
-										exportedPhotoFile = Path.ChangeExtension (Path.Combine (Path.GetTempPath (), Guid.NewGuid ().ToString ()), Guid.NewGuid ().ToString () + ".png");
+										exportedPhotoFile = Path.Combine (Path.GetTempPath (), Guid.NewGuid ().ToString () + ".png");
 									}
 									HttpWebRequest request = (HttpWebRequest)WebRequest.Create (tinyDataTest);
 									request.PreAuthenticate = true;
@@ -109,9 +109,9 @@ namespace ZalraZo
 					} else if (photoInfo.ContainsKey ("ENCODING=B") || photoInfo.ContainsKey ("ENCODING=BASE64") || photoInfo.ContainsKey ("BASE64")) {
 						try {
 							byte[] imageBytes = Convert.FromBase64String(photoData.ToString());
-							exportedPhotoFile = Path.ChangeExtension (Path.Combine (Path.GetTempPath (), Guid.NewGuid ().ToString ()), Guid.NewGuid ().ToString ());
+							exportedPhotoFile = Path.Combine (Path.GetTempPath (), Guid.NewGuid ().ToString ());
 							if (photoInfo.ContainsKey ("TYPE=JPEG")) {
-								exportedPhotoFile = Path.ChangeExtension (Path.Combine (Path.GetTempPath (), Guid.NewGuid ().ToString ()), Guid.NewGuid ().ToString () + ".jpg");
+								exportedPhotoFile = Path.Combine (Path.GetTempPath (), Guid.NewGuid ().ToString () + ".jpg");
 							}
 							var fs = new FileStream (exportedPhotoFile, FileMode.CreateNew);
 							fs.Write (imageBytes, 0, imageBytes.Length);
@@ -817,7 +817,7 @@ namespace ZalraZo
 									if (Properties ["X-APPLE-FILENAME"].Length > 0 && !Properties ["X-APPLE-FILENAME"].Contains ("..") && !Properties ["X-APPLE-FILENAME"].Contains ("/") && !Properties ["X-APPLE-FILENAME"].Contains ("\\")) {
                                                                         	wantedAttachment = Path.GetTempPath () + Properties ["X-APPLE-FILENAME"];
                                                                         } else {
-										wantedAttachment = Path.ChangeExtension (Path.Combine (Path.GetTempPath (), Guid.NewGuid ().ToString ()), Guid.NewGuid ().ToString ());
+										wantedAttachment = Path.Combine (Path.GetTempPath (), Guid.NewGuid ().ToString ());
 									}
 									byte[] imageBytes = Convert.FromBase64String (vcf.ContactItem [AttachmentData].ToString ());
 									// An older file of the same name is replaced.
