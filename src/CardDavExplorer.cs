@@ -630,7 +630,7 @@ namespace ZalraZo
 
         /// <summary>
         /// The DAV name, ETag and (for servers that name objects themselves) UID that the sync loop
-        /// records after a successful Client.Add (AddinModule.6.cs).
+        /// records after a successful Client.Add (AddinModule.Sync.cs).
         /// </summary>
         private void RecordAdd(int t, int kind, string url, CardDav.Client client, string reqUID, string reply, ref Dictionary<string, string> ext)
         {
