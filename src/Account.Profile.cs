@@ -786,7 +786,7 @@ namespace ZalraZo
 
             foreach (Outlook.Store store in (System.Collections.IEnumerable)session.Stores)
             {
-                Outlook.MAPIFolder rootFolder = (Outlook.MAPIFolder)store.GetRootFolder();
+                Outlook.MAPIFolder rootFolder = store.GetRootFolder();
                 TreeNode node = new TreeNode(rootFolder.Name);
                 node.Tag = rootFolder;
                 SUPP_add_folder_nodes(node, rootFolder);
