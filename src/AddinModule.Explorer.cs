@@ -52,14 +52,14 @@ namespace ZalraZo
 			
 			if (OutlookContactFolder==null)
 			{
-				OutlookContactFolder = ( ((Outlook.Explorer)app2.ActiveExplorer()).Session ).GetDefaultFolder(Outlook.OlDefaultFolders.olFolderContacts);
+				OutlookContactFolder = app2.ActiveExplorer().Session.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderContacts);
 				if (OutlookContactFolder == null)
 				{
 					MessageBox.Show("ALERT, OutlookContactFolder is NULL");
 				}
 			}
-			if (OutlookAppointmentFolder==null) OutlookAppointmentFolder = ( ((Outlook.Explorer)app2.ActiveExplorer()).Session ).GetDefaultFolder(Outlook.OlDefaultFolders.olFolderCalendar);
-			if (OutlookTaskFolder==null) OutlookTaskFolder = ( ((Outlook.Explorer)app2.ActiveExplorer()).Session ).GetDefaultFolder(Outlook.OlDefaultFolders.olFolderTasks);
+			if (OutlookAppointmentFolder==null) OutlookAppointmentFolder = app2.ActiveExplorer().Session.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderCalendar);
+			if (OutlookTaskFolder==null) OutlookTaskFolder = app2.ActiveExplorer().Session.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderTasks);
 
             // check if this is set up...
             if (!IsIdRangeOK(id)  || (prefCardFolder[id] == "" && prefCalFolder[id] == "" && prefTaskFolder[id] == "")
@@ -76,7 +76,7 @@ namespace ZalraZo
             // sync contacts.
             if (itemsEvents[id] == null && contactFolderID[id] != "")
 			{
-				Outlook.MAPIFolder olFolderContacts = ( ((Outlook.Explorer)app2.ActiveExplorer()).Session ).GetFolderFromID(contactFolderID[id], System.Reflection.Missing.Value );
+				Outlook.MAPIFolder olFolderContacts = app2.ActiveExplorer().Session.GetFolderFromID(contactFolderID[id], System.Reflection.Missing.Value );
 				itemsEvents[id] = new OutlookItemsEventsClass1(this,id);
 				itemsEvents[id].ConnectTo(olFolderContacts, true);	
 				// add it to our dict
@@ -89,7 +89,7 @@ namespace ZalraZo
 
 			if (caldavEvents[id] == null && calendarFolder1ID[id] != "")
 			{
-				Outlook.MAPIFolder olFolderAppointments = ( ((Outlook.Explorer)app2.ActiveExplorer()).Session ).GetFolderFromID(calendarFolder1ID[id], System.Reflection.Missing.Value);
+				Outlook.MAPIFolder olFolderAppointments = app2.ActiveExplorer().Session.GetFolderFromID(calendarFolder1ID[id], System.Reflection.Missing.Value);
 				caldavEvents[id] = new OutlookItemsEventsClass1(this,id);
 				caldavEvents[id].ConnectTo(olFolderAppointments, true);
 				// add it to our dict
@@ -101,7 +101,7 @@ namespace ZalraZo
             }
 			if (taskEvents[id] == null && taskFolder1ID[id] != "")
 			{
-				Outlook.MAPIFolder olFolderTasks = ( ((Outlook.Explorer)app2.ActiveExplorer()).Session ).GetFolderFromID(taskFolder1ID[id], System.Reflection.Missing.Value);
+				Outlook.MAPIFolder olFolderTasks = app2.ActiveExplorer().Session.GetFolderFromID(taskFolder1ID[id], System.Reflection.Missing.Value);
 				taskEvents[id] = new OutlookItemsEventsClass1(this,id);
 				taskEvents[id].ConnectTo(olFolderTasks, true);			
 				// add it to our dict

@@ -37,7 +37,7 @@ namespace ZalraZo
 		/// This is WM_USER plus 128, which gives 0x0480 (1152), a private message number that stays
 		/// above the range Windows reserves for its own messages.
 		/// </summary>
-		public int MSG_RUN_THREAD = (int)(0x0400 + 128);
+		public int MSG_RUN_THREAD = WM_USER + 128;
 		public bool bStayInGmailInbox;
 		public bool bCheckingGmailPush;
         public bool bWindows10;
