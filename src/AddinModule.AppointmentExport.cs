@@ -51,7 +51,7 @@ namespace ZalraZo
                         retValue = SUPP_load_vobjextension_from_localfile(id, 1, contact.EntryID, ref vEvent_xprops_from_db, true);
                     }
 
-                    int sequenceValue = (int)0;
+                    int sequenceValue = 0;
                     string vevent_UID = "";
                     Dictionary<string, string> eventXprops = new Dictionary<string, string>();  // key = x-prop name, value = raw line of the stored event
                     Dictionary<string, string> OtherXprops = new Dictionary<string, string>();  // key = x-prop name:value
@@ -112,8 +112,8 @@ namespace ZalraZo
                     // item's server file name never changes once set.
                     if ((loadExisting == false) && (!vEvent_xprops_from_db.ContainsKey("UID")))
                     {
-                        SUPP_addto_dictionary(ref vEvent_xprops_from_db, "UID", vevent_UID, (int)0);
-                        SUPP_addto_dictionary(ref vEvent_xprops_from_db, "DAVNAME", vevent_UID + ".ics", (int)0);
+                        SUPP_addto_dictionary(ref vEvent_xprops_from_db, "UID", vevent_UID, 0);
+                        SUPP_addto_dictionary(ref vEvent_xprops_from_db, "DAVNAME", vevent_UID + ".ics", 0);
                     }
 
                     // The server copy of this event, if one was saved locally, is read first only
@@ -129,8 +129,8 @@ namespace ZalraZo
                             sr.Close();
                         }
 
-                        int vcalendarFound = (int)0;
-                        int i = (int)0;  // index for vobj_array
+                        int vcalendarFound = 0;
+                        int i = 0;  // index for vobj_array
                         string Ver_Version = "2.0";
                         string firstLine = "";
 
@@ -166,12 +166,12 @@ namespace ZalraZo
                                 if (line.ToUpper() == "VERSION:1.0")
                                 {
                                     Ver_Version = "1.0";
-                                    vcalendarFound = (int)1;
+                                    vcalendarFound = 1;
                                 }
                                 if (line.ToUpper() == "VERSION:2.0")
                                 {
                                     Ver_Version = "2.0";
-                                    vcalendarFound = (int)1;
+                                    vcalendarFound = 1;
                                 }
                             }
 
@@ -443,8 +443,8 @@ namespace ZalraZo
                             sr.Close();
                         }
 
-                        int vcalendarFound = (int)0;
-                        int i = (int)0;  // index for vobj_array
+                        int vcalendarFound = 0;
+                        int i = 0;  // index for vobj_array
                         string Ver_Version = "2.0";
                         string line = "";
                         string mammy = "";
@@ -552,12 +552,12 @@ namespace ZalraZo
                                 if (line.ToUpper() == "VERSION:1.0")
                                 {
                                     Ver_Version = "1.0";
-                                    vcalendarFound = (int)1;
+                                    vcalendarFound = 1;
                                 }
                                 if (line.ToUpper() == "VERSION:2.0")
                                 {
                                     Ver_Version = "2.0";
-                                    vcalendarFound = (int)1;
+                                    vcalendarFound = 1;
                                 }
                             }
 

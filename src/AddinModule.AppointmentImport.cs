@@ -42,7 +42,7 @@ namespace ZalraZo
                     {
                         if (locate_cal_entryid != null && locate_cal_entryid != "")
                         {
-                            OutlookAppointment = ((Outlook._NameSpace)((Outlook._Explorer)myOutlookApp.ActiveExplorer()).Session).GetItemFromID(locate_cal_entryid, System.Reflection.Missing.Value) as Outlook.AppointmentItem;
+                            OutlookAppointment = myOutlookApp.ActiveExplorer().Session.GetItemFromID(locate_cal_entryid, System.Reflection.Missing.Value) as Outlook.AppointmentItem;
 
                             if (OutlookAppointment == null)
                             {
@@ -66,13 +66,13 @@ namespace ZalraZo
                         {
                             OutlookAppointment = OutlookApp.CreateItem(Outlook.OlItemType.olAppointmentItem) as Outlook.AppointmentItem;
                         }
-                        OutlookFolder = ((Outlook._NameSpace)((Outlook._Explorer)myOutlookApp.ActiveExplorer()).Session).GetFolderFromID(calendarFolder1ID[id], System.Reflection.Missing.Value);
+                        OutlookFolder = myOutlookApp.ActiveExplorer().Session.GetFolderFromID(calendarFolder1ID[id], System.Reflection.Missing.Value);
                     }
                     else if (ics.vObjectType == "VTODO")
                     {
                         if (locate_cal_entryid != null && locate_cal_entryid != "")
                         {
-                            OutlookTask = ((Outlook._NameSpace)((Outlook._Explorer)myOutlookApp.ActiveExplorer()).Session).GetItemFromID(locate_cal_entryid, System.Reflection.Missing.Value) as Outlook.TaskItem;
+                            OutlookTask = myOutlookApp.ActiveExplorer().Session.GetItemFromID(locate_cal_entryid, System.Reflection.Missing.Value) as Outlook.TaskItem;
 
                             if (OutlookTask == null)
                             {
@@ -89,7 +89,7 @@ namespace ZalraZo
                         {
                             OutlookTask = OutlookApp.CreateItem(Outlook.OlItemType.olTaskItem) as Outlook.TaskItem;
                         }
-                        OutlookFolder = ((Outlook._NameSpace)((Outlook._Explorer)myOutlookApp.ActiveExplorer()).Session).GetFolderFromID(taskFolder1ID[id], System.Reflection.Missing.Value);
+                        OutlookFolder = myOutlookApp.ActiveExplorer().Session.GetFolderFromID(taskFolder1ID[id], System.Reflection.Missing.Value);
                     }
 
                     // process VTODO
@@ -113,7 +113,7 @@ namespace ZalraZo
 
                         if (ics.ContactItem.ContainsKey("RecurrencePattern.RecurrenceType"))
                         {
-                            recurPattern = ((Outlook._TaskItem)OutlookTask).GetRecurrencePattern();
+                            recurPattern = OutlookTask.GetRecurrencePattern();
                             if (ics.ContactItem["RecurrencePattern.RecurrenceType"] == "WEEKLY")
                                 recurPattern.RecurrenceType = Outlook.OlRecurrenceType.olRecursWeekly;
                             else if (ics.ContactItem["RecurrencePattern.RecurrenceType"] == "DAILY")
@@ -802,7 +802,7 @@ namespace ZalraZo
                                             ItemEntryIdAddedByProgram.Add(OutlookTask.EntryID, lvUID);
                                         if (reconnectTaskEvents)
                                         {
-                                            Outlook.MAPIFolder reconnectMapiFolder = ((Outlook._NameSpace)((Outlook._Explorer)myOutlookApp.ActiveExplorer()).Session).GetFolderFromID(taskFolder1ID[id], System.Reflection.Missing.Value);
+                                            Outlook.MAPIFolder reconnectMapiFolder = myOutlookApp.ActiveExplorer().Session.GetFolderFromID(taskFolder1ID[id], System.Reflection.Missing.Value);
                                             if (reconnectMapiFolder != null)
                                             {
                                                 taskEvents[id] = new OutlookItemsEventsClass1(this, id);
@@ -1934,7 +1934,7 @@ namespace ZalraZo
                                         ItemEntryIdAddedByProgram.Add(OutlookAppointment.EntryID, "");
                                     if (reconnectCaldavEvents)
                                     {
-                                        Outlook.MAPIFolder reconnectMapiFolderA = ((Outlook._NameSpace)((Outlook._Explorer)myOutlookApp.ActiveExplorer()).Session).GetFolderFromID(calendarFolder1ID[id], System.Reflection.Missing.Value);
+                                        Outlook.MAPIFolder reconnectMapiFolderA = myOutlookApp.ActiveExplorer().Session.GetFolderFromID(calendarFolder1ID[id], System.Reflection.Missing.Value);
                                         if (reconnectMapiFolderA != null)
                                         {
                                             caldavEvents[id] = new OutlookItemsEventsClass1(this, id);

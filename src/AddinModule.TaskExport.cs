@@ -262,7 +262,7 @@ namespace ZalraZo
 			T item = null;
 			try
 			{
-				item = ((Outlook._NameSpace)OutlookApp.GetNamespace("MAPI")).GetItemFromID(entryid, Missing.Value) as T;
+				item = OutlookApp.GetNamespace("MAPI").GetItemFromID(entryid, Missing.Value) as T;
 			}
 			catch (System.Exception)
 			{
@@ -365,8 +365,8 @@ namespace ZalraZo
 					// UID and DAVNAME are set once, for a task with no stored state.
 					if ((loadExisting == false) && (!vTodo_xprops_from_db.ContainsKey("UID")))
 					{
-						SUPP_addto_dictionary(ref vTodo_xprops_from_db, "UID", vtodo_UID, (int)0);
-						SUPP_addto_dictionary(ref vTodo_xprops_from_db, "DAVNAME", vtodo_UID + ".ics", (int)0);
+						SUPP_addto_dictionary(ref vTodo_xprops_from_db, "UID", vtodo_UID, 0);
+						SUPP_addto_dictionary(ref vTodo_xprops_from_db, "DAVNAME", vtodo_UID + ".ics", 0);
 					}
 
 					// Times are written in UTC with "Z" using en-US, so the digits do not depend on
