@@ -194,7 +194,7 @@ namespace ZalraZo
 
 
 			if (vcf.ContactItem.ContainsKey ("FirstName")) {
-				Contact.FirstName = (string)this.SUPP_vcal_unescape (vcf.ContactItem ["FirstName"], workingWithGmailContact
+				Contact.FirstName = this.SUPP_vcal_unescape (vcf.ContactItem ["FirstName"], workingWithGmailContact
 				);
 			} else {
 				Contact.FirstName = "";
@@ -202,7 +202,7 @@ namespace ZalraZo
 
 
 			if (vcf.ContactItem.ContainsKey ("LastName")) {
-				Contact.LastName = (string)this.SUPP_vcal_unescape (vcf.ContactItem ["LastName"], workingWithGmailContact
+				Contact.LastName = this.SUPP_vcal_unescape (vcf.ContactItem ["LastName"], workingWithGmailContact
 				);
 			} else {
 				Contact.LastName = "";
@@ -210,7 +210,7 @@ namespace ZalraZo
 
 
 			if (vcf.ContactItem.ContainsKey ("MiddleName")) {
-				Contact.MiddleName = (string)this.SUPP_vcal_unescape (vcf.ContactItem ["MiddleName"], workingWithGmailContact
+				Contact.MiddleName = this.SUPP_vcal_unescape (vcf.ContactItem ["MiddleName"], workingWithGmailContact
 				);
 			} else {
 				Contact.MiddleName = "";
@@ -218,7 +218,7 @@ namespace ZalraZo
 
 
 			if (vcf.ContactItem.ContainsKey ("Title")) {
-				Contact.Title = (string)this.SUPP_vcal_unescape (vcf.ContactItem ["Title"], workingWithGmailContact
+				Contact.Title = this.SUPP_vcal_unescape (vcf.ContactItem ["Title"], workingWithGmailContact
 				);
 			} else {
 				Contact.Title = "";
@@ -226,7 +226,7 @@ namespace ZalraZo
 
 
 			if (vcf.ContactItem.ContainsKey ("Suffix")) {
-				Contact.Suffix = (string)this.SUPP_vcal_unescape (vcf.ContactItem ["Suffix"], workingWithGmailContact
+				Contact.Suffix = this.SUPP_vcal_unescape (vcf.ContactItem ["Suffix"], workingWithGmailContact
 				);
 			} else {
 				Contact.Suffix = "";
@@ -237,14 +237,14 @@ namespace ZalraZo
 			// the name parts set above.
 			if ((Contact.FullName == null) || ((Contact.FullName != null) && (Contact.FullName.Length == 0))) {
 				if (vcf.ContactItem.ContainsKey ("FullName")) {
-					Contact.FullName = (string)this.SUPP_vcal_unescape (vcf.ContactItem ["FullName"], workingWithGmailContact
+					Contact.FullName = this.SUPP_vcal_unescape (vcf.ContactItem ["FullName"], workingWithGmailContact
 					);
 				}
 			}
 
 
 			if (vcf.ContactItem.ContainsKey ("Spouse")) {
-				Contact.Spouse = (string)this.SUPP_vcal_unescape (vcf.ContactItem ["Spouse"], workingWithGmailContact
+				Contact.Spouse = this.SUPP_vcal_unescape (vcf.ContactItem ["Spouse"], workingWithGmailContact
 				);
 			}
 
@@ -298,7 +298,7 @@ namespace ZalraZo
 
 
 			if (vcf.ContactItem.ContainsKey ("CompanyName")) {
-				Contact.CompanyName = (string)this.SUPP_vcal_unescape (vcf.ContactItem ["CompanyName"], workingWithGmailContact
+				Contact.CompanyName = this.SUPP_vcal_unescape (vcf.ContactItem ["CompanyName"], workingWithGmailContact
 				);
 			} else {
 				Contact.CompanyName = "";
@@ -306,12 +306,12 @@ namespace ZalraZo
 
 
 			if (vcf.ContactItem.ContainsKey ("Department")) {
-				Contact.Department = (string)this.SUPP_vcal_unescape (vcf.ContactItem ["Department"], workingWithGmailContact
+				Contact.Department = this.SUPP_vcal_unescape (vcf.ContactItem ["Department"], workingWithGmailContact
 				);
 			}
 
 			if (vcf.ContactItem.ContainsKey ("JobTitle")) {
-				Contact.JobTitle = (string)this.SUPP_vcal_unescape (vcf.ContactItem ["JobTitle"], workingWithGmailContact
+				Contact.JobTitle = this.SUPP_vcal_unescape (vcf.ContactItem ["JobTitle"], workingWithGmailContact
 				);
 			} else {
 				Contact.JobTitle = "";
@@ -341,7 +341,7 @@ namespace ZalraZo
 			}
 
 			if (vcf.ContactItem.ContainsKey ("PRODID")) {
-				Contact.User3 = (string)vcf.ContactItem ["PRODID"];
+				Contact.User3 = vcf.ContactItem ["PRODID"];
 				if (!addtionalProperties.ContainsKey ("PRODID")) {
 					addtionalProperties.Add ("PRODID", vcf.ContactItem ["PRODID"]);
 				}
@@ -360,7 +360,7 @@ namespace ZalraZo
 						&& vcf.ContactItem ["REV"].Substring (13, 1) == ":" 
 						&& vcf.ContactItem ["REV"].Substring (16, 1) == ":" 
 						&& vcf.ContactItem ["REV"].Substring (19, 1) == "Z") {
-						Contact.User2 = (string)vcf.ContactItem ["REV"];
+						Contact.User2 = vcf.ContactItem ["REV"];
 						if (!addtionalProperties.ContainsKey ("REV")) {
 							addtionalProperties.Add ("REV", vcf.ContactItem ["REV"]);
 						}
@@ -368,7 +368,7 @@ namespace ZalraZo
 				} else if (vcf.ContactItem ["REV"].Length == 16) {//20110915T094719Z
 					if (vcf.ContactItem["REV"].Substring (8, 1) == "T" 
 						&& vcf.ContactItem ["REV"].Substring (15, 1) == "Z") {
-						Contact.User2 = (string)vcf.ContactItem ["REV"];
+						Contact.User2 = vcf.ContactItem ["REV"];
 						if (!addtionalProperties.ContainsKey ("REV")) {
 							addtionalProperties.Add ("REV", vcf.ContactItem ["REV"]);
 						}
@@ -385,13 +385,13 @@ namespace ZalraZo
 			}
 
 			if (vcf.ContactItem.ContainsKey ("X-REMAIN-ITEMS")) {
-				addtionalProperties.Add ("X-REMAIN-ITEMS", (string) this.SUPP_vcal_escape(vcf.ContactItem ["X-REMAIN-ITEMS"]));
+				addtionalProperties.Add ("X-REMAIN-ITEMS",  this.SUPP_vcal_escape(vcf.ContactItem ["X-REMAIN-ITEMS"]));
 			}
 
 
 
 			if (vcf.ContactItem.ContainsKey ("OtherAddressPostOfficeBox")) {
-				Contact.OtherAddressPostOfficeBox = (string)this.SUPP_vcal_unescape (vcf.ContactItem ["OtherAddressPostOfficeBox"], workingWithGmailContact
+				Contact.OtherAddressPostOfficeBox = this.SUPP_vcal_unescape (vcf.ContactItem ["OtherAddressPostOfficeBox"], workingWithGmailContact
 				);
 			} else {
 				Contact.OtherAddressPostOfficeBox = "";
@@ -399,7 +399,7 @@ namespace ZalraZo
 
 
 			if (vcf.ContactItem.ContainsKey ("OtherAddressStreet")) {
-				Contact.OtherAddressStreet = (string)this.SUPP_vcal_unescape (vcf.ContactItem ["OtherAddressStreet"], workingWithGmailContact
+				Contact.OtherAddressStreet = this.SUPP_vcal_unescape (vcf.ContactItem ["OtherAddressStreet"], workingWithGmailContact
 				);
 			} else {
 				Contact.OtherAddressStreet = "";
@@ -407,7 +407,7 @@ namespace ZalraZo
 
 
 			if (vcf.ContactItem.ContainsKey ("OtherAddressCity")) {
-				Contact.OtherAddressCity = (string)this.SUPP_vcal_unescape (vcf.ContactItem ["OtherAddressCity"], workingWithGmailContact
+				Contact.OtherAddressCity = this.SUPP_vcal_unescape (vcf.ContactItem ["OtherAddressCity"], workingWithGmailContact
 				);
 			} else {
 				Contact.OtherAddressCity = "";
@@ -415,7 +415,7 @@ namespace ZalraZo
 
 
 			if (vcf.ContactItem.ContainsKey ("OtherAddressState")) {
-				Contact.OtherAddressState = (string)this.SUPP_vcal_unescape (vcf.ContactItem ["OtherAddressState"], workingWithGmailContact
+				Contact.OtherAddressState = this.SUPP_vcal_unescape (vcf.ContactItem ["OtherAddressState"], workingWithGmailContact
 				);
 			} else {
 				Contact.OtherAddressState = "";
@@ -423,7 +423,7 @@ namespace ZalraZo
 
 
 			if (vcf.ContactItem.ContainsKey ("OtherAddressPostalCode")) {
-				Contact.OtherAddressPostalCode = (string)this.SUPP_vcal_unescape (vcf.ContactItem ["OtherAddressPostalCode"], workingWithGmailContact
+				Contact.OtherAddressPostalCode = this.SUPP_vcal_unescape (vcf.ContactItem ["OtherAddressPostalCode"], workingWithGmailContact
 				);
 			} else {
 				Contact.OtherAddressPostalCode = "";
@@ -431,7 +431,7 @@ namespace ZalraZo
 
 
 			if (vcf.ContactItem.ContainsKey ("OtherAddressCountry")) {
-				Contact.OtherAddressCountry = (string)this.SUPP_vcal_unescape (vcf.ContactItem ["OtherAddressCountry"], workingWithGmailContact
+				Contact.OtherAddressCountry = this.SUPP_vcal_unescape (vcf.ContactItem ["OtherAddressCountry"], workingWithGmailContact
 				);
 			} else {
 				Contact.OtherAddressCountry = "";
@@ -439,13 +439,13 @@ namespace ZalraZo
 
 
 			if (vcf.ContactItem.ContainsKey ("OtherAddress")) {
-				Contact.OtherAddress = (string)this.SUPP_vcal_unescape (vcf.ContactItem ["OtherAddress"], workingWithGmailContact
+				Contact.OtherAddress = this.SUPP_vcal_unescape (vcf.ContactItem ["OtherAddress"], workingWithGmailContact
 				);
 			}
 
 
 			if (vcf.ContactItem.ContainsKey ("HomeAddressPostOfficeBox")) {
-				Contact.HomeAddressPostOfficeBox = (string)this.SUPP_vcal_unescape (vcf.ContactItem ["HomeAddressPostOfficeBox"], workingWithGmailContact
+				Contact.HomeAddressPostOfficeBox = this.SUPP_vcal_unescape (vcf.ContactItem ["HomeAddressPostOfficeBox"], workingWithGmailContact
 				);
 			} else {
 				Contact.HomeAddressPostOfficeBox = "";
@@ -453,7 +453,7 @@ namespace ZalraZo
 
 
 			if (vcf.ContactItem.ContainsKey ("HomeAddressStreet")) {
-				Contact.HomeAddressStreet = (string)this.SUPP_vcal_unescape (vcf.ContactItem ["HomeAddressStreet"], workingWithGmailContact
+				Contact.HomeAddressStreet = this.SUPP_vcal_unescape (vcf.ContactItem ["HomeAddressStreet"], workingWithGmailContact
 				);
 			} else {
 				Contact.HomeAddressStreet = "";
@@ -461,7 +461,7 @@ namespace ZalraZo
 
 
 			if (vcf.ContactItem.ContainsKey ("HomeAddressCity")) {
-				Contact.HomeAddressCity = (string)this.SUPP_vcal_unescape (vcf.ContactItem ["HomeAddressCity"], workingWithGmailContact
+				Contact.HomeAddressCity = this.SUPP_vcal_unescape (vcf.ContactItem ["HomeAddressCity"], workingWithGmailContact
 				);
 			} else {
 				Contact.HomeAddressCity = "";
@@ -469,7 +469,7 @@ namespace ZalraZo
 
 
 			if (vcf.ContactItem.ContainsKey ("HomeAddressState")) {
-				Contact.HomeAddressState = (string)this.SUPP_vcal_unescape (vcf.ContactItem ["HomeAddressState"], workingWithGmailContact
+				Contact.HomeAddressState = this.SUPP_vcal_unescape (vcf.ContactItem ["HomeAddressState"], workingWithGmailContact
 				);
 			} else {
 				Contact.HomeAddressState = "";
@@ -477,7 +477,7 @@ namespace ZalraZo
 
 
 			if (vcf.ContactItem.ContainsKey ("HomeAddressPostalCode")) {
-				Contact.HomeAddressPostalCode = (string)this.SUPP_vcal_unescape (vcf.ContactItem ["HomeAddressPostalCode"], workingWithGmailContact
+				Contact.HomeAddressPostalCode = this.SUPP_vcal_unescape (vcf.ContactItem ["HomeAddressPostalCode"], workingWithGmailContact
 				);
 			} else {
 				Contact.HomeAddressPostalCode = "";
@@ -485,7 +485,7 @@ namespace ZalraZo
 
 
 			if (vcf.ContactItem.ContainsKey ("HomeAddressCountry")) {
-				Contact.HomeAddressCountry = (string)this.SUPP_vcal_unescape (vcf.ContactItem ["HomeAddressCountry"], workingWithGmailContact
+				Contact.HomeAddressCountry = this.SUPP_vcal_unescape (vcf.ContactItem ["HomeAddressCountry"], workingWithGmailContact
 				);
 			} else {
 				Contact.HomeAddressCountry = "";
@@ -493,12 +493,12 @@ namespace ZalraZo
 
 
 			if (vcf.ContactItem.ContainsKey ("HomeAddress")) {
-				Contact.HomeAddress = (string)this.SUPP_vcal_unescape (vcf.ContactItem ["HomeAddress"], workingWithGmailContact
+				Contact.HomeAddress = this.SUPP_vcal_unescape (vcf.ContactItem ["HomeAddress"], workingWithGmailContact
 				);
 			}
 
 			if (vcf.ContactItem.ContainsKey ("BusinessAddressPostOfficeBox")) {
-				Contact.BusinessAddressPostOfficeBox = (string)this.SUPP_vcal_unescape (vcf.ContactItem ["BusinessAddressPostOfficeBox"], workingWithGmailContact
+				Contact.BusinessAddressPostOfficeBox = this.SUPP_vcal_unescape (vcf.ContactItem ["BusinessAddressPostOfficeBox"], workingWithGmailContact
 				);
 			} else {
 				Contact.BusinessAddressPostOfficeBox = "";
@@ -506,7 +506,7 @@ namespace ZalraZo
 
 
 			if (vcf.ContactItem.ContainsKey ("BusinessAddressStreet")) {
-				Contact.BusinessAddressStreet = (string)this.SUPP_vcal_unescape (vcf.ContactItem ["BusinessAddressStreet"], workingWithGmailContact
+				Contact.BusinessAddressStreet = this.SUPP_vcal_unescape (vcf.ContactItem ["BusinessAddressStreet"], workingWithGmailContact
 				);
 			} else {
 				Contact.BusinessAddressStreet = "";
@@ -514,7 +514,7 @@ namespace ZalraZo
 
 
 			if (vcf.ContactItem.ContainsKey ("BusinessAddressCity")) {
-				Contact.BusinessAddressCity = (string)this.SUPP_vcal_unescape (vcf.ContactItem ["BusinessAddressCity"], workingWithGmailContact
+				Contact.BusinessAddressCity = this.SUPP_vcal_unescape (vcf.ContactItem ["BusinessAddressCity"], workingWithGmailContact
 				);
 			} else {
 				Contact.BusinessAddressCity = "";
@@ -522,7 +522,7 @@ namespace ZalraZo
 
 
 			if (vcf.ContactItem.ContainsKey ("BusinessAddressState")) {
-				Contact.BusinessAddressState = (string)this.SUPP_vcal_unescape (vcf.ContactItem ["BusinessAddressState"], workingWithGmailContact
+				Contact.BusinessAddressState = this.SUPP_vcal_unescape (vcf.ContactItem ["BusinessAddressState"], workingWithGmailContact
 				);
 			} else {
 				Contact.BusinessAddressState = "";
@@ -530,7 +530,7 @@ namespace ZalraZo
 
 
 			if (vcf.ContactItem.ContainsKey ("BusinessAddressPostalCode")) {
-				Contact.BusinessAddressPostalCode = (string)this.SUPP_vcal_unescape (vcf.ContactItem ["BusinessAddressPostalCode"], workingWithGmailContact
+				Contact.BusinessAddressPostalCode = this.SUPP_vcal_unescape (vcf.ContactItem ["BusinessAddressPostalCode"], workingWithGmailContact
 				);
 			} else {
 				Contact.BusinessAddressPostalCode = "";
@@ -538,7 +538,7 @@ namespace ZalraZo
 
 
 			if (vcf.ContactItem.ContainsKey ("BusinessAddressCountry")) {
-				Contact.BusinessAddressCountry = (string)this.SUPP_vcal_unescape (vcf.ContactItem ["BusinessAddressCountry"], workingWithGmailContact
+				Contact.BusinessAddressCountry = this.SUPP_vcal_unescape (vcf.ContactItem ["BusinessAddressCountry"], workingWithGmailContact
 				);
 			} else {
 				Contact.BusinessAddressCountry = "";
@@ -546,13 +546,13 @@ namespace ZalraZo
 
 
 			if (vcf.ContactItem.ContainsKey ("BusinessAddress")) {
-				Contact.BusinessAddress = (string)this.SUPP_vcal_unescape (vcf.ContactItem ["BusinessAddress"], workingWithGmailContact
+				Contact.BusinessAddress = this.SUPP_vcal_unescape (vcf.ContactItem ["BusinessAddress"], workingWithGmailContact
 				);
 			}
 
 
 			if (vcf.ContactItem.ContainsKey ("PrimaryTelephoneNumber")) {
-				Contact.PrimaryTelephoneNumber = (string)this.SUPP_vcal_unescape (vcf.ContactItem ["PrimaryTelephoneNumber"], workingWithGmailContact
+				Contact.PrimaryTelephoneNumber = this.SUPP_vcal_unescape (vcf.ContactItem ["PrimaryTelephoneNumber"], workingWithGmailContact
 				);
 			} else {
 				Contact.PrimaryTelephoneNumber = "";
@@ -560,7 +560,7 @@ namespace ZalraZo
 
 
 			if (vcf.ContactItem.ContainsKey ("CompanyMainTelephoneNumber")) {
-				Contact.CompanyMainTelephoneNumber = (string)this.SUPP_vcal_unescape (vcf.ContactItem ["CompanyMainTelephoneNumber"], workingWithGmailContact
+				Contact.CompanyMainTelephoneNumber = this.SUPP_vcal_unescape (vcf.ContactItem ["CompanyMainTelephoneNumber"], workingWithGmailContact
 				);
 			} else {
 				Contact.CompanyMainTelephoneNumber = "";
@@ -568,12 +568,12 @@ namespace ZalraZo
 
 
 			if (vcf.ContactItem.ContainsKey ("PagerNumber")) {
-				Contact.PagerNumber = (string)this.SUPP_vcal_unescape (vcf.ContactItem ["PagerNumber"], workingWithGmailContact
+				Contact.PagerNumber = this.SUPP_vcal_unescape (vcf.ContactItem ["PagerNumber"], workingWithGmailContact
 				);
 			}
 
 			if (vcf.ContactItem.ContainsKey ("MobileTelephoneNumber")) {
-				Contact.MobileTelephoneNumber = (string)this.SUPP_vcal_unescape (vcf.ContactItem ["MobileTelephoneNumber"], workingWithGmailContact
+				Contact.MobileTelephoneNumber = this.SUPP_vcal_unescape (vcf.ContactItem ["MobileTelephoneNumber"], workingWithGmailContact
 				);
 			} else {
 				Contact.MobileTelephoneNumber = "";
@@ -581,7 +581,7 @@ namespace ZalraZo
 
 
 			if (vcf.ContactItem.ContainsKey ("BusinessTelephoneNumber")) {
-				Contact.BusinessTelephoneNumber = (string)this.SUPP_vcal_unescape (vcf.ContactItem ["BusinessTelephoneNumber"], workingWithGmailContact
+				Contact.BusinessTelephoneNumber = this.SUPP_vcal_unescape (vcf.ContactItem ["BusinessTelephoneNumber"], workingWithGmailContact
 				);
 			} else {
 				Contact.BusinessTelephoneNumber = "";
@@ -589,7 +589,7 @@ namespace ZalraZo
 
 
 			if (vcf.ContactItem.ContainsKey ("Business2TelephoneNumber")) {
-				Contact.Business2TelephoneNumber = (string)this.SUPP_vcal_unescape (vcf.ContactItem ["Business2TelephoneNumber"], workingWithGmailContact
+				Contact.Business2TelephoneNumber = this.SUPP_vcal_unescape (vcf.ContactItem ["Business2TelephoneNumber"], workingWithGmailContact
 				);
 			} else {
 				Contact.Business2TelephoneNumber = "";
@@ -597,7 +597,7 @@ namespace ZalraZo
 
 
 			if (vcf.ContactItem.ContainsKey ("BusinessFaxNumber")) {
-				Contact.BusinessFaxNumber = (string)this.SUPP_vcal_unescape (vcf.ContactItem ["BusinessFaxNumber"], workingWithGmailContact
+				Contact.BusinessFaxNumber = this.SUPP_vcal_unescape (vcf.ContactItem ["BusinessFaxNumber"], workingWithGmailContact
 				);
 			} else {
 				Contact.BusinessFaxNumber = "";
@@ -605,7 +605,7 @@ namespace ZalraZo
 
 
 			if (vcf.ContactItem.ContainsKey ("HomeFaxNumber")) {
-				Contact.HomeFaxNumber = (string)this.SUPP_vcal_unescape (vcf.ContactItem ["HomeFaxNumber"], workingWithGmailContact
+				Contact.HomeFaxNumber = this.SUPP_vcal_unescape (vcf.ContactItem ["HomeFaxNumber"], workingWithGmailContact
 				);
 			} else {
 				Contact.HomeFaxNumber = "";
@@ -613,7 +613,7 @@ namespace ZalraZo
 
 
 			if (vcf.ContactItem.ContainsKey ("HomeTelephoneNumber")) {
-				Contact.HomeTelephoneNumber = (string)this.SUPP_vcal_unescape (vcf.ContactItem ["HomeTelephoneNumber"], workingWithGmailContact
+				Contact.HomeTelephoneNumber = this.SUPP_vcal_unescape (vcf.ContactItem ["HomeTelephoneNumber"], workingWithGmailContact
 				);
 			} else {
 				Contact.HomeTelephoneNumber = "";
@@ -621,7 +621,7 @@ namespace ZalraZo
 
 
 			if (vcf.ContactItem.ContainsKey ("Home2TelephoneNumber")) {
-				Contact.Home2TelephoneNumber = (string)this.SUPP_vcal_unescape (vcf.ContactItem ["Home2TelephoneNumber"], workingWithGmailContact
+				Contact.Home2TelephoneNumber = this.SUPP_vcal_unescape (vcf.ContactItem ["Home2TelephoneNumber"], workingWithGmailContact
 				);
 			} else {
 				Contact.Home2TelephoneNumber = "";
@@ -631,13 +631,13 @@ namespace ZalraZo
 			// If either WebPage2 or WebPage3 is present, the plain WebPage is not used.
 			if (vcf.ContactItem.ContainsKey ("WebPage2") || vcf.ContactItem.ContainsKey ("WebPage3")) {
 				if (vcf.ContactItem.ContainsKey ("WebPage2")) {
-					Contact.BusinessHomePage = (string)this.SUPP_url_unescape (vcf.ContactItem ["WebPage2"]);
+					Contact.BusinessHomePage = this.SUPP_url_unescape (vcf.ContactItem ["WebPage2"]);
 				}
 				if (vcf.ContactItem.ContainsKey ("WebPage3")) {
-					Contact.PersonalHomePage = (string)this.SUPP_url_unescape (vcf.ContactItem ["WebPage3"]);
+					Contact.PersonalHomePage = this.SUPP_url_unescape (vcf.ContactItem ["WebPage3"]);
 				}
 			} else if (vcf.ContactItem.ContainsKey ("WebPage")) {
-				Contact.WebPage = (string)this.SUPP_url_unescape (vcf.ContactItem ["WebPage"]);
+				Contact.WebPage = this.SUPP_url_unescape (vcf.ContactItem ["WebPage"]);
 			} else {
 				Contact.WebPage = "";
 			}
@@ -665,10 +665,10 @@ namespace ZalraZo
 
 			var infoStr = "";
 			if (vcf.ContactItem.ContainsKey ("X-EVO-VCARD-SOURCE") && vcf.ContactItem ["X-EVO-VCARD-SOURCE"] == "ACCOUNTS") {
-				infoStr = (string) this.SUPP_vcal_unescape("*** TO RESPECT SERVER REGULATION, THIS CONTACT WILL BE READ-ONLY UNDER OUTLOOK ***\n", false);
+				infoStr =  this.SUPP_vcal_unescape("*** TO RESPECT SERVER REGULATION, THIS CONTACT WILL BE READ-ONLY UNDER OUTLOOK ***\n", false);
 			}
 			if (vcf.ContactItem.ContainsKey ("Body")) {
-				Contact.Body = (string)this.SUPP_vcal_unescape (infoStr + vcf.ContactItem ["Body"], workingWithGmailContact);
+				Contact.Body = this.SUPP_vcal_unescape (infoStr + vcf.ContactItem ["Body"], workingWithGmailContact);
 			} else if (vcf.ContactItem.ContainsKey ("X-EVO-VCARD-SOURCE") && vcf.ContactItem ["X-EVO-VCARD-SOURCE"] == "ACCOUNTS") {
 				Contact.Body = infoStr;
 			}
@@ -698,7 +698,7 @@ namespace ZalraZo
 				}
 			}
 			if (vcf.ContactItem.ContainsKey ("Hobby")) {
-				Contact.Hobby = (string)this.SUPP_vcal_unescape (vcf.ContactItem ["Hobby"], workingWithGmailContact
+				Contact.Hobby = this.SUPP_vcal_unescape (vcf.ContactItem ["Hobby"], workingWithGmailContact
 				);
 			}
 			if (vcf.ContactItem.ContainsKey ("Language")) {
@@ -706,7 +706,7 @@ namespace ZalraZo
 			}
 
 			if (vcf.ContactItem.ContainsKey ("NickName")) {
-				Contact.NickName = (string)this.SUPP_vcal_unescape (vcf.ContactItem ["NickName"], workingWithGmailContact
+				Contact.NickName = this.SUPP_vcal_unescape (vcf.ContactItem ["NickName"], workingWithGmailContact
 				);
 			} else {
 				Contact.NickName = "";
@@ -714,59 +714,59 @@ namespace ZalraZo
 
 
 			if (vcf.ContactItem.ContainsKey ("Profession")) {
-				Contact.Profession = (string)this.SUPP_vcal_unescape (vcf.ContactItem ["Profession"], workingWithGmailContact
+				Contact.Profession = this.SUPP_vcal_unescape (vcf.ContactItem ["Profession"], workingWithGmailContact
 				);
 			}
 
 			if (vcf.ContactItem.ContainsKey ("ManagerName")) {
-				Contact.ManagerName = (string)this.SUPP_vcal_unescape (vcf.ContactItem ["ManagerName"], workingWithGmailContact
+				Contact.ManagerName = this.SUPP_vcal_unescape (vcf.ContactItem ["ManagerName"], workingWithGmailContact
 				);
 			}
 
 			if (vcf.ContactItem.ContainsKey ("OfficeLocation")) {
-				Contact.OfficeLocation = (string)this.SUPP_vcal_unescape (vcf.ContactItem ["OfficeLocation"], workingWithGmailContact
+				Contact.OfficeLocation = this.SUPP_vcal_unescape (vcf.ContactItem ["OfficeLocation"], workingWithGmailContact
 				);
 			}
 			if (vcf.ContactItem.ContainsKey ("Children")) {
-				Contact.Children = (string)this.SUPP_vcal_unescape (vcf.ContactItem ["Children"], workingWithGmailContact
+				Contact.Children = this.SUPP_vcal_unescape (vcf.ContactItem ["Children"], workingWithGmailContact
 				);
 			}
 
 			if (vcf.ContactItem.ContainsKey ("YomiFirstName")) {
-				Contact.YomiFirstName = (string)this.SUPP_vcal_unescape (vcf.ContactItem ["YomiFirstName"], workingWithGmailContact
+				Contact.YomiFirstName = this.SUPP_vcal_unescape (vcf.ContactItem ["YomiFirstName"], workingWithGmailContact
 				);
 			}
 			if (vcf.ContactItem.ContainsKey ("YomiLastName")) {
-				Contact.YomiLastName = (string)this.SUPP_vcal_unescape (vcf.ContactItem ["YomiLastName"], workingWithGmailContact
+				Contact.YomiLastName = this.SUPP_vcal_unescape (vcf.ContactItem ["YomiLastName"], workingWithGmailContact
 				);
 			}
 
 			if (vcf.ContactItem.ContainsKey ("YomiCompanyName")) {
-				Contact.YomiCompanyName = (string)this.SUPP_vcal_unescape (vcf.ContactItem ["YomiCompanyName"], workingWithGmailContact
+				Contact.YomiCompanyName = this.SUPP_vcal_unescape (vcf.ContactItem ["YomiCompanyName"], workingWithGmailContact
 				);
 			}
 
 			if (vcf.ContactItem.ContainsKey ("RadioTelephoneNumber")) {
-				Contact.RadioTelephoneNumber = (string)this.SUPP_vcal_unescape (vcf.ContactItem ["RadioTelephoneNumber"], workingWithGmailContact
+				Contact.RadioTelephoneNumber = this.SUPP_vcal_unescape (vcf.ContactItem ["RadioTelephoneNumber"], workingWithGmailContact
 				);
 			}
 			if (vcf.ContactItem.ContainsKey ("TelexNumber")) {
-				Contact.TelexNumber = (string)this.SUPP_vcal_unescape (vcf.ContactItem ["TelexNumber"], workingWithGmailContact
+				Contact.TelexNumber = this.SUPP_vcal_unescape (vcf.ContactItem ["TelexNumber"], workingWithGmailContact
 				);
 			}
 			if (vcf.ContactItem.ContainsKey ("TTYTDDTelephoneNumber")) {
-				Contact.TTYTDDTelephoneNumber = (string)this.SUPP_vcal_unescape (vcf.ContactItem ["TTYTDDTelephoneNumber"], workingWithGmailContact
+				Contact.TTYTDDTelephoneNumber = this.SUPP_vcal_unescape (vcf.ContactItem ["TTYTDDTelephoneNumber"], workingWithGmailContact
 				);
 			}
 
 			if (vcf.ContactItem.ContainsKey ("OtherTelephoneNumber")) {
-				Contact.OtherTelephoneNumber = (string)this.SUPP_vcal_unescape (vcf.ContactItem ["OtherTelephoneNumber"], workingWithGmailContact
+				Contact.OtherTelephoneNumber = this.SUPP_vcal_unescape (vcf.ContactItem ["OtherTelephoneNumber"], workingWithGmailContact
 				);
 			} else {
 				Contact.OtherTelephoneNumber = "";
 			}
 			if (vcf.ContactItem.ContainsKey ("OtherFaxNumber")) {
-				Contact.OtherFaxNumber = (string)this.SUPP_vcal_unescape (vcf.ContactItem ["OtherFaxNumber"], workingWithGmailContact
+				Contact.OtherFaxNumber = this.SUPP_vcal_unescape (vcf.ContactItem ["OtherFaxNumber"], workingWithGmailContact
 				);
 			}
 
@@ -855,7 +855,7 @@ namespace ZalraZo
 				Outlook._ContactItem xMyCI = Contact;
 				this.UTL_make_vcard3_from_outlook_contact (id, ref xMyCI, false, true, "sync.change");
 			} else {
-				MAPIFolder destFolder = (oApp.ActiveExplorer().Session.GetFolderFromID (this.contactFolderID [id], System.Reflection.Missing.Value) as MAPIFolder);
+				MAPIFolder destFolder = oApp.ActiveExplorer().Session.GetFolderFromID (this.contactFolderID [id], System.Reflection.Missing.Value);
 				if (destFolder != null) {
 					// bIgnoreEvent stays true while the item is saved or moved.
 					this.bIgnoreEvent = true;
