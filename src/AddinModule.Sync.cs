@@ -163,7 +163,7 @@ namespace ZalraZo
 								// Integer division cuts off the remainder: 60000 - 45500 gives 14
 								// seconds, not 15. The caption only changes when this whole number
 								// changes.
-								int timeleft = (int)((syncInterval - sleptTime) / 1000);
+								int timeleft = (syncInterval - sleptTime) / 1000;
 								if (lastCountDown != timeleft) 
 								{
 									lastCountDown = timeleft;
