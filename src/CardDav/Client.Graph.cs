@@ -197,7 +197,7 @@ namespace CardDav
 		{
 			string s = t is JObject ? (string)t["dateTime"] : null;
 			DateTime d;
-			return s != null && s.Length >= 19 && DateTime.TryParseExact(s.Substring(0, 19), "yyyy-MM-dd'T'HH:mm:ss", en, DateTimeStyles.None, out d) ? d : (DateTime?)null;
+			return s != null && s.Length >= 19 && DateTime.TryParseExact(s.Substring(0, 19), "yyyy-MM-dd'T'HH:mm:ss", en, DateTimeStyles.None, out d) ? d : null;
 		}
 
 		static string ContactText(JObject c)

@@ -217,7 +217,7 @@ namespace Microsoft.Office.Interop.Outlook
 			oldParent.folders.RaiseRemove();
 			if (DestinationFolder != null)
 			{
-				Folder moved = (Folder)DestinationFolder.folders.list.Find(f => f.EntryID == EntryID);
+				Folder moved = DestinationFolder.folders.list.Find(f => f.EntryID == EntryID);
 				DestinationFolder.folders.RaiseAdd(moved);
 				return moved;
 			}
