@@ -33,22 +33,22 @@ namespace ZalraZo
             this.grpOption = new System.Windows.Forms.GroupBox();
             this.label4 = new System.Windows.Forms.Label();
             this.cardFolder = new System.Windows.Forms.TextBox();
-            this.button1 = new System.Windows.Forms.Button();
-            this.button4 = new System.Windows.Forms.Button();
+            this.cardFolderButton = new System.Windows.Forms.Button();
+            this.ContactBrowseButton = new System.Windows.Forms.Button();
             this.label5 = new System.Windows.Forms.Label();
             this.calFolder = new System.Windows.Forms.TextBox();
-            this.button2 = new System.Windows.Forms.Button();
+            this.calFolderButton = new System.Windows.Forms.Button();
             this.CalendarBrowseButton = new System.Windows.Forms.Button();
             this.label6 = new System.Windows.Forms.Label();
             this.taskFolder = new System.Windows.Forms.TextBox();
-            this.button3 = new System.Windows.Forms.Button();
-            this.button5 = new System.Windows.Forms.Button();
+            this.taskFolderButton = new System.Windows.Forms.Button();
+            this.TaskBrowseButton = new System.Windows.Forms.Button();
             this.ReadOnlyAcct = new System.Windows.Forms.CheckBox();
             this.NoAlarm = new System.Windows.Forms.CheckBox();
             this.NoBDAY = new System.Windows.Forms.CheckBox();
             this.PushMail = new System.Windows.Forms.CheckBox();
             this.SetCategory = new System.Windows.Forms.CheckBox();
-            this.CategortName = new System.Windows.Forms.TextBox();
+            this.CategoryName = new System.Windows.Forms.TextBox();
             this.SaveButton = new System.Windows.Forms.Button();
             this.QuitButton = new System.Windows.Forms.Button();
             this.debug = new System.Windows.Forms.TextBox();
@@ -235,22 +235,22 @@ namespace ZalraZo
             // 
             this.grpOption.Controls.Add(this.label4);
             this.grpOption.Controls.Add(this.cardFolder);
-            this.grpOption.Controls.Add(this.button1);
-            this.grpOption.Controls.Add(this.button4);
+            this.grpOption.Controls.Add(this.cardFolderButton);
+            this.grpOption.Controls.Add(this.ContactBrowseButton);
             this.grpOption.Controls.Add(this.label5);
             this.grpOption.Controls.Add(this.calFolder);
-            this.grpOption.Controls.Add(this.button2);
+            this.grpOption.Controls.Add(this.calFolderButton);
             this.grpOption.Controls.Add(this.CalendarBrowseButton);
             this.grpOption.Controls.Add(this.label6);
             this.grpOption.Controls.Add(this.taskFolder);
-            this.grpOption.Controls.Add(this.button3);
-            this.grpOption.Controls.Add(this.button5);
+            this.grpOption.Controls.Add(this.taskFolderButton);
+            this.grpOption.Controls.Add(this.TaskBrowseButton);
             this.grpOption.Controls.Add(this.ReadOnlyAcct);
             this.grpOption.Controls.Add(this.NoAlarm);
             this.grpOption.Controls.Add(this.NoBDAY);
             this.grpOption.Controls.Add(this.PushMail);
             this.grpOption.Controls.Add(this.SetCategory);
-            this.grpOption.Controls.Add(this.CategortName);
+            this.grpOption.Controls.Add(this.CategoryName);
             this.grpOption.Location = new System.Drawing.Point(404, 300);
             this.grpOption.Name = "grpOption";
             this.grpOption.Size = new System.Drawing.Size(480, 224);
@@ -273,23 +273,23 @@ namespace ZalraZo
             this.cardFolder.TabIndex = 0;
             this.cardFolder.TextChanged += new System.EventHandler(this.Setting_Changed);
             // 
-            // button1
+            // cardFolderButton
             // 
-            this.button1.Location = new System.Drawing.Point(395, 36);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(75, 24);
-            this.button1.TabIndex = 1;
-            this.button1.Text = "...";
-            this.button1.Click += new System.EventHandler(this.button1_Click);
+            this.cardFolderButton.Location = new System.Drawing.Point(395, 36);
+            this.cardFolderButton.Name = "cardFolderButton";
+            this.cardFolderButton.Size = new System.Drawing.Size(75, 24);
+            this.cardFolderButton.TabIndex = 1;
+            this.cardFolderButton.Text = "...";
+            this.cardFolderButton.Click += new System.EventHandler(this.cardFolderButton_Click);
             // 
-            // button4
+            // ContactBrowseButton
             // 
-            this.button4.Location = new System.Drawing.Point(395, 36);
-            this.button4.Name = "button4";
-            this.button4.Size = new System.Drawing.Size(75, 24);
-            this.button4.TabIndex = 2;
-            this.button4.Text = "...";
-            this.button4.Click += new System.EventHandler(this.button1_Click);
+            this.ContactBrowseButton.Location = new System.Drawing.Point(395, 36);
+            this.ContactBrowseButton.Name = "ContactBrowseButton";
+            this.ContactBrowseButton.Size = new System.Drawing.Size(75, 24);
+            this.ContactBrowseButton.TabIndex = 2;
+            this.ContactBrowseButton.Text = "...";
+            this.ContactBrowseButton.Click += new System.EventHandler(this.cardFolderButton_Click);
             // 
             // label5
             // 
@@ -306,14 +306,14 @@ namespace ZalraZo
             this.calFolder.TabIndex = 3;
             this.calFolder.TextChanged += new System.EventHandler(this.Setting_Changed);
             // 
-            // button2
+            // calFolderButton
             // 
-            this.button2.Location = new System.Drawing.Point(395, 80);
-            this.button2.Name = "button2";
-            this.button2.Size = new System.Drawing.Size(75, 24);
-            this.button2.TabIndex = 4;
-            this.button2.Text = "...";
-            this.button2.Click += new System.EventHandler(this.button2_Click);
+            this.calFolderButton.Location = new System.Drawing.Point(395, 80);
+            this.calFolderButton.Name = "calFolderButton";
+            this.calFolderButton.Size = new System.Drawing.Size(75, 24);
+            this.calFolderButton.TabIndex = 4;
+            this.calFolderButton.Text = "...";
+            this.calFolderButton.Click += new System.EventHandler(this.calFolderButton_Click);
             // 
             // CalendarBrowseButton
             // 
@@ -322,7 +322,7 @@ namespace ZalraZo
             this.CalendarBrowseButton.Size = new System.Drawing.Size(75, 24);
             this.CalendarBrowseButton.TabIndex = 5;
             this.CalendarBrowseButton.Text = "...";
-            this.CalendarBrowseButton.Click += new System.EventHandler(this.button2_Click);
+            this.CalendarBrowseButton.Click += new System.EventHandler(this.calFolderButton_Click);
             // 
             // label6
             // 
@@ -339,23 +339,23 @@ namespace ZalraZo
             this.taskFolder.TabIndex = 6;
             this.taskFolder.TextChanged += new System.EventHandler(this.Setting_Changed);
             // 
-            // button3
+            // taskFolderButton
             // 
-            this.button3.Location = new System.Drawing.Point(395, 124);
-            this.button3.Name = "button3";
-            this.button3.Size = new System.Drawing.Size(75, 24);
-            this.button3.TabIndex = 7;
-            this.button3.Text = "...";
-            this.button3.Click += new System.EventHandler(this.button3_Click);
+            this.taskFolderButton.Location = new System.Drawing.Point(395, 124);
+            this.taskFolderButton.Name = "taskFolderButton";
+            this.taskFolderButton.Size = new System.Drawing.Size(75, 24);
+            this.taskFolderButton.TabIndex = 7;
+            this.taskFolderButton.Text = "...";
+            this.taskFolderButton.Click += new System.EventHandler(this.taskFolderButton_Click);
             // 
-            // button5
+            // TaskBrowseButton
             // 
-            this.button5.Location = new System.Drawing.Point(395, 124);
-            this.button5.Name = "button5";
-            this.button5.Size = new System.Drawing.Size(75, 24);
-            this.button5.TabIndex = 8;
-            this.button5.Text = "...";
-            this.button5.Click += new System.EventHandler(this.button3_Click);
+            this.TaskBrowseButton.Location = new System.Drawing.Point(395, 124);
+            this.TaskBrowseButton.Name = "TaskBrowseButton";
+            this.TaskBrowseButton.Size = new System.Drawing.Size(75, 24);
+            this.TaskBrowseButton.TabIndex = 8;
+            this.TaskBrowseButton.Text = "...";
+            this.TaskBrowseButton.Click += new System.EventHandler(this.taskFolderButton_Click);
             // 
             // ReadOnlyAcct
             // 
@@ -402,13 +402,13 @@ namespace ZalraZo
             this.SetCategory.Text = "Set category";
             this.SetCategory.CheckedChanged += new System.EventHandler(this.SetCategory_CheckedChanged);
             // 
-            // CategortName
+            // CategoryName
             // 
-            this.CategortName.Location = new System.Drawing.Point(160, 196);
-            this.CategortName.Name = "CategortName";
-            this.CategortName.Size = new System.Drawing.Size(230, 20);
-            this.CategortName.TabIndex = 14;
-            this.CategortName.TextChanged += new System.EventHandler(this.Setting_Changed);
+            this.CategoryName.Location = new System.Drawing.Point(160, 196);
+            this.CategoryName.Name = "CategoryName";
+            this.CategoryName.Size = new System.Drawing.Size(230, 20);
+            this.CategoryName.TabIndex = 14;
+            this.CategoryName.TextChanged += new System.EventHandler(this.Setting_Changed);
             // 
             // SaveButton
             // 

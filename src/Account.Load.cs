@@ -32,13 +32,13 @@ namespace ZalraZo
             CalURL.Enabled = false;
             AdrURL.Enabled = false;
             TaskURL.Enabled = false;
-            // button1 to button3 are locked together with the URL fields. Their roles come from
-            // the designer; this handler only disables them.
-            button1.Enabled = false;
-            button2.Enabled = false;
-            button3.Enabled = false;
+            // The three folder buttons are locked together with the URL fields. This handler only
+            // disables them.
+            cardFolderButton.Enabled = false;
+            calFolderButton.Enabled = false;
+            taskFolderButton.Enabled = false;
             SetCategory.Enabled = false;
-            CategortName.Enabled = false;
+            CategoryName.Enabled = false;
                 
                 // PushMail is unchecked before it is hidden. A hidden box therefore can't carry a
                 // stale checked state into anything that reads PushMail.Checked. Its caption is
@@ -1240,11 +1240,11 @@ namespace ZalraZo
             // This runs after the language chain, so PushMail takes res16 from the branch that
             // matched. If no branch matched, res16 keeps its earlier value.
             PushMail.Text = res16;
-            // CalendarBrowseButton, button5 and button4 are hidden on every load, whatever the
-            // language. Nothing in this handler shows them again.
+            // The second browse buttons (calendar, tasks, contacts) are hidden on every load, whatever
+            // the language. Nothing in this handler shows them again.
             CalendarBrowseButton.Visible = false;
-            button5.Visible = false;
-            button4.Visible = false;
+            TaskBrowseButton.Visible = false;
+            ContactBrowseButton.Visible = false;
 
             // The guided setup starts only when no account is enabled and defaultGmail differs
             // from "". A null defaultGmail also passes the inequality, so this test alone does not

@@ -40,8 +40,8 @@ namespace ZalraZo
             NoBDAY.Checked = ThisAddIn.prefDisableBirthday[id] == "TRUE";
             PushMail.Checked = ThisAddIn.prefPushMail[id] == "TRUE";
             SetCategory.Checked = ThisAddIn.prefSetCategory[id] == "TRUE";
-            CategortName.Text = ThisAddIn.prefSetCategoryName[id];
-            EvoPushNoticationUrl = ThisAddIn.pushNotifyUrlEvo[id];
+            CategoryName.Text = ThisAddIn.prefSetCategoryName[id];
+            EvoPushNotificationUrl = ThisAddIn.pushNotifyUrlEvo[id];
 
             // The values as loaded; SaveButton_Click compares the form against them.
             b4cardFl = ThisAddIn.prefCardFolder[id];
@@ -52,7 +52,7 @@ namespace ZalraZo
             b4noalert = ThisAddIn.prefNoalerts[id];
             b4NoAlert = NoAlarm.Checked;
             b4SetCategory = SetCategory.Checked;
-            b4SetCategoryName = CategortName.Text;
+            b4SetCategoryName = CategoryName.Text;
             cfEntryID = ThisAddIn.contactFolderID[id];
             afEntryID = ThisAddIn.calendarFolder1ID[id];
             tfEntryID = ThisAddIn.taskFolder1ID[id];
@@ -75,11 +75,11 @@ namespace ZalraZo
             CalURL.Enabled = true;
             AdrURL.Enabled = true;
             TaskURL.Enabled = true;
-            button1.Enabled = true;
-            button2.Enabled = true;
-            button3.Enabled = true;
+            cardFolderButton.Enabled = true;
+            calFolderButton.Enabled = true;
+            taskFolderButton.Enabled = true;
             SetCategory.Enabled = true;
-            CategortName.Enabled = SetCategory.Checked;
+            CategoryName.Enabled = SetCategory.Checked;
             SaveButton.Enabled = false;
 
             // XiaoMi (8) asks for its own ID, Yahoo (2) for an app password.
@@ -129,7 +129,7 @@ namespace ZalraZo
 
         private void SetCategory_CheckedChanged(object sender, EventArgs e)
         {
-            CategortName.Enabled = SetCategory.Checked && SetCategory.Enabled;
+            CategoryName.Enabled = SetCategory.Checked && SetCategory.Enabled;
             Setting_Changed(sender, e);
         }
 
@@ -150,7 +150,7 @@ namespace ZalraZo
             cardFolder.Text = "";
             calFolder.Text = "";
             taskFolder.Text = "";
-            CategortName.Text = "";
+            CategoryName.Text = "";
             eEnabled.Checked = false;
             ReadOnlyAcct.Checked = false;
             NoAlarm.Checked = false;
@@ -729,21 +729,21 @@ namespace ZalraZo
         // Folder buttons: pick an existing Outlook folder for contacts, calendar or tasks.
         // ------------------------------------------------------------------------------------
 
-        private void button1_Click(object sender, EventArgs e)
+        private void cardFolderButton_Click(object sender, EventArgs e)
         {
             string entryId = SUPP_pick_outlook_folder(cardFolder, Outlook.OlItemType.olContactItem, res03);
             if (entryId != null)
                 cfEntryID = entryId;
         }
 
-        private void button2_Click(object sender, EventArgs e)
+        private void calFolderButton_Click(object sender, EventArgs e)
         {
             string entryId = SUPP_pick_outlook_folder(calFolder, Outlook.OlItemType.olAppointmentItem, res04);
             if (entryId != null)
                 afEntryID = entryId;
         }
 
-        private void button3_Click(object sender, EventArgs e)
+        private void taskFolderButton_Click(object sender, EventArgs e)
         {
             string entryId = SUPP_pick_outlook_folder(taskFolder, Outlook.OlItemType.olTaskItem, res05);
             if (entryId != null)

@@ -23,8 +23,8 @@ namespace ZalraZo
                 else
                 {
                     CalendarBrowseButton.Visible = false;
-                    button5.Visible = false;
-                    button4.Visible = false;
+                    TaskBrowseButton.Visible = false;
+                    ContactBrowseButton.Visible = false;
 
                     if (isOauthService(workingID))
                     {
@@ -40,7 +40,7 @@ namespace ZalraZo
                     ThisAddIn.prefNoalerts   [workingID] = NoAlarm        .Checked.ToString().ToUpper();
                     ThisAddIn.prefDisableBirthday[workingID] = NoBDAY        .Checked.ToString().ToUpper();
                     ThisAddIn.prefPushMail   [workingID] = PushMail       .Checked.ToString().ToUpper();
-                    ThisAddIn.pushNotifyUrlEvo    [workingID] = EvoPushNoticationUrl;
+                    ThisAddIn.pushNotifyUrlEvo    [workingID] = EvoPushNotificationUrl;
 
                     // A change to the no-alarm option alone marks the profile for an overwrite
                     // sync, since items already synced would keep their old alarm state.
@@ -48,7 +48,7 @@ namespace ZalraZo
                     {
                         ThisAddIn.enforceOverwriteSync[workingID] = true;
                     }
-                    if (this.b4SetCategory != SetCategory.Checked || b4SetCategoryName != this.CategortName.Text )
+                    if (this.b4SetCategory != SetCategory.Checked || b4SetCategoryName != this.CategoryName.Text )
                     {
                         ThisAddIn.enforceOverwriteSync[this.workingID] = true;
                     }
@@ -105,10 +105,10 @@ namespace ZalraZo
                         tfEntryID = "";
                         ThisAddIn.taskFolder1ID[workingID] = "";
                     }
-                    ThisAddIn.prefSetCategoryName[workingID] = this.CategortName.Text.Trim();
+                    ThisAddIn.prefSetCategoryName[workingID] = this.CategoryName.Text.Trim();
                     ThisAddIn.prefSetCategory[workingID] = this.SetCategory.Checked.ToString().ToUpper();
                     // The trimmed name is written back so the text box matches what was stored.
-                    this.CategortName.Text = ThisAddIn.prefSetCategoryName[workingID];
+                    this.CategoryName.Text = ThisAddIn.prefSetCategoryName[workingID];
 
                     // The Google push webhook is stopped before saving so it can be started again
                     // with the new settings.

@@ -25,7 +25,7 @@ namespace ZalraZo
 
         private bool showNagOnce = true;
 
-        public string EvoPushNoticationUrl = "";
+        public string EvoPushNotificationUrl = "";
 
 
     /// <summary>
@@ -178,25 +178,25 @@ namespace ZalraZo
 
         private Label label8;
 
-        private Button button3;
+        private Button taskFolderButton;
 
-        private Button button2;
+        private Button calFolderButton;
 
-        private Button button1;
+        private Button cardFolderButton;
 
         private CheckBox NoBDAY;
 
         private Button CalendarBrowseButton;
 
-        private Button button5;
+        private Button TaskBrowseButton;
 
-        private Button button4;
+        private Button ContactBrowseButton;
 
         private Button DelButton;
 
         private TextBox gMAIL;
 
-        private TextBox CategortName;
+        private TextBox CategoryName;
 
         private CheckBox SetCategory;
 
