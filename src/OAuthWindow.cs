@@ -30,25 +30,25 @@ namespace ZalraZo
 
         private void OAuthWindow_Shown(object sender, EventArgs e)
         {
-            Uri x;
+            Uri consentUri;
             // A caller-supplied preURL takes precedence over both built-in consent addresses.
             if (preURL != "")
             {
-                x = new Uri(preURL);
+                consentUri = new Uri(preURL);
                 this.Text = preURL;
             }
             else
                 if (bRequireGmail)
                 {
                     // we need gmail, user first has to add authorization to granted permissions
-                    x = new Uri("https://accounts.google.com/o/oauth2/auth?response_type=code&client_id=YOUR_CLIENT_ID.apps.googleusercontent.com&redirect_uri=http://127.0.0.1:16818/gapi&scope=https://www.google.com/m8/feeds/%20https://www.googleapis.com/auth/carddav%20https://www.googleapis.com/auth/calendar%20https://www.googleapis.com/auth/tasks%20https://www.googleapis.com/auth/gmail.readonly%20email&login_hint=" + Uri.EscapeDataString(premail));
+                    consentUri = new Uri("https://accounts.google.com/o/oauth2/auth?response_type=code&client_id=YOUR_CLIENT_ID.apps.googleusercontent.com&redirect_uri=http://127.0.0.1:16818/gapi&scope=https://www.google.com/m8/feeds/%20https://www.googleapis.com/auth/carddav%20https://www.googleapis.com/auth/calendar%20https://www.googleapis.com/auth/tasks%20https://www.googleapis.com/auth/gmail.readonly%20email&login_hint=" + Uri.EscapeDataString(premail));
                 }
                 else
                 {
                     // Same consent request without the gmail.readonly scope.
-                    x = new Uri("https://accounts.google.com/o/oauth2/auth?response_type=code&client_id=YOUR_CLIENT_ID.apps.googleusercontent.com&redirect_uri=http://127.0.0.1:16818/gapi&scope=https://www.googleapis.com/auth/calendar%20https://www.google.com/m8/feeds/%20https://www.googleapis.com/auth/carddav%20email%20https://www.googleapis.com/auth/tasks&login_hint=" + Uri.EscapeDataString(premail));
+                    consentUri = new Uri("https://accounts.google.com/o/oauth2/auth?response_type=code&client_id=YOUR_CLIENT_ID.apps.googleusercontent.com&redirect_uri=http://127.0.0.1:16818/gapi&scope=https://www.googleapis.com/auth/calendar%20https://www.google.com/m8/feeds/%20https://www.googleapis.com/auth/carddav%20email%20https://www.googleapis.com/auth/tasks&login_hint=" + Uri.EscapeDataString(premail));
                 }
-            webBrowser1.Url = x;
+            webBrowser1.Url = consentUri;
         }
 
         private void OAuthWindow_Deactivate(object sender, EventArgs e)
@@ -67,18 +67,18 @@ namespace ZalraZo
                 }
                 else if (webBrowser1.Document.Title.Contains("code="))
                 {
-                    string[] array = System.Text.RegularExpressions.Regex.Split(webBrowser1.Document.Title, "&");
-                    for (int i = 0; i < array.Count(); i++)
+                    string[] pairs = System.Text.RegularExpressions.Regex.Split(webBrowser1.Document.Title, "&");
+                    for (int i = 0; i < pairs.Count(); i++)
                     {
-                        string keyval = array[i].Trim();
-                        string[] array2 = System.Text.RegularExpressions.Regex.Split(keyval, "=");
+                        string keyval = pairs[i].Trim();
+                        string[] keyAndValue = System.Text.RegularExpressions.Regex.Split(keyval, "=");
                         // A pair whose value itself contains "=" splits into more than two parts
                         // and is skipped.
-                        if (array2.Count() == 2)
+                        if (keyAndValue.Count() == 2)
                         {
-                            if (array2[0] == "code")
+                            if (keyAndValue[0] == "code")
                             {
-                                successcode = array2[1].Trim();
+                                successcode = keyAndValue[1].Trim();
                             }
                         }
                     }
@@ -89,16 +89,16 @@ namespace ZalraZo
                     {
                         // The title may carry an access token instead of a code; it is stored in
                         // the same successcode field.
-                        string[] array = System.Text.RegularExpressions.Regex.Split(webBrowser1.Document.Title, "&");
-                        for (int i = 0; i < array.Count(); i++)
+                        string[] pairs = System.Text.RegularExpressions.Regex.Split(webBrowser1.Document.Title, "&");
+                        for (int i = 0; i < pairs.Count(); i++)
                         {
-                            string keyval = array[i].Trim();
-                            string[] array2 = System.Text.RegularExpressions.Regex.Split(keyval, "=");
-                            if (array2.Count() == 2)
+                            string keyval = pairs[i].Trim();
+                            string[] keyAndValue = System.Text.RegularExpressions.Regex.Split(keyval, "=");
+                            if (keyAndValue.Count() == 2)
                             {
-                                if (array2[0] == "access_token")
+                                if (keyAndValue[0] == "access_token")
                                 {
-                                    successcode = array2[1].Trim();
+                                    successcode = keyAndValue[1].Trim();
                                 }
                             }
                         }
@@ -118,16 +118,16 @@ namespace ZalraZo
                 if (this.Text.StartsWith("http://127.0.0.1:16818/gapi?code="))
                 {
                     string code = this.Text.Substring(28);
-                    string[] array = System.Text.RegularExpressions.Regex.Split(code, "&");
-                    for (int i = 0; i < array.Count(); i++)
+                    string[] pairs = System.Text.RegularExpressions.Regex.Split(code, "&");
+                    for (int i = 0; i < pairs.Count(); i++)
                     {
-                        string keyval = array[i].Trim();
-                        string[] array2 = System.Text.RegularExpressions.Regex.Split(keyval, "=");
-                        if (array2.Count() == 2)
+                        string keyval = pairs[i].Trim();
+                        string[] keyAndValue = System.Text.RegularExpressions.Regex.Split(keyval, "=");
+                        if (keyAndValue.Count() == 2)
                         {
-                            if (array2[0] == "code")
+                            if (keyAndValue[0] == "code")
                             {
-                                successcode = array2[1].Trim();
+                                successcode = keyAndValue[1].Trim();
                                 got_code = true;
                                 // Closing here ends the sign-in once the code arrives.
                                 Close();
