@@ -14,30 +14,30 @@ namespace ZalraZo
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(AddinModule));
             this.adxRibbon = new AddinExpress.MSO.ADXRibbonTab(this.components);
-            this.adxRibbonGroup1 = new AddinExpress.MSO.ADXRibbonGroup(this.components);
+            this.grpAccount = new AddinExpress.MSO.ADXRibbonGroup(this.components);
             this.btnAcctConf = new AddinExpress.MSO.ADXRibbonButton(this.components);
             this.imageList1 = new System.Windows.Forms.ImageList(this.components);
             this.btnCardSync = new AddinExpress.MSO.ADXRibbonButton(this.components);
             this.chkAcctSyncContact = new AddinExpress.MSO.ADXRibbonCheckBox(this.components);
             this.chkAcctSyncCal = new AddinExpress.MSO.ADXRibbonCheckBox(this.components);
             this.chkAcctSyncTask = new AddinExpress.MSO.ADXRibbonCheckBox(this.components);
-            this.adxRibbonDropDown1 = new AddinExpress.MSO.ADXRibbonDropDown(this.components);
-            this.adxRibbonItem1 = new AddinExpress.MSO.ADXRibbonItem(this.components);
-            this.adxRibbonItem2 = new AddinExpress.MSO.ADXRibbonItem(this.components);
-            this.adxRibbonItem3 = new AddinExpress.MSO.ADXRibbonItem(this.components);
-            this.adxRibbonItem4 = new AddinExpress.MSO.ADXRibbonItem(this.components);
-            this.adxRibbonItem5 = new AddinExpress.MSO.ADXRibbonItem(this.components);
-            this.adxRibbonItem6 = new AddinExpress.MSO.ADXRibbonItem(this.components);
-            this.adxRibbonItem7 = new AddinExpress.MSO.ADXRibbonItem(this.components);
-            this.adxRibbonGroup2 = new AddinExpress.MSO.ADXRibbonGroup(this.components);
+            this.intervalSelector = new AddinExpress.MSO.ADXRibbonDropDown(this.components);
+            this.interval5m = new AddinExpress.MSO.ADXRibbonItem(this.components);
+            this.interval15m = new AddinExpress.MSO.ADXRibbonItem(this.components);
+            this.interval30m = new AddinExpress.MSO.ADXRibbonItem(this.components);
+            this.interval1h = new AddinExpress.MSO.ADXRibbonItem(this.components);
+            this.interval4h = new AddinExpress.MSO.ADXRibbonItem(this.components);
+            this.interval8h = new AddinExpress.MSO.ADXRibbonItem(this.components);
+            this.interval24h = new AddinExpress.MSO.ADXRibbonItem(this.components);
+            this.grpCardDav = new AddinExpress.MSO.ADXRibbonGroup(this.components);
             this.btnCardExpl = new AddinExpress.MSO.ADXRibbonButton(this.components);
             this.btnCardBrow = new AddinExpress.MSO.ADXRibbonButton(this.components);
             this.btnCardDown = new AddinExpress.MSO.ADXRibbonButton(this.components);
-            this.adxRibbonGroup3 = new AddinExpress.MSO.ADXRibbonGroup(this.components);
+            this.grpCalDav = new AddinExpress.MSO.ADXRibbonGroup(this.components);
             this.btnCalExpl = new AddinExpress.MSO.ADXRibbonButton(this.components);
             this.btnCalBrow = new AddinExpress.MSO.ADXRibbonButton(this.components);
             this.btnCalDown = new AddinExpress.MSO.ADXRibbonButton(this.components);
-            this.adxRibbonGroup4 = new AddinExpress.MSO.ADXRibbonGroup(this.components);
+            this.grpAbout = new AddinExpress.MSO.ADXRibbonGroup(this.components);
             this.btnAboutUrl = new AddinExpress.MSO.ADXRibbonButton(this.components);
             this.btnYouTube = new AddinExpress.MSO.ADXRibbonButton(this.components);
             this.adxRibbonSeparator1 = new AddinExpress.MSO.ADXRibbonSeparator(this.components);
@@ -72,43 +72,43 @@ namespace ZalraZo
             this.debugbox = new AddinExpress.MSO.ADXRibbonEditBox(this.components);
             this.adxOutlookEvents = new AddinExpress.MSO.ADXOutlookAppEvents(this.components);
             this.adxOlExplorerCommandBar1 = new AddinExpress.MSO.ADXOlExplorerCommandBar(this.components);
-            this.adxCommandBarButton9 = new AddinExpress.MSO.ADXCommandBarButton(this.components);
-            this.adxCommandBarButton1 = new AddinExpress.MSO.ADXCommandBarButton(this.components);
+            this.barAboutUrl = new AddinExpress.MSO.ADXCommandBarButton(this.components);
+            this.barAcctConf = new AddinExpress.MSO.ADXCommandBarButton(this.components);
             this.imageList4 = new System.Windows.Forms.ImageList(this.components);
-            this.adxCommandBarButton2 = new AddinExpress.MSO.ADXCommandBarButton(this.components);
-            this.adxCommandBarDropDownList2 = new AddinExpress.MSO.ADXCommandBarDropDownList(this.components);
-            this.adxCommandBarButton3 = new AddinExpress.MSO.ADXCommandBarButton(this.components);
-            this.adxCommandBarButton4 = new AddinExpress.MSO.ADXCommandBarButton(this.components);
-            this.adxCommandBarButton5 = new AddinExpress.MSO.ADXCommandBarButton(this.components);
-            this.adxCommandBarButton6 = new AddinExpress.MSO.ADXCommandBarButton(this.components);
-            this.adxCommandBarButton7 = new AddinExpress.MSO.ADXCommandBarButton(this.components);
-            this.adxCommandBarButton8 = new AddinExpress.MSO.ADXCommandBarButton(this.components);
-            this.adxCommandBarDropDownList1 = new AddinExpress.MSO.ADXCommandBarDropDownList(this.components);
+            this.barCardSync = new AddinExpress.MSO.ADXCommandBarButton(this.components);
+            this.barInterval = new AddinExpress.MSO.ADXCommandBarDropDownList(this.components);
+            this.barCardExpl = new AddinExpress.MSO.ADXCommandBarButton(this.components);
+            this.barCardBrow = new AddinExpress.MSO.ADXCommandBarButton(this.components);
+            this.barCardDown = new AddinExpress.MSO.ADXCommandBarButton(this.components);
+            this.barCalExpl = new AddinExpress.MSO.ADXCommandBarButton(this.components);
+            this.barCalBrow = new AddinExpress.MSO.ADXCommandBarButton(this.components);
+            this.barCalDown = new AddinExpress.MSO.ADXCommandBarButton(this.components);
+            this.barUiLang = new AddinExpress.MSO.ADXCommandBarDropDownList(this.components);
             this.infobut = new AddinExpress.MSO.ADXCommandBarButton(this.components);
-            this.licenseButton7 = new AddinExpress.MSO.ADXCommandBarButton(this.components);
+            this.barLicense = new AddinExpress.MSO.ADXCommandBarButton(this.components);
             // 
             // adxRibbon
             // 
             this.adxRibbon.Caption = "EVO";
-            this.adxRibbon.Controls.Add(this.adxRibbonGroup1);
-            this.adxRibbon.Controls.Add(this.adxRibbonGroup2);
-            this.adxRibbon.Controls.Add(this.adxRibbonGroup3);
-            this.adxRibbon.Controls.Add(this.adxRibbonGroup4);
+            this.adxRibbon.Controls.Add(this.grpAccount);
+            this.adxRibbon.Controls.Add(this.grpCardDav);
+            this.adxRibbon.Controls.Add(this.grpCalDav);
+            this.adxRibbon.Controls.Add(this.grpAbout);
             this.adxRibbon.Id = "adxRibbonTab_0adea4ab2a5143eaa50a1cfada2aaf21";
             this.adxRibbon.Ribbons = AddinExpress.MSO.ADXRibbons.msrOutlookExplorer;
             // 
-            // adxRibbonGroup1
+            // grpAccount
             // 
-            this.adxRibbonGroup1.Caption = "My EVO account";
-            this.adxRibbonGroup1.Controls.Add(this.btnAcctConf);
-            this.adxRibbonGroup1.Controls.Add(this.btnCardSync);
-            this.adxRibbonGroup1.Controls.Add(this.chkAcctSyncContact);
-            this.adxRibbonGroup1.Controls.Add(this.chkAcctSyncCal);
-            this.adxRibbonGroup1.Controls.Add(this.chkAcctSyncTask);
-            this.adxRibbonGroup1.Controls.Add(this.adxRibbonDropDown1);
-            this.adxRibbonGroup1.Id = "adxRibbonGroup_09961f7bdbbd42df95b8e36a7cb03a17";
-            this.adxRibbonGroup1.ImageTransparentColor = System.Drawing.Color.Transparent;
-            this.adxRibbonGroup1.Ribbons = AddinExpress.MSO.ADXRibbons.msrOutlookExplorer;
+            this.grpAccount.Caption = "My EVO account";
+            this.grpAccount.Controls.Add(this.btnAcctConf);
+            this.grpAccount.Controls.Add(this.btnCardSync);
+            this.grpAccount.Controls.Add(this.chkAcctSyncContact);
+            this.grpAccount.Controls.Add(this.chkAcctSyncCal);
+            this.grpAccount.Controls.Add(this.chkAcctSyncTask);
+            this.grpAccount.Controls.Add(this.intervalSelector);
+            this.grpAccount.Id = "adxRibbonGroup_09961f7bdbbd42df95b8e36a7cb03a17";
+            this.grpAccount.ImageTransparentColor = System.Drawing.Color.Transparent;
+            this.grpAccount.Ribbons = AddinExpress.MSO.ADXRibbons.msrOutlookExplorer;
             // 
             // btnAcctConf
             // 
@@ -175,72 +175,72 @@ namespace ZalraZo
             this.chkAcctSyncTask.Visible = false;
             this.chkAcctSyncTask.OnClick += new AddinExpress.MSO.ADXRibbonOnAction_EventHandler(this.CheckboxSyncTask);
             // 
-            // adxRibbonDropDown1
+            // intervalSelector
             // 
-            this.adxRibbonDropDown1.Caption = "Interval";
-            this.adxRibbonDropDown1.Id = "adxRibbonDropDown_026afcf73e04494ba01beb5ce03c220c";
-            this.adxRibbonDropDown1.ImageTransparentColor = System.Drawing.Color.Transparent;
-            this.adxRibbonDropDown1.Items.Add(this.adxRibbonItem1);
-            this.adxRibbonDropDown1.Items.Add(this.adxRibbonItem2);
-            this.adxRibbonDropDown1.Items.Add(this.adxRibbonItem3);
-            this.adxRibbonDropDown1.Items.Add(this.adxRibbonItem4);
-            this.adxRibbonDropDown1.Items.Add(this.adxRibbonItem5);
-            this.adxRibbonDropDown1.Items.Add(this.adxRibbonItem6);
-            this.adxRibbonDropDown1.Items.Add(this.adxRibbonItem7);
-            this.adxRibbonDropDown1.Ribbons = AddinExpress.MSO.ADXRibbons.msrOutlookExplorer;
-            this.adxRibbonDropDown1.OnAction += new AddinExpress.MSO.ADXRibbonOnActionSelected_EventHandler(this.UIselect_sync_interval);
+            this.intervalSelector.Caption = "Interval";
+            this.intervalSelector.Id = "adxRibbonDropDown_026afcf73e04494ba01beb5ce03c220c";
+            this.intervalSelector.ImageTransparentColor = System.Drawing.Color.Transparent;
+            this.intervalSelector.Items.Add(this.interval5m);
+            this.intervalSelector.Items.Add(this.interval15m);
+            this.intervalSelector.Items.Add(this.interval30m);
+            this.intervalSelector.Items.Add(this.interval1h);
+            this.intervalSelector.Items.Add(this.interval4h);
+            this.intervalSelector.Items.Add(this.interval8h);
+            this.intervalSelector.Items.Add(this.interval24h);
+            this.intervalSelector.Ribbons = AddinExpress.MSO.ADXRibbons.msrOutlookExplorer;
+            this.intervalSelector.OnAction += new AddinExpress.MSO.ADXRibbonOnActionSelected_EventHandler(this.UIselect_sync_interval);
             // 
-            // adxRibbonItem1
+            // interval5m
             // 
-            this.adxRibbonItem1.Caption = "5 m";
-            this.adxRibbonItem1.Id = "5m";
-            this.adxRibbonItem1.ImageTransparentColor = System.Drawing.Color.Transparent;
+            this.interval5m.Caption = "5 m";
+            this.interval5m.Id = "5m";
+            this.interval5m.ImageTransparentColor = System.Drawing.Color.Transparent;
             // 
-            // adxRibbonItem2
+            // interval15m
             // 
-            this.adxRibbonItem2.Caption = "15 m";
-            this.adxRibbonItem2.Id = "15m";
-            this.adxRibbonItem2.ImageTransparentColor = System.Drawing.Color.Transparent;
+            this.interval15m.Caption = "15 m";
+            this.interval15m.Id = "15m";
+            this.interval15m.ImageTransparentColor = System.Drawing.Color.Transparent;
             // 
-            // adxRibbonItem3
+            // interval30m
             // 
-            this.adxRibbonItem3.Caption = "30 m";
-            this.adxRibbonItem3.Id = "30m";
-            this.adxRibbonItem3.ImageTransparentColor = System.Drawing.Color.Transparent;
+            this.interval30m.Caption = "30 m";
+            this.interval30m.Id = "30m";
+            this.interval30m.ImageTransparentColor = System.Drawing.Color.Transparent;
             // 
-            // adxRibbonItem4
+            // interval1h
             // 
-            this.adxRibbonItem4.Caption = "1 h";
-            this.adxRibbonItem4.Id = "1h";
-            this.adxRibbonItem4.ImageTransparentColor = System.Drawing.Color.Transparent;
+            this.interval1h.Caption = "1 h";
+            this.interval1h.Id = "1h";
+            this.interval1h.ImageTransparentColor = System.Drawing.Color.Transparent;
             // 
-            // adxRibbonItem5
+            // interval4h
             // 
-            this.adxRibbonItem5.Caption = "4 h";
-            this.adxRibbonItem5.Id = "4h";
-            this.adxRibbonItem5.ImageTransparentColor = System.Drawing.Color.Transparent;
+            this.interval4h.Caption = "4 h";
+            this.interval4h.Id = "4h";
+            this.interval4h.ImageTransparentColor = System.Drawing.Color.Transparent;
             // 
-            // adxRibbonItem6
+            // interval8h
             // 
-            this.adxRibbonItem6.Caption = "8 h";
-            this.adxRibbonItem6.Id = "8h";
-            this.adxRibbonItem6.ImageTransparentColor = System.Drawing.Color.Transparent;
+            this.interval8h.Caption = "8 h";
+            this.interval8h.Id = "8h";
+            this.interval8h.ImageTransparentColor = System.Drawing.Color.Transparent;
             // 
-            // adxRibbonItem7
+            // interval24h
             // 
-            this.adxRibbonItem7.Caption = "24 h";
-            this.adxRibbonItem7.Id = "24h";
-            this.adxRibbonItem7.ImageTransparentColor = System.Drawing.Color.Transparent;
+            this.interval24h.Caption = "24 h";
+            this.interval24h.Id = "24h";
+            this.interval24h.ImageTransparentColor = System.Drawing.Color.Transparent;
             // 
-            // adxRibbonGroup2
+            // grpCardDav
             // 
-            this.adxRibbonGroup2.Caption = "CardDAV actions for address book";
-            this.adxRibbonGroup2.Controls.Add(this.btnCardExpl);
-            this.adxRibbonGroup2.Controls.Add(this.btnCardBrow);
-            this.adxRibbonGroup2.Controls.Add(this.btnCardDown);
-            this.adxRibbonGroup2.Id = "adxRibbonGroup_92a6b0b608fb4eba8182281e7b2139bb";
-            this.adxRibbonGroup2.ImageTransparentColor = System.Drawing.Color.Transparent;
-            this.adxRibbonGroup2.Ribbons = AddinExpress.MSO.ADXRibbons.msrOutlookExplorer;
+            this.grpCardDav.Caption = "CardDAV actions for address book";
+            this.grpCardDav.Controls.Add(this.btnCardExpl);
+            this.grpCardDav.Controls.Add(this.btnCardBrow);
+            this.grpCardDav.Controls.Add(this.btnCardDown);
+            this.grpCardDav.Id = "adxRibbonGroup_92a6b0b608fb4eba8182281e7b2139bb";
+            this.grpCardDav.ImageTransparentColor = System.Drawing.Color.Transparent;
+            this.grpCardDav.Ribbons = AddinExpress.MSO.ADXRibbons.msrOutlookExplorer;
             // 
             // btnCardExpl
             // 
@@ -278,15 +278,15 @@ namespace ZalraZo
             this.btnCardDown.Size = AddinExpress.MSO.ADXRibbonXControlSize.Large;
             this.btnCardDown.OnClick += new AddinExpress.MSO.ADXRibbonOnAction_EventHandler(this.ButtonDownloadAllCardDAV);
             // 
-            // adxRibbonGroup3
+            // grpCalDav
             // 
-            this.adxRibbonGroup3.Caption = "CalDAV actions for calendars && tasks";
-            this.adxRibbonGroup3.Controls.Add(this.btnCalExpl);
-            this.adxRibbonGroup3.Controls.Add(this.btnCalBrow);
-            this.adxRibbonGroup3.Controls.Add(this.btnCalDown);
-            this.adxRibbonGroup3.Id = "adxRibbonGroup_adfff5a57e2d401f8e74ef83ea6ef6b0";
-            this.adxRibbonGroup3.ImageTransparentColor = System.Drawing.Color.Transparent;
-            this.adxRibbonGroup3.Ribbons = AddinExpress.MSO.ADXRibbons.msrOutlookExplorer;
+            this.grpCalDav.Caption = "CalDAV actions for calendars && tasks";
+            this.grpCalDav.Controls.Add(this.btnCalExpl);
+            this.grpCalDav.Controls.Add(this.btnCalBrow);
+            this.grpCalDav.Controls.Add(this.btnCalDown);
+            this.grpCalDav.Id = "adxRibbonGroup_adfff5a57e2d401f8e74ef83ea6ef6b0";
+            this.grpCalDav.ImageTransparentColor = System.Drawing.Color.Transparent;
+            this.grpCalDav.Ribbons = AddinExpress.MSO.ADXRibbons.msrOutlookExplorer;
             // 
             // btnCalExpl
             // 
@@ -321,19 +321,19 @@ namespace ZalraZo
             this.btnCalDown.Size = AddinExpress.MSO.ADXRibbonXControlSize.Large;
             this.btnCalDown.OnClick += new AddinExpress.MSO.ADXRibbonOnAction_EventHandler(this.ButtonDownloadAllCalDAV);
             // 
-            // adxRibbonGroup4
+            // grpAbout
             // 
-            this.adxRibbonGroup4.Caption = "About FenvoNo for Outlook";
-            this.adxRibbonGroup4.Controls.Add(this.btnAboutUrl);
-            this.adxRibbonGroup4.Controls.Add(this.btnYouTube);
-            this.adxRibbonGroup4.Controls.Add(this.adxRibbonSeparator1);
-            this.adxRibbonGroup4.Controls.Add(this.UiLangSelector);
-            this.adxRibbonGroup4.Controls.Add(this.infobar);
-            this.adxRibbonGroup4.Controls.Add(this.licenseButton);
-            this.adxRibbonGroup4.Controls.Add(this.debugbox);
-            this.adxRibbonGroup4.Id = "adxRibbonGroup_bf7c5802924f416889b179a7d6dc1a40";
-            this.adxRibbonGroup4.ImageTransparentColor = System.Drawing.Color.Transparent;
-            this.adxRibbonGroup4.Ribbons = AddinExpress.MSO.ADXRibbons.msrOutlookExplorer;
+            this.grpAbout.Caption = "About FenvoNo for Outlook";
+            this.grpAbout.Controls.Add(this.btnAboutUrl);
+            this.grpAbout.Controls.Add(this.btnYouTube);
+            this.grpAbout.Controls.Add(this.adxRibbonSeparator1);
+            this.grpAbout.Controls.Add(this.UiLangSelector);
+            this.grpAbout.Controls.Add(this.infobar);
+            this.grpAbout.Controls.Add(this.licenseButton);
+            this.grpAbout.Controls.Add(this.debugbox);
+            this.grpAbout.Id = "adxRibbonGroup_bf7c5802924f416889b179a7d6dc1a40";
+            this.grpAbout.ImageTransparentColor = System.Drawing.Color.Transparent;
+            this.grpAbout.Ribbons = AddinExpress.MSO.ADXRibbons.msrOutlookExplorer;
             // 
             // btnAboutUrl
             // 
@@ -585,19 +585,19 @@ namespace ZalraZo
             // 
             this.adxOlExplorerCommandBar1.CommandBarName = "FenvoNoCommandBar1";
             this.adxOlExplorerCommandBar1.CommandBarTag = "86ebb28d-bb11-4ec2-90ef-c6ecdc198c4d";
-            this.adxOlExplorerCommandBar1.Controls.Add(this.adxCommandBarButton9);
-            this.adxOlExplorerCommandBar1.Controls.Add(this.adxCommandBarButton1);
-            this.adxOlExplorerCommandBar1.Controls.Add(this.adxCommandBarButton2);
-            this.adxOlExplorerCommandBar1.Controls.Add(this.adxCommandBarDropDownList2);
-            this.adxOlExplorerCommandBar1.Controls.Add(this.adxCommandBarButton3);
-            this.adxOlExplorerCommandBar1.Controls.Add(this.adxCommandBarButton4);
-            this.adxOlExplorerCommandBar1.Controls.Add(this.adxCommandBarButton5);
-            this.adxOlExplorerCommandBar1.Controls.Add(this.adxCommandBarButton6);
-            this.adxOlExplorerCommandBar1.Controls.Add(this.adxCommandBarButton7);
-            this.adxOlExplorerCommandBar1.Controls.Add(this.adxCommandBarButton8);
-            this.adxOlExplorerCommandBar1.Controls.Add(this.adxCommandBarDropDownList1);
+            this.adxOlExplorerCommandBar1.Controls.Add(this.barAboutUrl);
+            this.adxOlExplorerCommandBar1.Controls.Add(this.barAcctConf);
+            this.adxOlExplorerCommandBar1.Controls.Add(this.barCardSync);
+            this.adxOlExplorerCommandBar1.Controls.Add(this.barInterval);
+            this.adxOlExplorerCommandBar1.Controls.Add(this.barCardExpl);
+            this.adxOlExplorerCommandBar1.Controls.Add(this.barCardBrow);
+            this.adxOlExplorerCommandBar1.Controls.Add(this.barCardDown);
+            this.adxOlExplorerCommandBar1.Controls.Add(this.barCalExpl);
+            this.adxOlExplorerCommandBar1.Controls.Add(this.barCalBrow);
+            this.adxOlExplorerCommandBar1.Controls.Add(this.barCalDown);
+            this.adxOlExplorerCommandBar1.Controls.Add(this.barUiLang);
             this.adxOlExplorerCommandBar1.Controls.Add(this.infobut);
-            this.adxOlExplorerCommandBar1.Controls.Add(this.licenseButton7);
+            this.adxOlExplorerCommandBar1.Controls.Add(this.barLicense);
             this.adxOlExplorerCommandBar1.Enabled = false;
             this.adxOlExplorerCommandBar1.ItemTypes = ((AddinExpress.MSO.ADXOlExplorerItemTypes)(((AddinExpress.MSO.ADXOlExplorerItemTypes.olMailItem | AddinExpress.MSO.ADXOlExplorerItemTypes.olAppointmentItem) 
             | AddinExpress.MSO.ADXOlExplorerItemTypes.olContactItem) 
@@ -605,25 +605,25 @@ namespace ZalraZo
             this.adxOlExplorerCommandBar1.Temporary = true;
             this.adxOlExplorerCommandBar1.UpdateCounter = 6;
             // 
-            // adxCommandBarButton9
+            // barAboutUrl
             // 
-            this.adxCommandBarButton9.ControlTag = "66a4afbd-6885-4d79-b837-d1cbc9385a56";
-            this.adxCommandBarButton9.ImageTransparentColor = System.Drawing.Color.Transparent;
-            this.adxCommandBarButton9.Temporary = true;
-            this.adxCommandBarButton9.UpdateCounter = 22;
-            this.adxCommandBarButton9.Click += new AddinExpress.MSO.ADXClick_EventHandler(this.adxCommandBarButton9_Click);
+            this.barAboutUrl.ControlTag = "66a4afbd-6885-4d79-b837-d1cbc9385a56";
+            this.barAboutUrl.ImageTransparentColor = System.Drawing.Color.Transparent;
+            this.barAboutUrl.Temporary = true;
+            this.barAboutUrl.UpdateCounter = 22;
+            this.barAboutUrl.Click += new AddinExpress.MSO.ADXClick_EventHandler(this.barAboutUrl_Click);
             // 
-            // adxCommandBarButton1
+            // barAcctConf
             // 
-            this.adxCommandBarButton1.Caption = "Configure";
-            this.adxCommandBarButton1.ControlTag = "288ee6a2-fa6e-497f-be45-f39a372bf5b0";
-            this.adxCommandBarButton1.Image = 4;
-            this.adxCommandBarButton1.ImageList = this.imageList4;
-            this.adxCommandBarButton1.ImageTransparentColor = System.Drawing.Color.Black;
-            this.adxCommandBarButton1.Style = AddinExpress.MSO.ADXMsoButtonStyle.adxMsoButtonIconAndCaption;
-            this.adxCommandBarButton1.Temporary = true;
-            this.adxCommandBarButton1.UpdateCounter = 21;
-            this.adxCommandBarButton1.Click += new AddinExpress.MSO.ADXClick_EventHandler(this.adxCommandBarButton1_Click);
+            this.barAcctConf.Caption = "Configure";
+            this.barAcctConf.ControlTag = "288ee6a2-fa6e-497f-be45-f39a372bf5b0";
+            this.barAcctConf.Image = 4;
+            this.barAcctConf.ImageList = this.imageList4;
+            this.barAcctConf.ImageTransparentColor = System.Drawing.Color.Black;
+            this.barAcctConf.Style = AddinExpress.MSO.ADXMsoButtonStyle.adxMsoButtonIconAndCaption;
+            this.barAcctConf.Temporary = true;
+            this.barAcctConf.UpdateCounter = 21;
+            this.barAcctConf.Click += new AddinExpress.MSO.ADXClick_EventHandler(this.barAcctConf_Click);
             // 
             // imageList4
             // 
@@ -637,24 +637,24 @@ namespace ZalraZo
             this.imageList4.Images.SetKeyName(5, "DoubleRightArrowHS.bmp");
             this.imageList4.Images.SetKeyName(6, "openHS.bmp");
             // 
-            // adxCommandBarButton2
+            // barCardSync
             // 
-            this.adxCommandBarButton2.Caption = "Sync";
-            this.adxCommandBarButton2.ControlTag = "d0344cd6-064a-4aae-84d8-a6aa05d3a00d";
-            this.adxCommandBarButton2.Image = 3;
-            this.adxCommandBarButton2.ImageList = this.imageList4;
-            this.adxCommandBarButton2.ImageTransparentColor = System.Drawing.Color.Black;
-            this.adxCommandBarButton2.Style = AddinExpress.MSO.ADXMsoButtonStyle.adxMsoButtonIconAndCaption;
-            this.adxCommandBarButton2.Temporary = true;
-            this.adxCommandBarButton2.UpdateCounter = 23;
-            this.adxCommandBarButton2.Click += new AddinExpress.MSO.ADXClick_EventHandler(this.adxCommandBarButton2_Click);
+            this.barCardSync.Caption = "Sync";
+            this.barCardSync.ControlTag = "d0344cd6-064a-4aae-84d8-a6aa05d3a00d";
+            this.barCardSync.Image = 3;
+            this.barCardSync.ImageList = this.imageList4;
+            this.barCardSync.ImageTransparentColor = System.Drawing.Color.Black;
+            this.barCardSync.Style = AddinExpress.MSO.ADXMsoButtonStyle.adxMsoButtonIconAndCaption;
+            this.barCardSync.Temporary = true;
+            this.barCardSync.UpdateCounter = 23;
+            this.barCardSync.Click += new AddinExpress.MSO.ADXClick_EventHandler(this.barCardSync_Click);
             // 
-            // adxCommandBarDropDownList2
+            // barInterval
             // 
-            this.adxCommandBarDropDownList2.Caption = "Interval";
-            this.adxCommandBarDropDownList2.ControlTag = "fb945268-918e-4dd2-b5e2-41b81da2abd3";
-            this.adxCommandBarDropDownList2.DropDownWidth = 50;
-            this.adxCommandBarDropDownList2.Items.AddRange(new string[] {
+            this.barInterval.Caption = "Interval";
+            this.barInterval.ControlTag = "fb945268-918e-4dd2-b5e2-41b81da2abd3";
+            this.barInterval.DropDownWidth = 50;
+            this.barInterval.Items.AddRange(new string[] {
         "5 m",
         "15 m",
         "30 m",
@@ -662,82 +662,82 @@ namespace ZalraZo
         "4 h",
         "8 h",
         "24 h"});
-            this.adxCommandBarDropDownList2.Temporary = true;
-            this.adxCommandBarDropDownList2.UpdateCounter = 8;
-            this.adxCommandBarDropDownList2.Change += new AddinExpress.MSO.ADXChange_EventHandler(this.changeInterval);
+            this.barInterval.Temporary = true;
+            this.barInterval.UpdateCounter = 8;
+            this.barInterval.Change += new AddinExpress.MSO.ADXChange_EventHandler(this.changeInterval);
             // 
-            // adxCommandBarButton3
+            // barCardExpl
             // 
-            this.adxCommandBarButton3.ControlTag = "677827d8-9d82-42e7-8a14-1f58d57711a1";
-            this.adxCommandBarButton3.Image = 1;
-            this.adxCommandBarButton3.ImageList = this.imageList4;
-            this.adxCommandBarButton3.ImageTransparentColor = System.Drawing.Color.Black;
-            this.adxCommandBarButton3.Style = AddinExpress.MSO.ADXMsoButtonStyle.adxMsoButtonIcon;
-            this.adxCommandBarButton3.Temporary = true;
-            this.adxCommandBarButton3.UpdateCounter = 10;
-            this.adxCommandBarButton3.Click += new AddinExpress.MSO.ADXClick_EventHandler(this.adxCommandBarButton3_Click);
+            this.barCardExpl.ControlTag = "677827d8-9d82-42e7-8a14-1f58d57711a1";
+            this.barCardExpl.Image = 1;
+            this.barCardExpl.ImageList = this.imageList4;
+            this.barCardExpl.ImageTransparentColor = System.Drawing.Color.Black;
+            this.barCardExpl.Style = AddinExpress.MSO.ADXMsoButtonStyle.adxMsoButtonIcon;
+            this.barCardExpl.Temporary = true;
+            this.barCardExpl.UpdateCounter = 10;
+            this.barCardExpl.Click += new AddinExpress.MSO.ADXClick_EventHandler(this.barCardExpl_Click);
             // 
-            // adxCommandBarButton4
+            // barCardBrow
             // 
-            this.adxCommandBarButton4.ControlTag = "b3cecdb3-e9f2-474b-b046-f885da445376";
-            this.adxCommandBarButton4.Image = 6;
-            this.adxCommandBarButton4.ImageList = this.imageList4;
-            this.adxCommandBarButton4.ImageTransparentColor = System.Drawing.Color.Black;
-            this.adxCommandBarButton4.Style = AddinExpress.MSO.ADXMsoButtonStyle.adxMsoButtonIcon;
-            this.adxCommandBarButton4.Temporary = true;
-            this.adxCommandBarButton4.UpdateCounter = 11;
-            this.adxCommandBarButton4.Click += new AddinExpress.MSO.ADXClick_EventHandler(this.adxCommandBarButton4_Click);
+            this.barCardBrow.ControlTag = "b3cecdb3-e9f2-474b-b046-f885da445376";
+            this.barCardBrow.Image = 6;
+            this.barCardBrow.ImageList = this.imageList4;
+            this.barCardBrow.ImageTransparentColor = System.Drawing.Color.Black;
+            this.barCardBrow.Style = AddinExpress.MSO.ADXMsoButtonStyle.adxMsoButtonIcon;
+            this.barCardBrow.Temporary = true;
+            this.barCardBrow.UpdateCounter = 11;
+            this.barCardBrow.Click += new AddinExpress.MSO.ADXClick_EventHandler(this.barCardBrow_Click);
             // 
-            // adxCommandBarButton5
+            // barCardDown
             // 
-            this.adxCommandBarButton5.ControlTag = "4e06214c-1e4c-418b-bb38-0e094725cb9a";
-            this.adxCommandBarButton5.Image = 5;
-            this.adxCommandBarButton5.ImageList = this.imageList4;
-            this.adxCommandBarButton5.ImageTransparentColor = System.Drawing.Color.Black;
-            this.adxCommandBarButton5.Style = AddinExpress.MSO.ADXMsoButtonStyle.adxMsoButtonIcon;
-            this.adxCommandBarButton5.Temporary = true;
-            this.adxCommandBarButton5.UpdateCounter = 11;
-            this.adxCommandBarButton5.Click += new AddinExpress.MSO.ADXClick_EventHandler(this.adxCommandBarButton5_Click);
+            this.barCardDown.ControlTag = "4e06214c-1e4c-418b-bb38-0e094725cb9a";
+            this.barCardDown.Image = 5;
+            this.barCardDown.ImageList = this.imageList4;
+            this.barCardDown.ImageTransparentColor = System.Drawing.Color.Black;
+            this.barCardDown.Style = AddinExpress.MSO.ADXMsoButtonStyle.adxMsoButtonIcon;
+            this.barCardDown.Temporary = true;
+            this.barCardDown.UpdateCounter = 11;
+            this.barCardDown.Click += new AddinExpress.MSO.ADXClick_EventHandler(this.barCardDown_Click);
             // 
-            // adxCommandBarButton6
+            // barCalExpl
             // 
-            this.adxCommandBarButton6.ControlTag = "731cca2b-a76b-4975-868e-b3efbcd34e1a";
-            this.adxCommandBarButton6.Image = 0;
-            this.adxCommandBarButton6.ImageList = this.imageList4;
-            this.adxCommandBarButton6.ImageTransparentColor = System.Drawing.Color.Black;
-            this.adxCommandBarButton6.Style = AddinExpress.MSO.ADXMsoButtonStyle.adxMsoButtonIcon;
-            this.adxCommandBarButton6.Temporary = true;
-            this.adxCommandBarButton6.UpdateCounter = 10;
-            this.adxCommandBarButton6.Click += new AddinExpress.MSO.ADXClick_EventHandler(this.adxCommandBarButton6_Click);
+            this.barCalExpl.ControlTag = "731cca2b-a76b-4975-868e-b3efbcd34e1a";
+            this.barCalExpl.Image = 0;
+            this.barCalExpl.ImageList = this.imageList4;
+            this.barCalExpl.ImageTransparentColor = System.Drawing.Color.Black;
+            this.barCalExpl.Style = AddinExpress.MSO.ADXMsoButtonStyle.adxMsoButtonIcon;
+            this.barCalExpl.Temporary = true;
+            this.barCalExpl.UpdateCounter = 10;
+            this.barCalExpl.Click += new AddinExpress.MSO.ADXClick_EventHandler(this.barCalExpl_Click);
             // 
-            // adxCommandBarButton7
+            // barCalBrow
             // 
-            this.adxCommandBarButton7.ControlTag = "0be384d8-6e7c-4c36-ba3a-af86291345d9";
-            this.adxCommandBarButton7.Image = 6;
-            this.adxCommandBarButton7.ImageList = this.imageList4;
-            this.adxCommandBarButton7.ImageTransparentColor = System.Drawing.Color.Black;
-            this.adxCommandBarButton7.Style = AddinExpress.MSO.ADXMsoButtonStyle.adxMsoButtonIcon;
-            this.adxCommandBarButton7.Temporary = true;
-            this.adxCommandBarButton7.UpdateCounter = 10;
-            this.adxCommandBarButton7.Click += new AddinExpress.MSO.ADXClick_EventHandler(this.adxCommandBarButton7_Click);
+            this.barCalBrow.ControlTag = "0be384d8-6e7c-4c36-ba3a-af86291345d9";
+            this.barCalBrow.Image = 6;
+            this.barCalBrow.ImageList = this.imageList4;
+            this.barCalBrow.ImageTransparentColor = System.Drawing.Color.Black;
+            this.barCalBrow.Style = AddinExpress.MSO.ADXMsoButtonStyle.adxMsoButtonIcon;
+            this.barCalBrow.Temporary = true;
+            this.barCalBrow.UpdateCounter = 10;
+            this.barCalBrow.Click += new AddinExpress.MSO.ADXClick_EventHandler(this.barCalBrow_Click);
             // 
-            // adxCommandBarButton8
+            // barCalDown
             // 
-            this.adxCommandBarButton8.ControlTag = "85506632-11f1-4903-9d70-61d9c58e6f5c";
-            this.adxCommandBarButton8.Image = 5;
-            this.adxCommandBarButton8.ImageList = this.imageList4;
-            this.adxCommandBarButton8.ImageTransparentColor = System.Drawing.Color.Black;
-            this.adxCommandBarButton8.Style = AddinExpress.MSO.ADXMsoButtonStyle.adxMsoButtonIcon;
-            this.adxCommandBarButton8.Temporary = true;
-            this.adxCommandBarButton8.UpdateCounter = 10;
-            this.adxCommandBarButton8.Click += new AddinExpress.MSO.ADXClick_EventHandler(this.adxCommandBarButton8_Click);
+            this.barCalDown.ControlTag = "85506632-11f1-4903-9d70-61d9c58e6f5c";
+            this.barCalDown.Image = 5;
+            this.barCalDown.ImageList = this.imageList4;
+            this.barCalDown.ImageTransparentColor = System.Drawing.Color.Black;
+            this.barCalDown.Style = AddinExpress.MSO.ADXMsoButtonStyle.adxMsoButtonIcon;
+            this.barCalDown.Temporary = true;
+            this.barCalDown.UpdateCounter = 10;
+            this.barCalDown.Click += new AddinExpress.MSO.ADXClick_EventHandler(this.barCalDown_Click);
             // 
-            // adxCommandBarDropDownList1
+            // barUiLang
             // 
-            this.adxCommandBarDropDownList1.Caption = "UI language";
-            this.adxCommandBarDropDownList1.ControlTag = "87ab69fc-b297-4425-af72-b0f15e71ee66";
-            this.adxCommandBarDropDownList1.DescriptionText = "UI language";
-            this.adxCommandBarDropDownList1.Items.AddRange(new string[] {
+            this.barUiLang.Caption = "UI language";
+            this.barUiLang.ControlTag = "87ab69fc-b297-4425-af72-b0f15e71ee66";
+            this.barUiLang.DescriptionText = "UI language";
+            this.barUiLang.Items.AddRange(new string[] {
         "English",
         "Čeština",
         "Chinese Simplified",
@@ -763,10 +763,10 @@ namespace ZalraZo
         "Tiếng Việt",
         "Turkce",
         "عربي"});
-            this.adxCommandBarDropDownList1.Temporary = true;
-            this.adxCommandBarDropDownList1.UpdateCounter = 63;
-            this.adxCommandBarDropDownList1.Width = 112;
-            this.adxCommandBarDropDownList1.Change += new AddinExpress.MSO.ADXChange_EventHandler(this.adxCommandBarDropDownList1_Change);
+            this.barUiLang.Temporary = true;
+            this.barUiLang.UpdateCounter = 63;
+            this.barUiLang.Width = 112;
+            this.barUiLang.Change += new AddinExpress.MSO.ADXChange_EventHandler(this.barUiLang_Change);
             // 
             // infobut
             // 
@@ -777,14 +777,14 @@ namespace ZalraZo
             this.infobut.UpdateCounter = 5;
             this.infobut.Width = 320;
             // 
-            // licenseButton7
+            // barLicense
             // 
-            this.licenseButton7.Caption = "License status: free trial, click to activate";
-            this.licenseButton7.ControlTag = "a19e4a49-6655-4965-b91b-1702af1ef1be";
-            this.licenseButton7.ImageTransparentColor = System.Drawing.Color.Transparent;
-            this.licenseButton7.Temporary = true;
-            this.licenseButton7.UpdateCounter = 4;
-            this.licenseButton7.Click += new AddinExpress.MSO.ADXClick_EventHandler(this.licenseButton7_Click);
+            this.barLicense.Caption = "License status: free trial, click to activate";
+            this.barLicense.ControlTag = "a19e4a49-6655-4965-b91b-1702af1ef1be";
+            this.barLicense.ImageTransparentColor = System.Drawing.Color.Transparent;
+            this.barLicense.Temporary = true;
+            this.barLicense.UpdateCounter = 4;
+            this.barLicense.Click += new AddinExpress.MSO.ADXClick_EventHandler(this.barLicense_Click);
             // 
             // AddinModule
             // 

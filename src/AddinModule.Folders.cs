@@ -760,7 +760,7 @@ namespace ZalraZo
                 bNetworkUp = false;
         }
 
-        private void adxCommandBarButton6_Click(object sender)
+        private void barCalExpl_Click(object sender)
         {
             if(!bAnyEnabled)
             {

@@ -52,8 +52,8 @@ namespace ZalraZo
                 LANGID = lid;
                 // The toolbar drop-down and the ribbon drop-down show the same label. Keep them
                 // paired so both UIs read alike.
-                this.adxCommandBarDropDownList2.Caption = "同步間隔";
-                this.adxRibbonDropDown1.Caption = "同步間隔";
+                this.barInterval.Caption = "同步間隔";
+                this.intervalSelector.Caption = "同步間隔";
 
                 // The resNNN fields are the message texts used elsewhere. Their meaning comes from
                 // the slot name, not from the language, so each slot must carry the same meaning
@@ -96,9 +96,9 @@ namespace ZalraZo
                 this.res23 = "同步完成";
 
                 // The ribbon group and button texts below are the Office ribbon controls. The
-                // adxCommandBarButtonN members further down are the matching classic toolbar
+                // bar* members further down are the matching classic toolbar
                 // buttons.
-                this.adxRibbonGroup1.Caption = "我的 EVO 帳戶";
+                this.grpAccount.Caption = "我的 EVO 帳戶";
                 this.btnAcctConf.Caption = "設定帳戶";
                 this.btnAcctConf.ScreenTip = "設定 EVO 伺服器的主機名稱/帳戶與密碼以及同步選項";
 
@@ -110,7 +110,7 @@ namespace ZalraZo
 
                 this.chkAcctSyncTask.Caption = "進階選項";
 
-                this.adxRibbonGroup2.Caption = "CardDAV 連絡人功能";
+                this.grpCardDav.Caption = "CardDAV 連絡人功能";
                 this.btnCardExpl.Caption = "瀏覽伺服器";
                 this.btnCardExpl.ScreenTip = "瀏覽伺服器端的 vCards, 您可以下載/刪除/變更它的原始碼";
 
@@ -119,14 +119,14 @@ namespace ZalraZo
 
                 this.btnCardDown.Caption = "下載全部";
 
-                this.adxRibbonGroup3.Caption = "CalDAV 行事曆及工作功能";
+                this.grpCalDav.Caption = "CalDAV 行事曆及工作功能";
                 this.btnCalExpl.Caption = "瀏覽伺服器";
                 this.btnCalBrow.Caption = "瀏覽本地端";
                 this.btnCalDown.Caption = "下載全部";
 
                 // The about group caption appends ecover, so that field must already hold its
                 // value before this method runs, or the caption ends without it.
-                this.adxRibbonGroup4.Caption = "關於 FenvoNo for Outlook " + this.ecover;
+                this.grpAbout.Caption = "關於 FenvoNo for Outlook " + this.ecover;
                 this.btnAboutUrl.Caption = "tw.evdalin.com";
 
                 this.btnCardDown.ScreenTip = "從 CardDAV 伺服器下載所有的連絡人項目";
@@ -138,34 +138,34 @@ namespace ZalraZo
                 // The toolbar buttons copy their caption and tooltip from the ribbon controls set
                 // above. These lines must stay after those assignments, or the toolbar would show
                 // the previous language.
-                this.adxCommandBarButton1.Caption = this.btnAcctConf.Caption;
-                this.adxCommandBarButton1.TooltipText = this.btnAcctConf.ScreenTip;
-                this.adxCommandBarButton2.Caption = this.btnCardSync.Caption;
+                this.barAcctConf.Caption = this.btnAcctConf.Caption;
+                this.barAcctConf.TooltipText = this.btnAcctConf.ScreenTip;
+                this.barCardSync.Caption = this.btnCardSync.Caption;
                 // The sync button's tooltip repeats its own caption, so the caption has to be
                 // assigned on the line before.
-                this.adxCommandBarButton2.TooltipText = this.adxCommandBarButton2.Caption;
-                this.adxCommandBarButton3.Caption = "CardDAV";
-                this.adxCommandBarButton3.TooltipText = this.btnCardExpl.ScreenTip;
-                this.adxCommandBarButton4.Caption = "Outlook 連絡人" ;
-                this.adxCommandBarButton4.TooltipText = this.btnCardBrow.ScreenTip;
-                this.adxCommandBarButton5.Caption = "下載全部連絡人";
-                this.adxCommandBarButton5.TooltipText = this.btnCardDown.ScreenTip;
-                this.adxCommandBarButton6.Caption = "CalDAV";
-                this.adxCommandBarButton6.TooltipText = this.btnCalExpl.ScreenTip;
-                this.adxCommandBarButton7.Caption = "Outlook 行事曆";
-                this.adxCommandBarButton7.TooltipText = this.btnCalBrow.ScreenTip;
-                this.adxCommandBarButton8.Caption = "下載全部行事曆";
-                this.adxCommandBarButton8.TooltipText = this.btnCalDown.ScreenTip;
-                // res24 below starts with this caption, so button 9 must be set before res24 is
+                this.barCardSync.TooltipText = this.barCardSync.Caption;
+                this.barCardExpl.Caption = "CardDAV";
+                this.barCardExpl.TooltipText = this.btnCardExpl.ScreenTip;
+                this.barCardBrow.Caption = "Outlook 連絡人" ;
+                this.barCardBrow.TooltipText = this.btnCardBrow.ScreenTip;
+                this.barCardDown.Caption = "下載全部連絡人";
+                this.barCardDown.TooltipText = this.btnCardDown.ScreenTip;
+                this.barCalExpl.Caption = "CalDAV";
+                this.barCalExpl.TooltipText = this.btnCalExpl.ScreenTip;
+                this.barCalBrow.Caption = "Outlook 行事曆";
+                this.barCalBrow.TooltipText = this.btnCalBrow.ScreenTip;
+                this.barCalDown.Caption = "下載全部行事曆";
+                this.barCalDown.TooltipText = this.btnCalDown.ScreenTip;
+                // res24 below starts with this caption, so barAboutUrl must be set before res24 is
                 // built.
-                this.adxCommandBarButton9.Caption = "FenvoNo for Outlook"; 
+                this.barAboutUrl.Caption = "FenvoNo for Outlook"; 
 
                 this.res007 = "無需同步連絡人";
                 this.res008 = "無需同步行事曆";
                 this.res009 = "無需同步工作";
-                // res24 is built from the button 9 caption as it stands at this point, not when
+                // res24 is built from the barAboutUrl caption as it stands at this point, not when
                 // the message is shown. A later change to the caption does not reach res24.
-                this.res24 = this.adxCommandBarButton9.Caption + " 同步出現異常狀況, 作業已中斷, 是否重新啟動同步執行緒?";
+                this.res24 = this.barAboutUrl.Caption + " 同步出現異常狀況, 作業已中斷, 是否重新啟動同步執行緒?";
 
                 // The about button uses the same image index in every branch. Only the caption and
                 // address differ by language.
@@ -207,16 +207,16 @@ namespace ZalraZo
                     // hold its value, or these messages start with an empty name.
                     this.res15 = this.repName + "\n您的試用期已滿, 請購買正式授權以繼續使用或解除安裝";
 
-                    this.adxRibbonGroup1.Caption = "我的帳戶";
+                    this.grpAccount.Caption = "我的帳戶";
                     this.btnAcctConf.ScreenTip = "設定伺服器的主機名稱/帳戶與密碼以及同步選項";
 
                     // The about group keeps ecover after repName, so the version still shows under
                     // the rebranded name.
-                    this.adxRibbonGroup4.Caption = "關於 " + this.repName + " " + this.ecover;
+                    this.grpAbout.Caption = "關於 " + this.repName + " " + this.ecover;
                     this.btnAboutUrl.Caption = "tw.evdalin.com";
 
                     // This rebranded res24 has no product-name prefix. It does not depend on the
-                    // button 9 caption the way the standard text does.
+                    // barAboutUrl caption the way the standard text does.
                     this.res24 = "同步出現異常狀況, 作業已中斷, 是否重新啟動同步執行緒?";
                     // The ribbon tab itself shows repName instead of "EVO" in the rebranded
                     // variant.
@@ -282,18 +282,18 @@ namespace ZalraZo
 
                 this.btnAboutUrl.Caption = "in.evdalin.com";
 
-                this.adxRibbonGroup4.Caption = "आउटलुक के ईवीओ सहयोगी के बारे में";
+                this.grpAbout.Caption = "आउटलुक के ईवीओ सहयोगी के बारे में";
 
-                this.adxRibbonGroup3.Caption = "कैलेंडर और कार्यों के सीएएलडीएवी कार्रवाई  ";
+                this.grpCalDav.Caption = "कैलेंडर और कार्यों के सीएएलडीएवी कार्रवाई  ";
 
-                this.adxRibbonGroup2.Caption = "संपर्कों के कार्डडीएवी कार्रवाई ";
+                this.grpCardDav.Caption = "संपर्कों के कार्डडीएवी कार्रवाई ";
 
 
-                this.adxRibbonGroup1.Caption = "सीएएलडीएवी और कार्डडीएवी के खातों के कार्रवाई ";
+                this.grpAccount.Caption = "सीएएलडीएवी और कार्डडीएवी के खातों के कार्रवाई ";
 
-                this.adxRibbonDropDown1.Caption = "अंतराल";
+                this.intervalSelector.Caption = "अंतराल";
 
-                this.adxCommandBarDropDownList2.Caption = "अंतराल";
+                this.barInterval.Caption = "अंतराल";
 
                 this.res9 = "https://in.evdalin.com/";
 
@@ -393,31 +393,31 @@ namespace ZalraZo
                 this.adxRibbon.Caption = "EVO";
 
                 // The toolbar buttons copy the ribbon tooltips set earlier in this branch.
-                this.adxCommandBarButton9.Caption="आउटलुक के लिए ईवीओ सहयोगी";
-                this.res24 = this.adxCommandBarButton9.Caption + ": अपवाद तुल्यकालन के दौरान हुई,सिंक को पुनः आरंभ?";
-                this.adxCommandBarButton8.TooltipText=this.btnCalDown.ScreenTip;
-                this.adxCommandBarButton8.Caption="डाउनलोड";
+                this.barAboutUrl.Caption="आउटलुक के लिए ईवीओ सहयोगी";
+                this.res24 = this.barAboutUrl.Caption + ": अपवाद तुल्यकालन के दौरान हुई,सिंक को पुनः आरंभ?";
+                this.barCalDown.TooltipText=this.btnCalDown.ScreenTip;
+                this.barCalDown.Caption="डाउनलोड";
 
-                this.adxCommandBarButton7.TooltipText=this.btnCalBrow.ScreenTip;
-                this.adxCommandBarButton7.Caption="आउटलुक कैलेंडर";
+                this.barCalBrow.TooltipText=this.btnCalBrow.ScreenTip;
+                this.barCalBrow.Caption="आउटलुक कैलेंडर";
 
-                this.adxCommandBarButton6.TooltipText=this.btnCalExpl.ScreenTip;
-                this.adxCommandBarButton6.Caption="सीएएलडीएवी";
+                this.barCalExpl.TooltipText=this.btnCalExpl.ScreenTip;
+                this.barCalExpl.Caption="सीएएलडीएवी";
 
-                this.adxCommandBarButton5.TooltipText=this.btnCardDown.ScreenTip;
-                this.adxCommandBarButton5.Caption="डाउनलोड";
+                this.barCardDown.TooltipText=this.btnCardDown.ScreenTip;
+                this.barCardDown.Caption="डाउनलोड";
 
-                this.adxCommandBarButton4.TooltipText=this.btnCardBrow.ScreenTip;
-                this.adxCommandBarButton4.Caption="आउटलुक संपर्क";
+                this.barCardBrow.TooltipText=this.btnCardBrow.ScreenTip;
+                this.barCardBrow.Caption="आउटलुक संपर्क";
 
-                this.adxCommandBarButton3.TooltipText=this.btnCardExpl.ScreenTip;
-                this.adxCommandBarButton3.Caption="कार्डडीएवी";
+                this.barCardExpl.TooltipText=this.btnCardExpl.ScreenTip;
+                this.barCardExpl.Caption="कार्डडीएवी";
 
-                this.adxCommandBarButton2.TooltipText=this.btnCardSync.Caption;
-                this.adxCommandBarButton2.Caption=this.btnCardSync.Caption;
+                this.barCardSync.TooltipText=this.btnCardSync.Caption;
+                this.barCardSync.Caption=this.btnCardSync.Caption;
 
-                this.adxCommandBarButton1.TooltipText=this.btnAcctConf.ScreenTip;
-                this.adxCommandBarButton1.Caption=this.btnAcctConf.Caption;
+                this.barAcctConf.TooltipText=this.btnAcctConf.ScreenTip;
+                this.barAcctConf.Caption=this.btnAcctConf.Caption;
 
 
                 // The user file is written only when savefile is true, after the texts and LANGID
@@ -462,18 +462,18 @@ namespace ZalraZo
 
                 this.btnAboutUrl.Caption = "arabic.evdalin.com";
 
-                this.adxRibbonGroup4.Caption = "عن برنامج ايفو المدمج لمزامنة الآوتلوك";
+                this.grpAbout.Caption = "عن برنامج ايفو المدمج لمزامنة الآوتلوك";
 
-                this.adxRibbonGroup3.Caption = "أجراءات الكالداف لمزامنة التقويمات والمهام";
+                this.grpCalDav.Caption = "أجراءات الكالداف لمزامنة التقويمات والمهام";
 
-                this.adxRibbonGroup2.Caption = "أجراءات الكالداف لمزامنة جهات الاتصال";
+                this.grpCardDav.Caption = "أجراءات الكالداف لمزامنة جهات الاتصال";
 
 
-                this.adxRibbonGroup1.Caption = "أجراءات حسابات الكالداف والكارداف";
+                this.grpAccount.Caption = "أجراءات حسابات الكالداف والكارداف";
 
-                this.adxRibbonDropDown1.Caption = "فاصل ضبط";
+                this.intervalSelector.Caption = "فاصل ضبط";
 
-                this.adxCommandBarDropDownList2.Caption = "فاصل ضبط";
+                this.barInterval.Caption = "فاصل ضبط";
 
                 this.res9 = "https://arabic.evdalin.com/";
 
@@ -572,31 +572,31 @@ namespace ZalraZo
                 // Only this language replaces the ribbon tab name "EVO" with a translated name.
                 this.adxRibbon.Caption = "ايفو";
 
-                this.adxCommandBarButton9.Caption="برنامج ايفو المدمج لمزامنة الآوتلوك";
-                this.res24 = this.adxCommandBarButton9.Caption + " استثناء حصل خلال المزامنة الرجاء اعادة تفعيل مزامنة السلسلة";
-                this.adxCommandBarButton8.TooltipText=this.btnCalDown.ScreenTip;
-                this.adxCommandBarButton8.Caption="تحميل";
+                this.barAboutUrl.Caption="برنامج ايفو المدمج لمزامنة الآوتلوك";
+                this.res24 = this.barAboutUrl.Caption + " استثناء حصل خلال المزامنة الرجاء اعادة تفعيل مزامنة السلسلة";
+                this.barCalDown.TooltipText=this.btnCalDown.ScreenTip;
+                this.barCalDown.Caption="تحميل";
 
-                this.adxCommandBarButton7.TooltipText=this.btnCalBrow.ScreenTip;
-                this.adxCommandBarButton7.Caption="تقويمات الاوتلوك";
+                this.barCalBrow.TooltipText=this.btnCalBrow.ScreenTip;
+                this.barCalBrow.Caption="تقويمات الاوتلوك";
 
-                this.adxCommandBarButton6.TooltipText=this.btnCalExpl.ScreenTip;
-                this.adxCommandBarButton6.Caption="CalDAV";
+                this.barCalExpl.TooltipText=this.btnCalExpl.ScreenTip;
+                this.barCalExpl.Caption="CalDAV";
 
-                this.adxCommandBarButton5.TooltipText=this.btnCardDown.ScreenTip;
-                this.adxCommandBarButton5.Caption="تحميل";
+                this.barCardDown.TooltipText=this.btnCardDown.ScreenTip;
+                this.barCardDown.Caption="تحميل";
 
-                this.adxCommandBarButton4.TooltipText=this.btnCardBrow.ScreenTip;
-                this.adxCommandBarButton4.Caption="تقويمات الاوتلوك";
+                this.barCardBrow.TooltipText=this.btnCardBrow.ScreenTip;
+                this.barCardBrow.Caption="تقويمات الاوتلوك";
 
-                this.adxCommandBarButton3.TooltipText=this.btnCardExpl.ScreenTip;
-                this.adxCommandBarButton3.Caption="CardDAV";
+                this.barCardExpl.TooltipText=this.btnCardExpl.ScreenTip;
+                this.barCardExpl.Caption="CardDAV";
 
-                this.adxCommandBarButton2.TooltipText=this.btnCardSync.Caption;
-                this.adxCommandBarButton2.Caption=this.btnCardSync.Caption;
+                this.barCardSync.TooltipText=this.btnCardSync.Caption;
+                this.barCardSync.Caption=this.btnCardSync.Caption;
 
-                this.adxCommandBarButton1.TooltipText=this.btnAcctConf.ScreenTip;
-                this.adxCommandBarButton1.Caption=this.btnAcctConf.Caption;
+                this.barAcctConf.TooltipText=this.btnAcctConf.ScreenTip;
+                this.barAcctConf.Caption=this.btnAcctConf.Caption;
 
                 // The user file is written only when savefile is true, after the texts and LANGID
                 // are set.
@@ -640,18 +640,18 @@ namespace ZalraZo
 
                 this.btnAboutUrl.Caption = "my.evdalin.com";
 
-                this.adxRibbonGroup4.Caption = "Tentang FenvoNo untuk Outlook";
+                this.grpAbout.Caption = "Tentang FenvoNo untuk Outlook";
 
-                this.adxRibbonGroup3.Caption = "Tindakan CalDAV untuk kalendar dan tugasan";
+                this.grpCalDav.Caption = "Tindakan CalDAV untuk kalendar dan tugasan";
 
-                this.adxRibbonGroup2.Caption = "Tindakan CardDAV untuk kenalan";
+                this.grpCardDav.Caption = "Tindakan CardDAV untuk kenalan";
 
 
-                this.adxRibbonGroup1.Caption = "Tindakan akaun CalDAV && CardDAV";
+                this.grpAccount.Caption = "Tindakan akaun CalDAV && CardDAV";
 
-                this.adxRibbonDropDown1.Caption = "Selang";
+                this.intervalSelector.Caption = "Selang";
 
-                this.adxCommandBarDropDownList2.Caption = "Selang";
+                this.barInterval.Caption = "Selang";
 
                 this.res9 = "https://my.evdalin.com/";
 
@@ -747,31 +747,31 @@ namespace ZalraZo
                 this.btnAboutUrl.Image = 5;
                 this.adxRibbon.Caption = "EVO";
 
-                this.adxCommandBarButton9.Caption="FenvoNo untuk Outlook";
-                this.res24 = this.adxCommandBarButton9.Caption + ": Pengecualian terjadi ketika penyegerakkan, mula semula urutan penyegerakkan?";
-                this.adxCommandBarButton8.TooltipText=this.btnCalDown.ScreenTip;
-                this.adxCommandBarButton8.Caption="Muat Turun";
+                this.barAboutUrl.Caption="FenvoNo untuk Outlook";
+                this.res24 = this.barAboutUrl.Caption + ": Pengecualian terjadi ketika penyegerakkan, mula semula urutan penyegerakkan?";
+                this.barCalDown.TooltipText=this.btnCalDown.ScreenTip;
+                this.barCalDown.Caption="Muat Turun";
 
-                this.adxCommandBarButton7.TooltipText=this.btnCalBrow.ScreenTip;
-                this.adxCommandBarButton7.Caption="Kalendar Outlook";
+                this.barCalBrow.TooltipText=this.btnCalBrow.ScreenTip;
+                this.barCalBrow.Caption="Kalendar Outlook";
 
-                this.adxCommandBarButton6.TooltipText=this.btnCalExpl.ScreenTip;
-                this.adxCommandBarButton6.Caption="CalDAV";
+                this.barCalExpl.TooltipText=this.btnCalExpl.ScreenTip;
+                this.barCalExpl.Caption="CalDAV";
 
-                this.adxCommandBarButton5.TooltipText=this.btnCardDown.ScreenTip;
-                this.adxCommandBarButton5.Caption="Muat turun";
+                this.barCardDown.TooltipText=this.btnCardDown.ScreenTip;
+                this.barCardDown.Caption="Muat turun";
 
-                this.adxCommandBarButton4.TooltipText=this.btnCardBrow.ScreenTip;
-                this.adxCommandBarButton4.Caption="Kenalan Outlook";
+                this.barCardBrow.TooltipText=this.btnCardBrow.ScreenTip;
+                this.barCardBrow.Caption="Kenalan Outlook";
 
-                this.adxCommandBarButton3.TooltipText=this.btnCardExpl.ScreenTip;
-                this.adxCommandBarButton3.Caption="CardDAV";
+                this.barCardExpl.TooltipText=this.btnCardExpl.ScreenTip;
+                this.barCardExpl.Caption="CardDAV";
 
-                this.adxCommandBarButton2.TooltipText=this.btnCardSync.Caption;
-                this.adxCommandBarButton2.Caption=this.btnCardSync.Caption;
+                this.barCardSync.TooltipText=this.btnCardSync.Caption;
+                this.barCardSync.Caption=this.btnCardSync.Caption;
 
-                this.adxCommandBarButton1.TooltipText=this.btnAcctConf.ScreenTip;
-                this.adxCommandBarButton1.Caption=this.btnAcctConf.Caption;
+                this.barAcctConf.TooltipText=this.btnAcctConf.ScreenTip;
+                this.barAcctConf.Caption=this.btnAcctConf.Caption;
 
                 // The user file is written only when savefile is true, after the texts and LANGID
                 // are set.
@@ -781,8 +781,8 @@ namespace ZalraZo
             {
                 // LANGID is set before the save at the end of the branch.
                 this.LANGID = lid;
-                this.adxCommandBarDropDownList2.Caption = "インターバル";
-                this.adxRibbonDropDown1.Caption = "インターバル";
+                this.barInterval.Caption = "インターバル";
+                this.intervalSelector.Caption = "インターバル";
 
                 this.res001 = "アカウントが存在しません";
                 this.res002 = "アカウントのプロフィールが無効、又は不完全です";
@@ -815,7 +815,7 @@ namespace ZalraZo
                 this.res22 = " {0} に接続中";
                 this.res23 = "同期が完了しました . . .";
 
-                this.adxRibbonGroup1.Caption = "CalDAV と CardDAV アカウント";
+                this.grpAccount.Caption = "CalDAV と CardDAV アカウント";
                 // "\n" splits the ribbon caption onto two lines under the large button.
                 this.btnAcctConf.Caption = "プロファイル\nの設定";
                 this.btnAcctConf.ScreenTip = "サーバーのホストネーム・ユーザーアカウント・パスワード・同期オプションの設定";
@@ -828,7 +828,7 @@ namespace ZalraZo
 
                 this.chkAcctSyncTask.Caption = "高度な設定";
 
-                this.adxRibbonGroup2.Caption = "CardDAV アクション";
+                this.grpCardDav.Caption = "CardDAV アクション";
                 this.btnCardExpl.Caption = "サーバー\n検索";
                 this.btnCardExpl.ScreenTip = "CardDAV サーバー上の vCard を検索（ソースコードのダウンロード・消去・アップロードが可能）";
 
@@ -837,12 +837,12 @@ namespace ZalraZo
 
                 this.btnCardDown.Caption = "全てダウンロード";
 
-                this.adxRibbonGroup3.Caption = "CalDAV アクション";
+                this.grpCalDav.Caption = "CalDAV アクション";
                 this.btnCalExpl.Caption = "サーバー\n検索";
                 this.btnCalBrow.Caption = "ローカルを\n参照する";
                 this.btnCalDown.Caption = "全てダウンロード";
 
-                this.adxRibbonGroup4.Caption = "FenvoNo for Outlook " + this.ecover + " について";
+                this.grpAbout.Caption = "FenvoNo for Outlook " + this.ecover + " について";
                 this.btnAboutUrl.Caption = "jp.evdalin.com";
 
                 this.btnCardDown.ScreenTip = "CardDAV から全ての連絡先をダウンロードする";
@@ -851,25 +851,25 @@ namespace ZalraZo
                 this.btnCalBrow.ScreenTip = "ローカル Outlook のカレンダーを参照する（CalDAV サーバーへアップロードが可能）";
                 this.btnCalDown.ScreenTip = "CalDAV から全てのカレンダーとタスクをダウンロードする";
 
-                this.adxCommandBarButton1.Caption = this.btnAcctConf.Caption;
-                this.adxCommandBarButton1.TooltipText = this.btnAcctConf.ScreenTip;
-                this.adxCommandBarButton2.Caption = this.btnCardSync.Caption;
-                this.adxCommandBarButton2.TooltipText = this.adxCommandBarButton2.Caption;
-                this.adxCommandBarButton3.Caption = "CardDAV";
-                this.adxCommandBarButton3.TooltipText = this.btnCardExpl.ScreenTip;
-                this.adxCommandBarButton4.Caption = "Outlookの連絡先";
-                this.adxCommandBarButton4.TooltipText = this.btnCardBrow.ScreenTip;
-                this.adxCommandBarButton5.Caption = "ダウンロード";
-                this.adxCommandBarButton5.TooltipText = this.btnCardDown.ScreenTip;
-                this.adxCommandBarButton6.Caption = "CalDAV";
-                this.adxCommandBarButton6.TooltipText = this.btnCalExpl.ScreenTip;
-                this.adxCommandBarButton7.Caption = "Outlookのカレンダー";
-                this.adxCommandBarButton7.TooltipText = this.btnCalBrow.ScreenTip;
-                this.adxCommandBarButton8.Caption = "ダウンロード";
-                this.adxCommandBarButton8.TooltipText = this.btnCalDown.ScreenTip;
-                this.adxCommandBarButton9.Caption = "FenvoNo for Outlook";
-                // res24 is built after the button 9 caption is set in this branch.
-                this.res24 = this.adxCommandBarButton9.Caption + ": 同期中に予期せぬエラーが発生しました。同期を再開しますか？";
+                this.barAcctConf.Caption = this.btnAcctConf.Caption;
+                this.barAcctConf.TooltipText = this.btnAcctConf.ScreenTip;
+                this.barCardSync.Caption = this.btnCardSync.Caption;
+                this.barCardSync.TooltipText = this.barCardSync.Caption;
+                this.barCardExpl.Caption = "CardDAV";
+                this.barCardExpl.TooltipText = this.btnCardExpl.ScreenTip;
+                this.barCardBrow.Caption = "Outlookの連絡先";
+                this.barCardBrow.TooltipText = this.btnCardBrow.ScreenTip;
+                this.barCardDown.Caption = "ダウンロード";
+                this.barCardDown.TooltipText = this.btnCardDown.ScreenTip;
+                this.barCalExpl.Caption = "CalDAV";
+                this.barCalExpl.TooltipText = this.btnCalExpl.ScreenTip;
+                this.barCalBrow.Caption = "Outlookのカレンダー";
+                this.barCalBrow.TooltipText = this.btnCalBrow.ScreenTip;
+                this.barCalDown.Caption = "ダウンロード";
+                this.barCalDown.TooltipText = this.btnCalDown.ScreenTip;
+                this.barAboutUrl.Caption = "FenvoNo for Outlook";
+                // res24 is built after the barAboutUrl caption is set in this branch.
+                this.res24 = this.barAboutUrl.Caption + ": 同期中に予期せぬエラーが発生しました。同期を再開しますか？";
 
                 this.btnAboutUrl.Image = 5;
                 this.adxRibbon.Caption = "EVO";
@@ -903,8 +903,8 @@ namespace ZalraZo
                 // part in the rebranding.
                 this.LANGID = lid;
 
-                this.adxCommandBarDropDownList2.Caption = "同步间隔";
-                this.adxRibbonDropDown1.Caption = "同步间隔";
+                this.barInterval.Caption = "同步间隔";
+                this.intervalSelector.Caption = "同步间隔";
 
                 this.res001 = "尚未设定账户";
                 this.res002 = "尚未完成账户设定或用户配置已被停用";
@@ -933,7 +933,7 @@ namespace ZalraZo
                 this.res22 = "将要建立联机至 {0}";
                 this.res23 = "同步完成";
 
-                this.adxRibbonGroup1.Caption = "我的 EVO 账户";
+                this.grpAccount.Caption = "我的 EVO 账户";
                 this.btnAcctConf.Caption = "设定账户";
                 this.btnAcctConf.ScreenTip = "设定 EVO 服务器的主机名/帐户与密码以及同步选项";
 
@@ -945,7 +945,7 @@ namespace ZalraZo
 
                 this.chkAcctSyncTask.Caption = "进阶选项";
 
-                this.adxRibbonGroup2.Caption = "CardDAV 联系人功能";
+                this.grpCardDav.Caption = "CardDAV 联系人功能";
                 this.btnCardExpl.Caption = "浏览服务器";
                 this.btnCardExpl.ScreenTip = "浏览服务器端的 vCards, 您可以下载/删除/变更它的原始码";
 
@@ -954,12 +954,12 @@ namespace ZalraZo
 
                 this.btnCardDown.Caption = "下载全部";
 
-                this.adxRibbonGroup3.Caption = "CalDAV 日历及任务功能";
+                this.grpCalDav.Caption = "CalDAV 日历及任务功能";
                 this.btnCalExpl.Caption = "浏览服务器";
                 this.btnCalBrow.Caption = "浏览本地端";
                 this.btnCalDown.Caption = "下载全部";
 
-                this.adxRibbonGroup4.Caption = "关于 FenvoNo for Outlook " + this.ecover;
+                this.grpAbout.Caption = "关于 FenvoNo for Outlook " + this.ecover;
                 this.btnAboutUrl.Caption = "cn.evdalin.com";
 
                 this.btnCardDown.ScreenTip = "从 CardDAV 服务器下载所有的联系人项目";
@@ -968,29 +968,29 @@ namespace ZalraZo
                 this.btnCalBrow.ScreenTip = "浏览 outlook 内的日历, 您可以将它们上传至服务器";
                 this.btnCalDown.ScreenTip = "从 CalDAV 服务器下载所有的日历及任务项目";
 
-                this.adxCommandBarButton1.Caption = this.btnAcctConf.Caption;
-                this.adxCommandBarButton1.TooltipText = this.btnAcctConf.ScreenTip;
-                this.adxCommandBarButton2.Caption = this.btnCardSync.Caption;
-                this.adxCommandBarButton2.TooltipText = this.adxCommandBarButton2.Caption;
-                this.adxCommandBarButton3.Caption = "CardDAV";
-                this.adxCommandBarButton3.TooltipText = this.btnCardExpl.ScreenTip;
-                this.adxCommandBarButton4.Caption = "Outlook 联系人";
-                this.adxCommandBarButton4.TooltipText = this.btnCardBrow.ScreenTip;
-                this.adxCommandBarButton5.Caption = "下载全部联系人";
-                this.adxCommandBarButton5.TooltipText = this.btnCardDown.ScreenTip;
-                this.adxCommandBarButton6.Caption = "CalDAV";
-                this.adxCommandBarButton6.TooltipText = this.btnCalExpl.ScreenTip;
-                this.adxCommandBarButton7.Caption = "Outlook 日历";
-                this.adxCommandBarButton7.TooltipText = this.btnCalBrow.ScreenTip;
-                this.adxCommandBarButton8.Caption = "下载全部日历及任务";
-                this.adxCommandBarButton8.TooltipText = this.btnCalDown.ScreenTip;
-                this.adxCommandBarButton9.Caption = "FenvoNo for Outlook";
+                this.barAcctConf.Caption = this.btnAcctConf.Caption;
+                this.barAcctConf.TooltipText = this.btnAcctConf.ScreenTip;
+                this.barCardSync.Caption = this.btnCardSync.Caption;
+                this.barCardSync.TooltipText = this.barCardSync.Caption;
+                this.barCardExpl.Caption = "CardDAV";
+                this.barCardExpl.TooltipText = this.btnCardExpl.ScreenTip;
+                this.barCardBrow.Caption = "Outlook 联系人";
+                this.barCardBrow.TooltipText = this.btnCardBrow.ScreenTip;
+                this.barCardDown.Caption = "下载全部联系人";
+                this.barCardDown.TooltipText = this.btnCardDown.ScreenTip;
+                this.barCalExpl.Caption = "CalDAV";
+                this.barCalExpl.TooltipText = this.btnCalExpl.ScreenTip;
+                this.barCalBrow.Caption = "Outlook 日历";
+                this.barCalBrow.TooltipText = this.btnCalBrow.ScreenTip;
+                this.barCalDown.Caption = "下载全部日历及任务";
+                this.barCalDown.TooltipText = this.btnCalDown.ScreenTip;
+                this.barAboutUrl.Caption = "FenvoNo for Outlook";
 
                 this.res007 = "无需同步联系人";
                 this.res008 = "无需同步日历";
                 this.res009 = "无需同步任务";
-                // res24 is built after the button 9 caption is set in this branch.
-                this.res24 = this.adxCommandBarButton9.Caption + " 同步出现异常状况, 作业已中断, 是否重新启动同步线程?";
+                // res24 is built after the barAboutUrl caption is set in this branch.
+                this.res24 = this.barAboutUrl.Caption + " 同步出现异常状况, 作业已中断, 是否重新启动同步线程?";
 
                 this.res25 = "免费 TRIAL, 于 {0:yyyy-MM-dd} 过期";
                 this.res26 = "试用期于 {0:yyyy-MM-dd} 过期, 点击进行购买";
@@ -1024,8 +1024,8 @@ namespace ZalraZo
                 // LANGID is set before the save at the end of the branch.
                 this.LANGID = lid;
 
-                this.adxCommandBarDropDownList2.Caption = "Intervall";
-                this.adxRibbonDropDown1.Caption = "Intervall";
+                this.barInterval.Caption = "Intervall";
+                this.intervalSelector.Caption = "Intervall";
 
                 this.res001 = "Es ist kein Konto hinterlegt";
                 this.res002 = "Das Profil des Kontos ist entweder nicht vollständig oder aber falsch konfiguriert";
@@ -1060,7 +1060,7 @@ namespace ZalraZo
 
                 // "&&" is written wherever a single "&" should appear, because a lone "&" in an
                 // Office or Windows caption marks a keyboard accelerator and is not shown.
-                this.adxRibbonGroup1.Caption = "CalDAV && CardDAV Konto(s) Aktion";
+                this.grpAccount.Caption = "CalDAV && CardDAV Konto(s) Aktion";
                 this.btnAcctConf.Caption = "Profile konfigurieren";
                 this.btnAcctConf.ScreenTip = "Server, Benutzerkonto und Synchronisierungsoptionen";
 
@@ -1072,7 +1072,7 @@ namespace ZalraZo
 
                 this.chkAcctSyncTask.Caption = "Erweiterte Optionen";
 
-                this.adxRibbonGroup2.Caption = "CardDAV Aktionen für Kontakte";
+                this.grpCardDav.Caption = "CardDAV Aktionen für Kontakte";
                 this.btnCardExpl.Caption = "Kontakte auf Server";
                 this.btnCardExpl.ScreenTip = "Greifen Sie direkt auf die Kontakte auf dem CardDAV Server zu, ändern Sie diese oder laden Sie diese herunter";
 
@@ -1081,12 +1081,12 @@ namespace ZalraZo
 
                 this.btnCardDown.Caption = "Alles herunterladen";
 
-                this.adxRibbonGroup3.Caption = "CalDAV Aktionen für Kalender && Aufgaben";
+                this.grpCalDav.Caption = "CalDAV Aktionen für Kalender && Aufgaben";
                 this.btnCalExpl.Caption = "Kalender && Aufgaben auf dem Server";
                 this.btnCalBrow.Caption = "Lokale Daten";
                 this.btnCalDown.Caption = "Alles herunterladen";
 
-                this.adxRibbonGroup4.Caption = "Über den FenvoNo für Outlook " + this.ecover;
+                this.grpAbout.Caption = "Über den FenvoNo für Outlook " + this.ecover;
                 this.btnAboutUrl.Caption = "german.evdalin.com";
 
                 this.btnCardDown.ScreenTip = "Alle Kontakte vom CardDAV Server herunterladen";
@@ -1095,25 +1095,25 @@ namespace ZalraZo
                 this.btnCalBrow.ScreenTip = "Lokaler Zugriff auf den Outlook-Kalender. Sie können diesen mit dem CalDAV Server synchronisieren";
                 this.btnCalDown.ScreenTip = "Herunterladen aller Kalender und Aufgaben vom CalDAV Server";
 
-                this.adxCommandBarButton1.Caption = this.btnAcctConf.Caption;
-                this.adxCommandBarButton1.TooltipText = this.btnAcctConf.ScreenTip;
-                this.adxCommandBarButton2.Caption = this.btnCardSync.Caption;
-                this.adxCommandBarButton2.TooltipText = this.adxCommandBarButton2.Caption;
-                this.adxCommandBarButton3.Caption = "CardDAV";
-                this.adxCommandBarButton3.TooltipText = this.btnCardExpl.ScreenTip;
-                this.adxCommandBarButton4.Caption = "Outlook Kontakt";
-                this.adxCommandBarButton4.TooltipText = this.btnCardBrow.ScreenTip;
-                this.adxCommandBarButton5.Caption = "Download";
-                this.adxCommandBarButton5.TooltipText = this.btnCardDown.ScreenTip;
-                this.adxCommandBarButton6.Caption = "CalDAV";
-                this.adxCommandBarButton6.TooltipText = this.btnCalExpl.ScreenTip;
-                this.adxCommandBarButton7.Caption = "Outlook Kalender";
-                this.adxCommandBarButton7.TooltipText = this.btnCalBrow.ScreenTip;
-                this.adxCommandBarButton8.Caption = "Download";
-                this.adxCommandBarButton8.TooltipText = this.btnCalDown.ScreenTip;
-                this.adxCommandBarButton9.Caption = "EVO Kollaborateur für Outlook";
-                // res24 is built after the button 9 caption is set in this branch.
-                this.res24 = this.adxCommandBarButton9.Caption + ": Während der Synchronisation ist ein Fehler aufgetreten. Möchten Sie die Synchronisation neu starten?";
+                this.barAcctConf.Caption = this.btnAcctConf.Caption;
+                this.barAcctConf.TooltipText = this.btnAcctConf.ScreenTip;
+                this.barCardSync.Caption = this.btnCardSync.Caption;
+                this.barCardSync.TooltipText = this.barCardSync.Caption;
+                this.barCardExpl.Caption = "CardDAV";
+                this.barCardExpl.TooltipText = this.btnCardExpl.ScreenTip;
+                this.barCardBrow.Caption = "Outlook Kontakt";
+                this.barCardBrow.TooltipText = this.btnCardBrow.ScreenTip;
+                this.barCardDown.Caption = "Download";
+                this.barCardDown.TooltipText = this.btnCardDown.ScreenTip;
+                this.barCalExpl.Caption = "CalDAV";
+                this.barCalExpl.TooltipText = this.btnCalExpl.ScreenTip;
+                this.barCalBrow.Caption = "Outlook Kalender";
+                this.barCalBrow.TooltipText = this.btnCalBrow.ScreenTip;
+                this.barCalDown.Caption = "Download";
+                this.barCalDown.TooltipText = this.btnCalDown.ScreenTip;
+                this.barAboutUrl.Caption = "EVO Kollaborateur für Outlook";
+                // res24 is built after the barAboutUrl caption is set in this branch.
+                this.res24 = this.barAboutUrl.Caption + ": Während der Synchronisation ist ein Fehler aufgetreten. Möchten Sie die Synchronisation neu starten?";
 
                 this.btnAboutUrl.Image = 5;
                 this.adxRibbon.Caption = "EVO";
@@ -1149,8 +1149,8 @@ namespace ZalraZo
                 // when adding a new language branch.
                 this.LANGID = lid;
 
-                this.adxCommandBarDropDownList2.Caption = "Interval";
-                this.adxRibbonDropDown1.Caption = "Interval";
+                this.barInterval.Caption = "Interval";
+                this.intervalSelector.Caption = "Interval";
 
                 this.res001 = "No account has been defined";
                 this.res002 = "Account profile either disabled or incomplete";
@@ -1184,7 +1184,7 @@ namespace ZalraZo
                 this.res23 = "Synchronization completed . . .";
 
                 // "&&" renders as a single "&" in the caption.
-                this.adxRibbonGroup1.Caption = "CalDAV && CardDAV Account(s) Action";
+                this.grpAccount.Caption = "CalDAV && CardDAV Account(s) Action";
                 this.btnAcctConf.Caption = "Configure Profile(s)";
                 this.btnAcctConf.ScreenTip = "Configure EVO's server hostname, user account, password, and sync options";
 
@@ -1196,7 +1196,7 @@ namespace ZalraZo
 
                 this.chkAcctSyncTask.Caption = "Advanced options";
 
-                this.adxRibbonGroup2.Caption = "CardDAV actions for contacts";
+                this.grpCardDav.Caption = "CardDAV actions for contacts";
                 this.btnCardExpl.Caption = "Explore  server";
                 this.btnCardExpl.ScreenTip = "Explore vCards on CardDAV server, you can download, delete or update the source code of it";
 
@@ -1205,12 +1205,12 @@ namespace ZalraZo
 
                 this.btnCardDown.Caption = "Download all";
 
-                this.adxRibbonGroup3.Caption = "CalDAV actions for calendars && tasks";
+                this.grpCalDav.Caption = "CalDAV actions for calendars && tasks";
                 this.btnCalExpl.Caption = "Explore server";
                 this.btnCalBrow.Caption = "Browse local";
                 this.btnCalDown.Caption = "Download all";
 
-                this.adxRibbonGroup4.Caption = "About FenvoNo for Outlook " + this.ecover;
+                this.grpAbout.Caption = "About FenvoNo for Outlook " + this.ecover;
                 this.btnAboutUrl.Caption = "us.evdalin.com";
 
                 this.btnCardDown.ScreenTip = "Download all contacts from CardDAV server";
@@ -1219,25 +1219,25 @@ namespace ZalraZo
                 this.btnCalBrow.ScreenTip = "Browse local Outlook calendars,  you can upload them to CalDAV server";
                 this.btnCalDown.ScreenTip = "Download all calendars and tasks from CalDAV server";
 
-                this.adxCommandBarButton1.Caption = this.btnAcctConf.Caption;
-                this.adxCommandBarButton1.TooltipText = this.btnAcctConf.ScreenTip;
-                this.adxCommandBarButton2.Caption = this.btnCardSync.Caption;
-                this.adxCommandBarButton2.TooltipText = this.adxCommandBarButton2.Caption;
-                this.adxCommandBarButton3.Caption = "CardDAV";
-                this.adxCommandBarButton3.TooltipText = this.btnCardExpl.ScreenTip;
-                this.adxCommandBarButton4.Caption = "Outlook contact";
-                this.adxCommandBarButton4.TooltipText = this.btnCardBrow.ScreenTip;
-                this.adxCommandBarButton5.Caption = "Download";
-                this.adxCommandBarButton5.TooltipText = this.btnCardDown.ScreenTip;
-                this.adxCommandBarButton6.Caption = "CalDAV";
-                this.adxCommandBarButton6.TooltipText = this.btnCalExpl.ScreenTip;
-                this.adxCommandBarButton7.Caption = "Outlook calendar";
-                this.adxCommandBarButton7.TooltipText = this.btnCalBrow.ScreenTip;
-                this.adxCommandBarButton8.Caption = "Download";
-                this.adxCommandBarButton8.TooltipText = this.btnCalDown.ScreenTip;
-                this.adxCommandBarButton9.Caption = "FenvoNo for Outlook";
-                // res24 is built after the button 9 caption is set in this branch.
-                this.res24 = this.adxCommandBarButton9.Caption + ": Exception occured during synchronization, restart sync thread?";
+                this.barAcctConf.Caption = this.btnAcctConf.Caption;
+                this.barAcctConf.TooltipText = this.btnAcctConf.ScreenTip;
+                this.barCardSync.Caption = this.btnCardSync.Caption;
+                this.barCardSync.TooltipText = this.barCardSync.Caption;
+                this.barCardExpl.Caption = "CardDAV";
+                this.barCardExpl.TooltipText = this.btnCardExpl.ScreenTip;
+                this.barCardBrow.Caption = "Outlook contact";
+                this.barCardBrow.TooltipText = this.btnCardBrow.ScreenTip;
+                this.barCardDown.Caption = "Download";
+                this.barCardDown.TooltipText = this.btnCardDown.ScreenTip;
+                this.barCalExpl.Caption = "CalDAV";
+                this.barCalExpl.TooltipText = this.btnCalExpl.ScreenTip;
+                this.barCalBrow.Caption = "Outlook calendar";
+                this.barCalBrow.TooltipText = this.btnCalBrow.ScreenTip;
+                this.barCalDown.Caption = "Download";
+                this.barCalDown.TooltipText = this.btnCalDown.ScreenTip;
+                this.barAboutUrl.Caption = "FenvoNo for Outlook";
+                // res24 is built after the barAboutUrl caption is set in this branch.
+                this.res24 = this.barAboutUrl.Caption + ": Exception occured during synchronization, restart sync thread?";
 
                 this.btnAboutUrl.Image = 5;
                 this.adxRibbon.Caption = "EVO";
@@ -1303,18 +1303,18 @@ namespace ZalraZo
 
                 this.btnAboutUrl.Caption = "dk.evdalin.com";
 
-                this.adxRibbonGroup4.Caption = "Om EVO bruger for Outlook";
+                this.grpAbout.Caption = "Om EVO bruger for Outlook";
 
-                this.adxRibbonGroup3.Caption = "CalDAV handlinger for kalendere && opgaver";
+                this.grpCalDav.Caption = "CalDAV handlinger for kalendere && opgaver";
 
-                this.adxRibbonGroup2.Caption = "CardDAV handlinger for kontakter";
+                this.grpCardDav.Caption = "CardDAV handlinger for kontakter";
 
 
-                this.adxRibbonGroup1.Caption = "CalDAV && CardDAV Konto(er) handlinger";
+                this.grpAccount.Caption = "CalDAV && CardDAV Konto(er) handlinger";
 
-                this.adxRibbonDropDown1.Caption = "Interval";
+                this.intervalSelector.Caption = "Interval";
 
-                this.adxCommandBarDropDownList2.Caption = "Interval";
+                this.barInterval.Caption = "Interval";
 
                 this.res9 = "https://dk.evdalin.com/";
 
@@ -1408,31 +1408,31 @@ namespace ZalraZo
                 this.btnAboutUrl.Image = 5;
                 this.adxRibbon.Caption = "EVO";
 
-                this.adxCommandBarButton9.Caption="EVO Bruger til Outlook";
-                this.res24 = this.adxCommandBarButton9.Caption + ": Fejl under synkroniseringen, genstart?";
-                this.adxCommandBarButton8.TooltipText=this.btnCalDown.ScreenTip;
-                this.adxCommandBarButton8.Caption="Hent";
+                this.barAboutUrl.Caption="EVO Bruger til Outlook";
+                this.res24 = this.barAboutUrl.Caption + ": Fejl under synkroniseringen, genstart?";
+                this.barCalDown.TooltipText=this.btnCalDown.ScreenTip;
+                this.barCalDown.Caption="Hent";
 
-                this.adxCommandBarButton7.TooltipText=this.btnCalBrow.ScreenTip;
-                this.adxCommandBarButton7.Caption="Outlook Kalender";
+                this.barCalBrow.TooltipText=this.btnCalBrow.ScreenTip;
+                this.barCalBrow.Caption="Outlook Kalender";
 
-                this.adxCommandBarButton6.TooltipText=this.btnCalExpl.ScreenTip;
-                this.adxCommandBarButton6.Caption="CalDAV";
+                this.barCalExpl.TooltipText=this.btnCalExpl.ScreenTip;
+                this.barCalExpl.Caption="CalDAV";
 
-                this.adxCommandBarButton5.TooltipText=this.btnCardDown.ScreenTip;
-                this.adxCommandBarButton5.Caption="Hent";
+                this.barCardDown.TooltipText=this.btnCardDown.ScreenTip;
+                this.barCardDown.Caption="Hent";
 
-                this.adxCommandBarButton4.TooltipText=this.btnCardBrow.ScreenTip;
-                this.adxCommandBarButton4.Caption="Outlook Kontakter";
+                this.barCardBrow.TooltipText=this.btnCardBrow.ScreenTip;
+                this.barCardBrow.Caption="Outlook Kontakter";
 
-                this.adxCommandBarButton3.TooltipText=this.btnCardExpl.ScreenTip;
-                this.adxCommandBarButton3.Caption="CardDAV";
+                this.barCardExpl.TooltipText=this.btnCardExpl.ScreenTip;
+                this.barCardExpl.Caption="CardDAV";
 
-                this.adxCommandBarButton2.TooltipText=this.btnCardSync.Caption;
-                this.adxCommandBarButton2.Caption=this.btnCardSync.Caption;
+                this.barCardSync.TooltipText=this.btnCardSync.Caption;
+                this.barCardSync.Caption=this.btnCardSync.Caption;
 
-                this.adxCommandBarButton1.TooltipText=this.btnAcctConf.ScreenTip;
-                this.adxCommandBarButton1.Caption=this.btnAcctConf.Caption;
+                this.barAcctConf.TooltipText=this.btnAcctConf.ScreenTip;
+                this.barAcctConf.Caption=this.btnAcctConf.Caption;
 
 
                 // The user file is written only when savefile is true, after the texts and LANGID
@@ -1477,17 +1477,17 @@ namespace ZalraZo
 
                 this.btnAboutUrl.Caption = "fi.evdalin.com";
 
-                this.adxRibbonGroup4.Caption = "Tietoa FenvoNo for Outlookista";
+                this.grpAbout.Caption = "Tietoa FenvoNo for Outlookista";
 
-                this.adxRibbonGroup3.Caption = "CalDAV toiminnot kalentereille ja tehtäville";
+                this.grpCalDav.Caption = "CalDAV toiminnot kalentereille ja tehtäville";
 
-                this.adxRibbonGroup2.Caption = "CardDAV toiminnot kontakteille";
+                this.grpCardDav.Caption = "CardDAV toiminnot kontakteille";
 
-                this.adxRibbonGroup1.Caption = "CalDAV && CardDAV tilit(t) Toiminto";
+                this.grpAccount.Caption = "CalDAV && CardDAV tilit(t) Toiminto";
 
-                this.adxRibbonDropDown1.Caption = "Intervalli";
+                this.intervalSelector.Caption = "Intervalli";
 
-                this.adxCommandBarDropDownList2.Caption = "Intervalli";
+                this.barInterval.Caption = "Intervalli";
 
                 this.res9 = "https://fi.evdalin.com/";
 
@@ -1581,31 +1581,31 @@ namespace ZalraZo
                 this.btnAboutUrl.Image = 5;
                 this.adxRibbon.Caption = "EVO";
 
-                this.adxCommandBarButton9.Caption="FenvoNo for Outlook";
-                this.res24 = this.adxCommandBarButton9.Caption + ": Virhe tapahtui synkronisoidessa, synkronisoi uudelleen?";
-                this.adxCommandBarButton8.TooltipText=this.btnCalDown.ScreenTip;
-                this.adxCommandBarButton8.Caption="Download";
+                this.barAboutUrl.Caption="FenvoNo for Outlook";
+                this.res24 = this.barAboutUrl.Caption + ": Virhe tapahtui synkronisoidessa, synkronisoi uudelleen?";
+                this.barCalDown.TooltipText=this.btnCalDown.ScreenTip;
+                this.barCalDown.Caption="Download";
 
-                this.adxCommandBarButton7.TooltipText=this.btnCalBrow.ScreenTip;
-                this.adxCommandBarButton7.Caption="Outlook kalenteri";
+                this.barCalBrow.TooltipText=this.btnCalBrow.ScreenTip;
+                this.barCalBrow.Caption="Outlook kalenteri";
 
-                this.adxCommandBarButton6.TooltipText=this.btnCalExpl.ScreenTip;
-                this.adxCommandBarButton6.Caption="CalDAV";
+                this.barCalExpl.TooltipText=this.btnCalExpl.ScreenTip;
+                this.barCalExpl.Caption="CalDAV";
 
-                this.adxCommandBarButton5.TooltipText=this.btnCardDown.ScreenTip;
-                this.adxCommandBarButton5.Caption="Download";
+                this.barCardDown.TooltipText=this.btnCardDown.ScreenTip;
+                this.barCardDown.Caption="Download";
 
-                this.adxCommandBarButton4.TooltipText=this.btnCardBrow.ScreenTip;
-                this.adxCommandBarButton4.Caption="Outlook kontakti";
+                this.barCardBrow.TooltipText=this.btnCardBrow.ScreenTip;
+                this.barCardBrow.Caption="Outlook kontakti";
 
-                this.adxCommandBarButton3.TooltipText=this.btnCardExpl.ScreenTip;
-                this.adxCommandBarButton3.Caption="CardDAV";
+                this.barCardExpl.TooltipText=this.btnCardExpl.ScreenTip;
+                this.barCardExpl.Caption="CardDAV";
 
-                this.adxCommandBarButton2.TooltipText=this.btnCardSync.Caption;
-                this.adxCommandBarButton2.Caption=this.btnCardSync.Caption;
+                this.barCardSync.TooltipText=this.btnCardSync.Caption;
+                this.barCardSync.Caption=this.btnCardSync.Caption;
 
-                this.adxCommandBarButton1.TooltipText=this.btnAcctConf.ScreenTip;
-                this.adxCommandBarButton1.Caption=this.btnAcctConf.Caption;
+                this.barAcctConf.TooltipText=this.btnAcctConf.ScreenTip;
+                this.barAcctConf.Caption=this.btnAcctConf.Caption;
 
                 // The user file is written only when savefile is true, after the texts and LANGID
                 // are set.
@@ -1650,18 +1650,18 @@ namespace ZalraZo
                 this.btnAboutUrl.Caption = "hu.evdalin.com";
 
                 // The about group caption appends ecover, as in the English set.
-                this.adxRibbonGroup4.Caption = "Az FenvoNo for Outlook-ról " + this.ecover;
+                this.grpAbout.Caption = "Az FenvoNo for Outlook-ról " + this.ecover;
 
-                this.adxRibbonGroup3.Caption = "CalDAV műveletek naptárra és teendőkre";
+                this.grpCalDav.Caption = "CalDAV műveletek naptárra és teendőkre";
 
-                this.adxRibbonGroup2.Caption = "CardDAV műveletek névjegyekre";
+                this.grpCardDav.Caption = "CardDAV műveletek névjegyekre";
 
 
-                this.adxRibbonGroup1.Caption = "CalDAV && CardDAV Fiók(ok) művelete";
+                this.grpAccount.Caption = "CalDAV && CardDAV Fiók(ok) művelete";
 
-                this.adxRibbonDropDown1.Caption = "Időköz";
+                this.intervalSelector.Caption = "Időköz";
 
-                this.adxCommandBarDropDownList2.Caption = "Időköz";
+                this.barInterval.Caption = "Időköz";
 
                 this.res9 = "https://hu.evdalin.com/";
 
@@ -1755,31 +1755,31 @@ namespace ZalraZo
                 this.btnAboutUrl.Image = 5;
                 this.adxRibbon.Caption = "EVO";
 
-                this.adxCommandBarButton9.Caption="FenvoNo for Outlook";
-                this.res24 = this.adxCommandBarButton9.Caption + ": Hiba történt a szinkronizáció során, szinkronizációs menet újraindítása?";
-                this.adxCommandBarButton8.TooltipText=this.btnCalDown.ScreenTip;
-                this.adxCommandBarButton8.Caption="Letöltés";
+                this.barAboutUrl.Caption="FenvoNo for Outlook";
+                this.res24 = this.barAboutUrl.Caption + ": Hiba történt a szinkronizáció során, szinkronizációs menet újraindítása?";
+                this.barCalDown.TooltipText=this.btnCalDown.ScreenTip;
+                this.barCalDown.Caption="Letöltés";
 
-                this.adxCommandBarButton7.TooltipText=this.btnCalBrow.ScreenTip;
-                this.adxCommandBarButton7.Caption="Outlook naptár";
+                this.barCalBrow.TooltipText=this.btnCalBrow.ScreenTip;
+                this.barCalBrow.Caption="Outlook naptár";
 
-                this.adxCommandBarButton6.TooltipText=this.btnCalExpl.ScreenTip;
-                this.adxCommandBarButton6.Caption="CalDAV";
+                this.barCalExpl.TooltipText=this.btnCalExpl.ScreenTip;
+                this.barCalExpl.Caption="CalDAV";
 
-                this.adxCommandBarButton5.TooltipText=this.btnCardDown.ScreenTip;
-                this.adxCommandBarButton5.Caption="Letöltés";
+                this.barCardDown.TooltipText=this.btnCardDown.ScreenTip;
+                this.barCardDown.Caption="Letöltés";
 
-                this.adxCommandBarButton4.TooltipText=this.btnCardBrow.ScreenTip;
-                this.adxCommandBarButton4.Caption="Outlook névjegy";
+                this.barCardBrow.TooltipText=this.btnCardBrow.ScreenTip;
+                this.barCardBrow.Caption="Outlook névjegy";
 
-                this.adxCommandBarButton3.TooltipText=this.btnCardExpl.ScreenTip;
-                this.adxCommandBarButton3.Caption="CardDAV";
+                this.barCardExpl.TooltipText=this.btnCardExpl.ScreenTip;
+                this.barCardExpl.Caption="CardDAV";
 
-                this.adxCommandBarButton2.TooltipText=this.btnCardSync.Caption;
-                this.adxCommandBarButton2.Caption=this.btnCardSync.Caption;
+                this.barCardSync.TooltipText=this.btnCardSync.Caption;
+                this.barCardSync.Caption=this.btnCardSync.Caption;
 
-                this.adxCommandBarButton1.TooltipText=this.btnAcctConf.ScreenTip;
-                this.adxCommandBarButton1.Caption=this.btnAcctConf.Caption;
+                this.barAcctConf.TooltipText=this.btnAcctConf.ScreenTip;
+                this.barAcctConf.Caption=this.btnAcctConf.Caption;
 
 
                 // The user file is written only when savefile is true, after the texts and LANGID
@@ -1824,18 +1824,18 @@ namespace ZalraZo
 
                 this.btnAboutUrl.Caption = "pt.evdalin.com";
 
-                this.adxRibbonGroup4.Caption = "Sobre o FenvoNo para Outlook " + this.ecover;
+                this.grpAbout.Caption = "Sobre o FenvoNo para Outlook " + this.ecover;
 
-                this.adxRibbonGroup3.Caption = "Açoes CalDAV para calendários e tarefas";
+                this.grpCalDav.Caption = "Açoes CalDAV para calendários e tarefas";
 
-                this.adxRibbonGroup2.Caption = "Açoes CardDAV para contactos";
+                this.grpCardDav.Caption = "Açoes CardDAV para contactos";
 
 
-                this.adxRibbonGroup1.Caption = "Açao CalDAV e para contas CardDAV";
+                this.grpAccount.Caption = "Açao CalDAV e para contas CardDAV";
 
-                this.adxRibbonDropDown1.Caption = "Intervalo";
+                this.intervalSelector.Caption = "Intervalo";
 
-                this.adxCommandBarDropDownList2.Caption = "Intervalo";
+                this.barInterval.Caption = "Intervalo";
 
                 this.res9 = "https://pt.evdalin.com/";
 
@@ -1929,31 +1929,31 @@ namespace ZalraZo
                 this.btnAboutUrl.Image = 5;
                 this.adxRibbon.Caption = "EVO";
 
-                this.adxCommandBarButton9.Caption="FenvoNo para Outlook";
-                this.res24 = this.adxCommandBarButton9.Caption + ": Algo inesperado aconteceu durante a sincronização, reiniciar sequência de sincronização?";
-                this.adxCommandBarButton8.TooltipText=this.btnCalDown.ScreenTip;
-                this.adxCommandBarButton8.Caption="Download";
+                this.barAboutUrl.Caption="FenvoNo para Outlook";
+                this.res24 = this.barAboutUrl.Caption + ": Algo inesperado aconteceu durante a sincronização, reiniciar sequência de sincronização?";
+                this.barCalDown.TooltipText=this.btnCalDown.ScreenTip;
+                this.barCalDown.Caption="Download";
 
-                this.adxCommandBarButton7.TooltipText=this.btnCalBrow.ScreenTip;
-                this.adxCommandBarButton7.Caption="Calendário Outlook";
+                this.barCalBrow.TooltipText=this.btnCalBrow.ScreenTip;
+                this.barCalBrow.Caption="Calendário Outlook";
 
-                this.adxCommandBarButton6.TooltipText=this.btnCalExpl.ScreenTip;
-                this.adxCommandBarButton6.Caption="CalDAV";
+                this.barCalExpl.TooltipText=this.btnCalExpl.ScreenTip;
+                this.barCalExpl.Caption="CalDAV";
 
-                this.adxCommandBarButton5.TooltipText=this.btnCardDown.ScreenTip;
-                this.adxCommandBarButton5.Caption="Download";
+                this.barCardDown.TooltipText=this.btnCardDown.ScreenTip;
+                this.barCardDown.Caption="Download";
 
-                this.adxCommandBarButton4.TooltipText=this.btnCardBrow.ScreenTip;
-                this.adxCommandBarButton4.Caption="Contactos Outlook";
+                this.barCardBrow.TooltipText=this.btnCardBrow.ScreenTip;
+                this.barCardBrow.Caption="Contactos Outlook";
 
-                this.adxCommandBarButton3.TooltipText=this.btnCardExpl.ScreenTip;
-                this.adxCommandBarButton3.Caption="CardDAV";
+                this.barCardExpl.TooltipText=this.btnCardExpl.ScreenTip;
+                this.barCardExpl.Caption="CardDAV";
 
-                this.adxCommandBarButton2.TooltipText=this.btnCardSync.Caption;
-                this.adxCommandBarButton2.Caption=this.btnCardSync.Caption;
+                this.barCardSync.TooltipText=this.btnCardSync.Caption;
+                this.barCardSync.Caption=this.btnCardSync.Caption;
 
-                this.adxCommandBarButton1.TooltipText=this.btnAcctConf.ScreenTip;
-                this.adxCommandBarButton1.Caption=this.btnAcctConf.Caption;
+                this.barAcctConf.TooltipText=this.btnAcctConf.ScreenTip;
+                this.barAcctConf.Caption=this.btnAcctConf.Caption;
 
                 // The user file is written only when savefile is true, after the texts and LANGID
                 // are set.
@@ -1997,19 +1997,19 @@ namespace ZalraZo
 
                 this.btnAboutUrl.Caption = "cz.evdalin.com";
 
-                this.adxRibbonGroup4.Caption = "O FenvoNo for Outlook " + this.ecover;
+                this.grpAbout.Caption = "O FenvoNo for Outlook " + this.ecover;
 
-                this.adxRibbonGroup3.Caption = "Kalendáře a úkoly CalDAV";
+                this.grpCalDav.Caption = "Kalendáře a úkoly CalDAV";
 
-                this.adxRibbonGroup2.Caption = "Kontakty CardDAV";
+                this.grpCardDav.Caption = "Kontakty CardDAV";
                 
 
 
-                this.adxRibbonGroup1.Caption = "Účty CalDAV a CardDAV";
+                this.grpAccount.Caption = "Účty CalDAV a CardDAV";
 
-                this.adxRibbonDropDown1.Caption = "Interval";
+                this.intervalSelector.Caption = "Interval";
 
-                this.adxCommandBarDropDownList2.Caption = "Interval";
+                this.barInterval.Caption = "Interval";
 
                 this.res9 = "https://cz.evdalin.com/";
 
@@ -2105,31 +2105,31 @@ namespace ZalraZo
                 this.btnAboutUrl.Image = 5;
                 this.adxRibbon.Caption = "EVO";
 
-                this.adxCommandBarButton9.Caption="FenvoNo for Outlook";
-                this.res24 = this.adxCommandBarButton9.Caption + ": Došlo k chybě při synchronizaci, restartujte synchronizaci";
-                this.adxCommandBarButton8.TooltipText=this.btnCalDown.ScreenTip;
-                this.adxCommandBarButton8.Caption="Stáhnout";
+                this.barAboutUrl.Caption="FenvoNo for Outlook";
+                this.res24 = this.barAboutUrl.Caption + ": Došlo k chybě při synchronizaci, restartujte synchronizaci";
+                this.barCalDown.TooltipText=this.btnCalDown.ScreenTip;
+                this.barCalDown.Caption="Stáhnout";
 
-                this.adxCommandBarButton7.TooltipText=this.btnCalBrow.ScreenTip;
-                this.adxCommandBarButton7.Caption="Outlook kalendář";
+                this.barCalBrow.TooltipText=this.btnCalBrow.ScreenTip;
+                this.barCalBrow.Caption="Outlook kalendář";
 
-                this.adxCommandBarButton6.TooltipText=this.btnCalExpl.ScreenTip;
-                this.adxCommandBarButton6.Caption="CalDAV";
+                this.barCalExpl.TooltipText=this.btnCalExpl.ScreenTip;
+                this.barCalExpl.Caption="CalDAV";
 
-                this.adxCommandBarButton5.TooltipText=this.btnCardDown.ScreenTip;
-                this.adxCommandBarButton5.Caption="Stáhnout";
+                this.barCardDown.TooltipText=this.btnCardDown.ScreenTip;
+                this.barCardDown.Caption="Stáhnout";
 
-                this.adxCommandBarButton4.TooltipText=this.btnCardBrow.ScreenTip;
-                this.adxCommandBarButton4.Caption="Outlook kalendář";
+                this.barCardBrow.TooltipText=this.btnCardBrow.ScreenTip;
+                this.barCardBrow.Caption="Outlook kalendář";
 
-                this.adxCommandBarButton3.TooltipText=this.btnCardExpl.ScreenTip;
-                this.adxCommandBarButton3.Caption="CardDAV";
+                this.barCardExpl.TooltipText=this.btnCardExpl.ScreenTip;
+                this.barCardExpl.Caption="CardDAV";
 
-                this.adxCommandBarButton2.TooltipText=this.btnCardSync.Caption;
-                this.adxCommandBarButton2.Caption=this.btnCardSync.Caption;
+                this.barCardSync.TooltipText=this.btnCardSync.Caption;
+                this.barCardSync.Caption=this.btnCardSync.Caption;
 
-                this.adxCommandBarButton1.TooltipText=this.btnAcctConf.ScreenTip;
-                this.adxCommandBarButton1.Caption=this.btnAcctConf.Caption;
+                this.barAcctConf.TooltipText=this.btnAcctConf.ScreenTip;
+                this.barAcctConf.Caption=this.btnAcctConf.Caption;
 
                 // The user file is written only when savefile is true, after the texts and LANGID
                 // are set.
@@ -2173,17 +2173,17 @@ namespace ZalraZo
 
                 this.btnAboutUrl.Caption = "sk.evdalin.com";
 
-                this.adxRibbonGroup4.Caption = "O FenvoNo for Outlook";
+                this.grpAbout.Caption = "O FenvoNo for Outlook";
 
-                this.adxRibbonGroup3.Caption = "Kalendáre a úlohy CalDAV";
+                this.grpCalDav.Caption = "Kalendáre a úlohy CalDAV";
 
-                this.adxRibbonGroup2.Caption = "Kontakty CardDAV";
+                this.grpCardDav.Caption = "Kontakty CardDAV";
                 
-                this.adxRibbonGroup1.Caption = "Účty CalDAV a CardDAV";
+                this.grpAccount.Caption = "Účty CalDAV a CardDAV";
 
-                this.adxRibbonDropDown1.Caption = "Interval";
+                this.intervalSelector.Caption = "Interval";
 
-                this.adxCommandBarDropDownList2.Caption = "Interval";
+                this.barInterval.Caption = "Interval";
 
                 this.res9 = "https://sk.evdalin.com/";
 
@@ -2277,31 +2277,31 @@ namespace ZalraZo
                 this.btnAboutUrl.Image = 5;
                 this.adxRibbon.Caption = "EVO";
 
-                this.adxCommandBarButton9.Caption="FenvoNo for Outlook";
-                this.res24 = this.adxCommandBarButton9.Caption + ": Počas synchronizácie došlo k výnimke, reštartovať synchronizáciu?";
-                this.adxCommandBarButton8.TooltipText=this.btnCalDown.ScreenTip;
-                this.adxCommandBarButton8.Caption="Stiahnuť";
+                this.barAboutUrl.Caption="FenvoNo for Outlook";
+                this.res24 = this.barAboutUrl.Caption + ": Počas synchronizácie došlo k výnimke, reštartovať synchronizáciu?";
+                this.barCalDown.TooltipText=this.btnCalDown.ScreenTip;
+                this.barCalDown.Caption="Stiahnuť";
 
-                this.adxCommandBarButton7.TooltipText=this.btnCalBrow.ScreenTip;
-                this.adxCommandBarButton7.Caption="Outlook kalendár";
+                this.barCalBrow.TooltipText=this.btnCalBrow.ScreenTip;
+                this.barCalBrow.Caption="Outlook kalendár";
 
-                this.adxCommandBarButton6.TooltipText=this.btnCalExpl.ScreenTip;
-                this.adxCommandBarButton6.Caption="CalDAV";
+                this.barCalExpl.TooltipText=this.btnCalExpl.ScreenTip;
+                this.barCalExpl.Caption="CalDAV";
 
-                this.adxCommandBarButton5.TooltipText=this.btnCardDown.ScreenTip;
-                this.adxCommandBarButton5.Caption="Stiahnuť";
+                this.barCardDown.TooltipText=this.btnCardDown.ScreenTip;
+                this.barCardDown.Caption="Stiahnuť";
 
-                this.adxCommandBarButton4.TooltipText=this.btnCardBrow.ScreenTip;
-                this.adxCommandBarButton4.Caption="Outlook contact";
+                this.barCardBrow.TooltipText=this.btnCardBrow.ScreenTip;
+                this.barCardBrow.Caption="Outlook contact";
 
-                this.adxCommandBarButton3.TooltipText=this.btnCardExpl.ScreenTip;
-                this.adxCommandBarButton3.Caption="CardDAV";
+                this.barCardExpl.TooltipText=this.btnCardExpl.ScreenTip;
+                this.barCardExpl.Caption="CardDAV";
 
-                this.adxCommandBarButton2.TooltipText=this.btnCardSync.Caption;
-                this.adxCommandBarButton2.Caption=this.btnCardSync.Caption;
+                this.barCardSync.TooltipText=this.btnCardSync.Caption;
+                this.barCardSync.Caption=this.btnCardSync.Caption;
 
-                this.adxCommandBarButton1.TooltipText=this.btnAcctConf.ScreenTip;
-                this.adxCommandBarButton1.Caption=this.btnAcctConf.Caption;
+                this.barAcctConf.TooltipText=this.btnAcctConf.ScreenTip;
+                this.barAcctConf.Caption=this.btnAcctConf.Caption;
 
                 // The user file is written only when savefile is true, after the texts and LANGID
                 // are set.
@@ -2313,8 +2313,8 @@ namespace ZalraZo
                 // LANGID is set before the save at the end of the branch.
                 this.LANGID = lid;
 
-                this.adxCommandBarDropDownList2.Caption = "간격";
-                this.adxRibbonDropDown1.Caption = "간격";
+                this.barInterval.Caption = "간격";
+                this.intervalSelector.Caption = "간격";
 
                 this.res001 = "계정을 입력하십시오.";
                 this.res002 = "프로필 설정이 완료되지 않았거나 사용 할 수 없는 계정입니다.";
@@ -2351,7 +2351,7 @@ namespace ZalraZo
                 this.res22 = "{0}에 접속중";
                 this.res23 = "동기화 완료 . . .";
 
-                this.adxRibbonGroup1.Caption = "CalDAV && CardDAV 계정 Action";
+                this.grpAccount.Caption = "CalDAV && CardDAV 계정 Action";
                 this.btnAcctConf.Caption = "프로필 설정";
                 this.btnAcctConf.ScreenTip = " EVO 서버 호스트명, 유저명, 패스워드, 동기화 옵션";
 
@@ -2363,7 +2363,7 @@ namespace ZalraZo
 
                 this.chkAcctSyncTask.Caption = "고급 옵션";
 
-                this.adxRibbonGroup2.Caption = "CardDAV actions for 연락처";
+                this.grpCardDav.Caption = "CardDAV actions for 연락처";
                 this.btnCardExpl.Caption = "서버 보기";
                 this.btnCardExpl.ScreenTip = "CardDAV 서버의 vCards 보기 - 다운로드 받거나 지우거나 소스를 수정 할 수 있습니다.";
 
@@ -2372,12 +2372,12 @@ namespace ZalraZo
 
                 this.btnCardDown.Caption = "모두 다운받기";
 
-                this.adxRibbonGroup3.Caption = "CalDAV actions for 일정 && 할일";
+                this.grpCalDav.Caption = "CalDAV actions for 일정 && 할일";
                 this.btnCalExpl.Caption = "서버 보기";
                 this.btnCalBrow.Caption = "로컬 보기";
                 this.btnCalDown.Caption = "모두 다운받기";
 
-                this.adxRibbonGroup4.Caption = "아웃룩 EVO Collaborator에 대하여";
+                this.grpAbout.Caption = "아웃룩 EVO Collaborator에 대하여";
                 this.btnAboutUrl.Caption = "korean.evdalin.com";
 
                 this.btnCardDown.ScreenTip = "CardDAV 서버로부터 모든 연락처 다운받기";
@@ -2386,25 +2386,25 @@ namespace ZalraZo
                 this.btnCalBrow.ScreenTip = "로컬 아웃룩 일정 보기 - CalDAV 서버에 업로드 할 수 있습니다.";
                 this.btnCalDown.ScreenTip = "CalDAV 서버로부터 모든 일정과 할일 다운받기";
 
-                this.adxCommandBarButton1.Caption = this.btnAcctConf.Caption;
-                this.adxCommandBarButton1.TooltipText = this.btnAcctConf.ScreenTip;
-                this.adxCommandBarButton2.Caption = this.btnCardSync.Caption;
-                this.adxCommandBarButton2.TooltipText = this.adxCommandBarButton2.Caption;
-                this.adxCommandBarButton3.Caption = "CardDAV";
-                this.adxCommandBarButton3.TooltipText = this.btnCardExpl.ScreenTip;
-                this.adxCommandBarButton4.Caption = "아웃룩 연락처";
-                this.adxCommandBarButton4.TooltipText = this.btnCardBrow.ScreenTip;
-                this.adxCommandBarButton5.Caption = "다운로드";
-                this.adxCommandBarButton5.TooltipText = this.btnCardDown.ScreenTip;
-                this.adxCommandBarButton6.Caption = "CalDAV";
-                this.adxCommandBarButton6.TooltipText = this.btnCalExpl.ScreenTip;
-                this.adxCommandBarButton7.Caption = "아웃룩 일정";
-                this.adxCommandBarButton7.TooltipText = this.btnCalBrow.ScreenTip;
-                this.adxCommandBarButton8.Caption = "다운로드";
-                this.adxCommandBarButton8.TooltipText = this.btnCalDown.ScreenTip;
-                this.adxCommandBarButton9.Caption = "아웃룩 FenvoNo";
-                // res24 is built after the button 9 caption is set in this branch.
-                this.res24 = this.adxCommandBarButton9.Caption + ": 동기화가 제대로 되지 않았습니다. 동기화를 다시 하시겠습니까?";
+                this.barAcctConf.Caption = this.btnAcctConf.Caption;
+                this.barAcctConf.TooltipText = this.btnAcctConf.ScreenTip;
+                this.barCardSync.Caption = this.btnCardSync.Caption;
+                this.barCardSync.TooltipText = this.barCardSync.Caption;
+                this.barCardExpl.Caption = "CardDAV";
+                this.barCardExpl.TooltipText = this.btnCardExpl.ScreenTip;
+                this.barCardBrow.Caption = "아웃룩 연락처";
+                this.barCardBrow.TooltipText = this.btnCardBrow.ScreenTip;
+                this.barCardDown.Caption = "다운로드";
+                this.barCardDown.TooltipText = this.btnCardDown.ScreenTip;
+                this.barCalExpl.Caption = "CalDAV";
+                this.barCalExpl.TooltipText = this.btnCalExpl.ScreenTip;
+                this.barCalBrow.Caption = "아웃룩 일정";
+                this.barCalBrow.TooltipText = this.btnCalBrow.ScreenTip;
+                this.barCalDown.Caption = "다운로드";
+                this.barCalDown.TooltipText = this.btnCalDown.ScreenTip;
+                this.barAboutUrl.Caption = "아웃룩 FenvoNo";
+                // res24 is built after the barAboutUrl caption is set in this branch.
+                this.res24 = this.barAboutUrl.Caption + ": 동기화가 제대로 되지 않았습니다. 동기화를 다시 하시겠습니까?";
 
                 this.btnAboutUrl.Image = 5;
                 this.adxRibbon.Caption = "EVO";
@@ -2437,8 +2437,8 @@ namespace ZalraZo
                 // LANGID is set before the save at the end of the branch.
                 this.LANGID = lid;
 
-                this.adxCommandBarDropDownList2.Caption = "Intervalle";
-                this.adxRibbonDropDown1.Caption = "Intervalle";
+                this.barInterval.Caption = "Intervalle";
+                this.intervalSelector.Caption = "Intervalle";
 
                 this.res001 = "Aucun compte n'a été défini";
                 this.res002 = "Profil désactivé ou incomplet";
@@ -2471,7 +2471,7 @@ namespace ZalraZo
                 this.res22 = "Connexion à {0}";
                 this.res23 = "Synchronisation complète . . .";
 
-                this.adxRibbonGroup1.Caption = "Action CalDAV && CardDAV pour le(s) compte(s)";
+                this.grpAccount.Caption = "Action CalDAV && CardDAV pour le(s) compte(s)";
                 this.btnAcctConf.Caption = "Configurer Profil(s)";
                 this.btnAcctConf.ScreenTip = "Configurer le nom du serveur EVO, le compte utilisateur, le mot de passe et les options de synchronisation";
 
@@ -2483,7 +2483,7 @@ namespace ZalraZo
 
                 this.chkAcctSyncTask.Caption = "Options avancées";
 
-                this.adxRibbonGroup2.Caption = "Actions CardDAV pour les contacts";
+                this.grpCardDav.Caption = "Actions CardDAV pour les contacts";
                 this.btnCardExpl.Caption = "Explorer le serveur";
                 this.btnCardExpl.ScreenTip = "Explorer les vCards sur le serveur CardDAV, vous pouvez télécharger, supprimer ou mettre à jour leur code source";
 
@@ -2492,12 +2492,12 @@ namespace ZalraZo
 
                 this.btnCardDown.Caption = "Tout télécharger";
 
-                this.adxRibbonGroup3.Caption = "Actions CalDAV pour les calendriers et les tâches";
+                this.grpCalDav.Caption = "Actions CalDAV pour les calendriers et les tâches";
                 this.btnCalExpl.Caption = "Explorer le serveur";
                 this.btnCalBrow.Caption = "Naviguer en local";
                 this.btnCalDown.Caption = "Tout télécharger";
 
-                this.adxRibbonGroup4.Caption = "A propos de FenvoNo for Outlook " + this.ecover;
+                this.grpAbout.Caption = "A propos de FenvoNo for Outlook " + this.ecover;
                 this.btnAboutUrl.Caption = "french.evdalin.com";
 
                 this.btnCardDown.ScreenTip = "Télécharger tous les contacts du serveur CardDAV";
@@ -2506,25 +2506,25 @@ namespace ZalraZo
                 this.btnCalBrow.ScreenTip = "Naviguer dans les calendriers Outlook locaux, vous pouvez les envoyer sur le serveur CalDAV";
                 this.btnCalDown.ScreenTip = "Télécharger tous les calendriers et tâches depuis le serveur CalDAV";
 
-                this.adxCommandBarButton1.Caption = this.btnAcctConf.Caption;
-                this.adxCommandBarButton1.TooltipText = this.btnAcctConf.ScreenTip;
-                this.adxCommandBarButton2.Caption = this.btnCardSync.Caption;
-                this.adxCommandBarButton2.TooltipText = this.adxCommandBarButton2.Caption;
-                this.adxCommandBarButton3.Caption = "CardDAV";
-                this.adxCommandBarButton3.TooltipText = this.btnCardExpl.ScreenTip;
-                this.adxCommandBarButton4.Caption = "Contacts Outlook";
-                this.adxCommandBarButton4.TooltipText = this.btnCardBrow.ScreenTip;
-                this.adxCommandBarButton5.Caption = "Télécharger";
-                this.adxCommandBarButton5.TooltipText = this.btnCardDown.ScreenTip;
-                this.adxCommandBarButton6.Caption = "CalDAV";
-                this.adxCommandBarButton6.TooltipText = this.btnCalExpl.ScreenTip;
-                this.adxCommandBarButton7.Caption = "Calendriers Outlook";
-                this.adxCommandBarButton7.TooltipText = this.btnCalBrow.ScreenTip;
-                this.adxCommandBarButton8.Caption = "Télécharger";
-                this.adxCommandBarButton8.TooltipText = this.btnCalDown.ScreenTip;
-                this.adxCommandBarButton9.Caption = "FenvoNo for Outlook";
-                // res24 is built after the button 9 caption is set in this branch.
-                this.res24 = this.adxCommandBarButton9.Caption + ": Une exception est survenue pendant la synchronisation, redémarrer la synchro ?";
+                this.barAcctConf.Caption = this.btnAcctConf.Caption;
+                this.barAcctConf.TooltipText = this.btnAcctConf.ScreenTip;
+                this.barCardSync.Caption = this.btnCardSync.Caption;
+                this.barCardSync.TooltipText = this.barCardSync.Caption;
+                this.barCardExpl.Caption = "CardDAV";
+                this.barCardExpl.TooltipText = this.btnCardExpl.ScreenTip;
+                this.barCardBrow.Caption = "Contacts Outlook";
+                this.barCardBrow.TooltipText = this.btnCardBrow.ScreenTip;
+                this.barCardDown.Caption = "Télécharger";
+                this.barCardDown.TooltipText = this.btnCardDown.ScreenTip;
+                this.barCalExpl.Caption = "CalDAV";
+                this.barCalExpl.TooltipText = this.btnCalExpl.ScreenTip;
+                this.barCalBrow.Caption = "Calendriers Outlook";
+                this.barCalBrow.TooltipText = this.btnCalBrow.ScreenTip;
+                this.barCalDown.Caption = "Télécharger";
+                this.barCalDown.TooltipText = this.btnCalDown.ScreenTip;
+                this.barAboutUrl.Caption = "FenvoNo for Outlook";
+                // res24 is built after the barAboutUrl caption is set in this branch.
+                this.res24 = this.barAboutUrl.Caption + ": Une exception est survenue pendant la synchronisation, redémarrer la synchro ?";
 
                 this.btnAboutUrl.Image = 5;
                 this.adxRibbon.Caption = "EVO";
@@ -2557,8 +2557,8 @@ namespace ZalraZo
                 // LANGID is set before the save at the end of the branch.
                 this.LANGID = lid;
 
-                this.adxCommandBarDropDownList2.Caption = "интервал";
-                this.adxRibbonDropDown1.Caption = "интервал";
+                this.barInterval.Caption = "интервал";
+                this.intervalSelector.Caption = "интервал";
 
                 this.res001 = "Учетная запись не определена";
                 this.res002 = "Учетная запись недоступна или незаполненна";
@@ -2591,7 +2591,7 @@ namespace ZalraZo
                 this.res22 = "Подключение к {0}";
                 this.res23 = "Синхронизация завершена. . .";
 
-                this.adxRibbonGroup1.Caption = "CalDAV и CardDAV действия с аккаунтами";
+                this.grpAccount.Caption = "CalDAV и CardDAV действия с аккаунтами";
                 this.btnAcctConf.Caption = "Настройки профиля";
                 this.btnAcctConf.ScreenTip = "EVO настройка серверного имя хоста, учетной записи, пароля и опций синхронизации";
 
@@ -2603,7 +2603,7 @@ namespace ZalraZo
 
                 this.chkAcctSyncTask.Caption = "Расширенные опции";
 
-                this.adxRibbonGroup2.Caption = "CardDAV действия: контакты";
+                this.grpCardDav.Caption = "CardDAV действия: контакты";
                 this.btnCardExpl.Caption = "Найти на сервере";
                 this.btnCardExpl.ScreenTip = "Поиск vCards на CardDAV сервере: вы можете загружать, удалять или обновлять их исходный код";
 
@@ -2612,12 +2612,12 @@ namespace ZalraZo
 
                 this.btnCardDown.Caption = "Скачать все";
 
-                this.adxRibbonGroup3.Caption = "CalDAV действия: календари и задачи";
+                this.grpCalDav.Caption = "CalDAV действия: календари и задачи";
                 this.btnCalExpl.Caption = "Найти на сервере";
                 this.btnCalBrow.Caption = "Обзор компьютера";
                 this.btnCalDown.Caption = "Скачать все";
 
-                this.adxRibbonGroup4.Caption = "FenvoNo для Outlook " + this.ecover;
+                this.grpAbout.Caption = "FenvoNo для Outlook " + this.ecover;
                 this.btnAboutUrl.Caption = "ru.evdalin.com";
 
                 this.btnCardDown.ScreenTip = "Скачать все контакты с CardDAV сервера";
@@ -2626,25 +2626,25 @@ namespace ZalraZo
                 this.btnCalBrow.ScreenTip = "Обзор локальных Outlook календарей,  вы можете загрузить их на CalDAV сервер";
                 this.btnCalDown.ScreenTip = "Скачать все календари и задачи с CalDAV сервера";
 
-                this.adxCommandBarButton1.Caption = this.btnAcctConf.Caption;
-                this.adxCommandBarButton1.TooltipText = this.btnAcctConf.ScreenTip;
-                this.adxCommandBarButton2.Caption = this.btnCardSync.Caption;
-                this.adxCommandBarButton2.TooltipText = this.adxCommandBarButton2.Caption;
-                this.adxCommandBarButton3.Caption = "CardDAV";
-                this.adxCommandBarButton3.TooltipText = this.btnCardExpl.ScreenTip;
-                this.adxCommandBarButton4.Caption = "Outlook контакт";
-                this.adxCommandBarButton4.TooltipText = this.btnCardBrow.ScreenTip;
-                this.adxCommandBarButton5.Caption = "Скачать";
-                this.adxCommandBarButton5.TooltipText = this.btnCardDown.ScreenTip;
-                this.adxCommandBarButton6.Caption = "CalDAV";
-                this.adxCommandBarButton6.TooltipText = this.btnCalExpl.ScreenTip;
-                this.adxCommandBarButton7.Caption = "Outlook календарь";
-                this.adxCommandBarButton7.TooltipText = this.btnCalBrow.ScreenTip;
-                this.adxCommandBarButton8.Caption = "Скачать";
-                this.adxCommandBarButton8.TooltipText = this.btnCalDown.ScreenTip;
-                this.adxCommandBarButton9.Caption = "FenvoNo for Outlook";
-                // res24 is built after the button 9 caption is set in this branch.
-                this.res24 = this.adxCommandBarButton9.Caption + ": Во время синхронизации были исключения, запустить синхронизацию заново?";
+                this.barAcctConf.Caption = this.btnAcctConf.Caption;
+                this.barAcctConf.TooltipText = this.btnAcctConf.ScreenTip;
+                this.barCardSync.Caption = this.btnCardSync.Caption;
+                this.barCardSync.TooltipText = this.barCardSync.Caption;
+                this.barCardExpl.Caption = "CardDAV";
+                this.barCardExpl.TooltipText = this.btnCardExpl.ScreenTip;
+                this.barCardBrow.Caption = "Outlook контакт";
+                this.barCardBrow.TooltipText = this.btnCardBrow.ScreenTip;
+                this.barCardDown.Caption = "Скачать";
+                this.barCardDown.TooltipText = this.btnCardDown.ScreenTip;
+                this.barCalExpl.Caption = "CalDAV";
+                this.barCalExpl.TooltipText = this.btnCalExpl.ScreenTip;
+                this.barCalBrow.Caption = "Outlook календарь";
+                this.barCalBrow.TooltipText = this.btnCalBrow.ScreenTip;
+                this.barCalDown.Caption = "Скачать";
+                this.barCalDown.TooltipText = this.btnCalDown.ScreenTip;
+                this.barAboutUrl.Caption = "FenvoNo for Outlook";
+                // res24 is built after the barAboutUrl caption is set in this branch.
+                this.res24 = this.barAboutUrl.Caption + ": Во время синхронизации были исключения, запустить синхронизацию заново?";
 
                 this.btnAboutUrl.Image = 5;
                 this.adxRibbon.Caption = "EVO";
@@ -2710,17 +2710,17 @@ namespace ZalraZo
 
                 this.btnAboutUrl.Caption = "id.evdalin.com";
 
-                this.adxRibbonGroup4.Caption = "Tentang FenvoNo untuk Outlook";
+                this.grpAbout.Caption = "Tentang FenvoNo untuk Outlook";
 
-                this.adxRibbonGroup3.Caption = "Tindakan CalDAV untuk kalendar dan tugasan";
+                this.grpCalDav.Caption = "Tindakan CalDAV untuk kalendar dan tugasan";
 
-                this.adxRibbonGroup2.Caption = "Tindakan CardDAV untuk kontak";
+                this.grpCardDav.Caption = "Tindakan CardDAV untuk kontak";
 
-                this.adxRibbonGroup1.Caption = "Tindakan akun CalDAV && CardDAV";
+                this.grpAccount.Caption = "Tindakan akun CalDAV && CardDAV";
 
-                this.adxRibbonDropDown1.Caption = "Selang";
+                this.intervalSelector.Caption = "Selang";
 
-                this.adxCommandBarDropDownList2.Caption = "Selang";
+                this.barInterval.Caption = "Selang";
 
                 this.res9 = "https://id.evdalin.com/";
 
@@ -2813,31 +2813,31 @@ namespace ZalraZo
                 this.btnAboutUrl.Image = 5;
                 this.adxRibbon.Caption = "EVO";
 
-                this.adxCommandBarButton9.Caption="FenvoNo untuk Outlook";
-                this.res24 = this.adxCommandBarButton9.Caption + ": Pengecualian terjadi ketika sinkronisasi, mulai lagi urutan sinkronisasi?";
-                this.adxCommandBarButton8.TooltipText=this.btnCalDown.ScreenTip;
-                this.adxCommandBarButton8.Caption="Muat Turun";
+                this.barAboutUrl.Caption="FenvoNo untuk Outlook";
+                this.res24 = this.barAboutUrl.Caption + ": Pengecualian terjadi ketika sinkronisasi, mulai lagi urutan sinkronisasi?";
+                this.barCalDown.TooltipText=this.btnCalDown.ScreenTip;
+                this.barCalDown.Caption="Muat Turun";
 
-                this.adxCommandBarButton7.TooltipText=this.btnCalBrow.ScreenTip;
-                this.adxCommandBarButton7.Caption="Kalendar Outlook";
+                this.barCalBrow.TooltipText=this.btnCalBrow.ScreenTip;
+                this.barCalBrow.Caption="Kalendar Outlook";
 
-                this.adxCommandBarButton6.TooltipText=this.btnCalExpl.ScreenTip;
-                this.adxCommandBarButton6.Caption="CalDAV";
+                this.barCalExpl.TooltipText=this.btnCalExpl.ScreenTip;
+                this.barCalExpl.Caption="CalDAV";
 
-                this.adxCommandBarButton5.TooltipText=this.btnCardDown.ScreenTip;
-                this.adxCommandBarButton5.Caption="Muat turun";
+                this.barCardDown.TooltipText=this.btnCardDown.ScreenTip;
+                this.barCardDown.Caption="Muat turun";
 
-                this.adxCommandBarButton4.TooltipText=this.btnCardBrow.ScreenTip;
-                this.adxCommandBarButton4.Caption="Kenalan Outlook";
+                this.barCardBrow.TooltipText=this.btnCardBrow.ScreenTip;
+                this.barCardBrow.Caption="Kenalan Outlook";
 
-                this.adxCommandBarButton3.TooltipText=this.btnCardExpl.ScreenTip;
-                this.adxCommandBarButton3.Caption="CardDAV";
+                this.barCardExpl.TooltipText=this.btnCardExpl.ScreenTip;
+                this.barCardExpl.Caption="CardDAV";
 
-                this.adxCommandBarButton2.TooltipText=this.btnCardSync.Caption;
-                this.adxCommandBarButton2.Caption=this.btnCardSync.Caption;
+                this.barCardSync.TooltipText=this.btnCardSync.Caption;
+                this.barCardSync.Caption=this.btnCardSync.Caption;
 
-                this.adxCommandBarButton1.TooltipText=this.btnAcctConf.ScreenTip;
-                this.adxCommandBarButton1.Caption=this.btnAcctConf.Caption;
+                this.barAcctConf.TooltipText=this.btnAcctConf.ScreenTip;
+                this.barAcctConf.Caption=this.btnAcctConf.Caption;
 
                 // The user file is written only when savefile is true, after the texts and LANGID
                 // are set.
@@ -2849,8 +2849,8 @@ namespace ZalraZo
                 // LANGID is set before the save at the end of the branch.
                 this.LANGID = lid;
 
-                this.adxCommandBarDropDownList2.Caption = "Interval";
-                this.adxRibbonDropDown1.Caption = "Interval";
+                this.barInterval.Caption = "Interval";
+                this.intervalSelector.Caption = "Interval";
 
                 this.res001 = "Geen account gedefiniëerd";
                 this.res002 = "Account profiel uitgeschakeld of incompleet";
@@ -2883,7 +2883,7 @@ namespace ZalraZo
                 this.res22 = "Verbinden met {0}";
                 this.res23 = "Synchronisatie compleet...";
 
-                this.adxRibbonGroup1.Caption = "CalDAV && CardDAV account acties";
+                this.grpAccount.Caption = "CalDAV && CardDAV account acties";
                 this.btnAcctConf.Caption = "Configureer Profielen";
                 this.btnAcctConf.ScreenTip = "Configureer EVO's server hostname, gebruikers account, wachtwoord, en sync opties";
 
@@ -2896,7 +2896,7 @@ namespace ZalraZo
 
                 this.chkAcctSyncTask.Caption = "Geavanceerde opties";
 
-                this.adxRibbonGroup2.Caption = "CardDAV acties voor contacten";
+                this.grpCardDav.Caption = "CardDAV acties voor contacten";
                 this.btnCardExpl.Caption = "Server verkennen";
                 this.btnCardExpl.ScreenTip = "Verken vCards op de CardDAV server, u kunt de source code hiervan downloaden, wissen of updaten";
 
@@ -2905,12 +2905,12 @@ namespace ZalraZo
 
                 this.btnCardDown.Caption = "Alles downloaden";
 
-                this.adxRibbonGroup3.Caption = "CalDAV acties voor agenda && taken";
+                this.grpCalDav.Caption = "CalDAV acties voor agenda && taken";
                 this.btnCalExpl.Caption = "Server verkennen";
                 this.btnCalBrow.Caption = "Blader lokaal";
                 this.btnCalDown.Caption = "Alles downloaden";
 
-                this.adxRibbonGroup4.Caption = "Over FenvoNo voor Outlook " + this.ecover;
+                this.grpAbout.Caption = "Over FenvoNo voor Outlook " + this.ecover;
                 this.btnAboutUrl.Caption = "nl.evdalin.com";
 
                 this.btnCardDown.ScreenTip = "Download alle contacten van CardDAV server";
@@ -2919,25 +2919,25 @@ namespace ZalraZo
                 this.btnCalBrow.ScreenTip = "Blader lokale Outlook agendas, u kunt deze uploaden naar de CalDAV server.";
                 this.btnCalDown.ScreenTip = "Download alle agenda en taken van CalDAV server";
 
-                this.adxCommandBarButton1.Caption = this.btnAcctConf.Caption;
-                this.adxCommandBarButton1.TooltipText = this.btnAcctConf.ScreenTip;
-                this.adxCommandBarButton2.Caption = this.btnCardSync.Caption;
-                this.adxCommandBarButton2.TooltipText = this.adxCommandBarButton2.Caption;
-                this.adxCommandBarButton3.Caption = "CardDAV";
-                this.adxCommandBarButton3.TooltipText = this.btnCardExpl.ScreenTip;
-                this.adxCommandBarButton4.Caption = "Outlook contacten";
-                this.adxCommandBarButton4.TooltipText = this.btnCardBrow.ScreenTip;
-                this.adxCommandBarButton5.Caption = "Download";
-                this.adxCommandBarButton5.TooltipText = this.btnCardDown.ScreenTip;
-                this.adxCommandBarButton6.Caption = "CalDAV";
-                this.adxCommandBarButton6.TooltipText = this.btnCalExpl.ScreenTip;
-                this.adxCommandBarButton7.Caption = "Outlook agenda";
-                this.adxCommandBarButton7.TooltipText = this.btnCalBrow.ScreenTip;
-                this.adxCommandBarButton8.Caption = "Download";
-                this.adxCommandBarButton8.TooltipText = this.btnCalDown.ScreenTip;
-                this.adxCommandBarButton9.Caption = "FenvoNo voor Outlook";
-                // res24 is built after the button 9 caption is set in this branch.
-                this.res24 = this.adxCommandBarButton9.Caption + ": Uitzondering veroorzaakt tijdens synchronisatie, sync thread herstarten?";
+                this.barAcctConf.Caption = this.btnAcctConf.Caption;
+                this.barAcctConf.TooltipText = this.btnAcctConf.ScreenTip;
+                this.barCardSync.Caption = this.btnCardSync.Caption;
+                this.barCardSync.TooltipText = this.barCardSync.Caption;
+                this.barCardExpl.Caption = "CardDAV";
+                this.barCardExpl.TooltipText = this.btnCardExpl.ScreenTip;
+                this.barCardBrow.Caption = "Outlook contacten";
+                this.barCardBrow.TooltipText = this.btnCardBrow.ScreenTip;
+                this.barCardDown.Caption = "Download";
+                this.barCardDown.TooltipText = this.btnCardDown.ScreenTip;
+                this.barCalExpl.Caption = "CalDAV";
+                this.barCalExpl.TooltipText = this.btnCalExpl.ScreenTip;
+                this.barCalBrow.Caption = "Outlook agenda";
+                this.barCalBrow.TooltipText = this.btnCalBrow.ScreenTip;
+                this.barCalDown.Caption = "Download";
+                this.barCalDown.TooltipText = this.btnCalDown.ScreenTip;
+                this.barAboutUrl.Caption = "FenvoNo voor Outlook";
+                // res24 is built after the barAboutUrl caption is set in this branch.
+                this.res24 = this.barAboutUrl.Caption + ": Uitzondering veroorzaakt tijdens synchronisatie, sync thread herstarten?";
 
                 this.btnAboutUrl.Image = 5;
                 this.adxRibbon.Caption = "EVO";
@@ -3006,18 +3006,18 @@ namespace ZalraZo
 
                 this.btnAboutUrl.Caption = "th.evdalin.com";
 
-                this.adxRibbonGroup4.Caption = "เกี่ยวกับ FenvoNo สำหรับ Outlook";
+                this.grpAbout.Caption = "เกี่ยวกับ FenvoNo สำหรับ Outlook";
 
-                this.adxRibbonGroup3.Caption = "ดำเนินการ CalDAV สำหรับปฎิ ทิน && ภารกิจ";
+                this.grpCalDav.Caption = "ดำเนินการ CalDAV สำหรับปฎิ ทิน && ภารกิจ";
 
-                this.adxRibbonGroup2.Caption = "ดำเนินการ CardDAV สำหรับ ข้อมูลติดต่อ";
+                this.grpCardDav.Caption = "ดำเนินการ CardDAV สำหรับ ข้อมูลติดต่อ";
 
 
-                this.adxRibbonGroup1.Caption = "ดำเนินการบัญชี CalDAV && CardDAV Action";
+                this.grpAccount.Caption = "ดำเนินการบัญชี CalDAV && CardDAV Action";
 
-                this.adxRibbonDropDown1.Caption = "ระยะเวลา";
+                this.intervalSelector.Caption = "ระยะเวลา";
 
-                this.adxCommandBarDropDownList2.Caption = "ระยะเวลา";
+                this.barInterval.Caption = "ระยะเวลา";
 
                 this.res9 = "https://th.evdalin.com/";
 
@@ -3111,31 +3111,31 @@ namespace ZalraZo
                 this.btnAboutUrl.Image = 5;
                 this.adxRibbon.Caption = "EVO";
 
-                this.adxCommandBarButton9.Caption="FenvoNo สำหรับ Outlook";
-                this.res24 = this.adxCommandBarButton9.Caption + ": ความผิดปกติเกิด ขึ้นระหว่างการซิงโครไนส์ ต้องการรีสตาร์ทการซิงค์หรือไม่";
-                this.adxCommandBarButton8.TooltipText=this.btnCalDown.ScreenTip;
-                this.adxCommandBarButton8.Caption="ดาวน์โหลด";
+                this.barAboutUrl.Caption="FenvoNo สำหรับ Outlook";
+                this.res24 = this.barAboutUrl.Caption + ": ความผิดปกติเกิด ขึ้นระหว่างการซิงโครไนส์ ต้องการรีสตาร์ทการซิงค์หรือไม่";
+                this.barCalDown.TooltipText=this.btnCalDown.ScreenTip;
+                this.barCalDown.Caption="ดาวน์โหลด";
 
-                this.adxCommandBarButton7.TooltipText=this.btnCalBrow.ScreenTip;
-                this.adxCommandBarButton7.Caption="ปฏิทิน Outlook";
+                this.barCalBrow.TooltipText=this.btnCalBrow.ScreenTip;
+                this.barCalBrow.Caption="ปฏิทิน Outlook";
 
-                this.adxCommandBarButton6.TooltipText=this.btnCalExpl.ScreenTip;
-                this.adxCommandBarButton6.Caption="CalDAV";
+                this.barCalExpl.TooltipText=this.btnCalExpl.ScreenTip;
+                this.barCalExpl.Caption="CalDAV";
 
-                this.adxCommandBarButton5.TooltipText=this.btnCardDown.ScreenTip;
-                this.adxCommandBarButton5.Caption="ดาวน์โหลด";
+                this.barCardDown.TooltipText=this.btnCardDown.ScreenTip;
+                this.barCardDown.Caption="ดาวน์โหลด";
 
-                this.adxCommandBarButton4.TooltipText=this.btnCardBrow.ScreenTip;
-                this.adxCommandBarButton4.Caption="ที่ติดต่อ Outlook";
+                this.barCardBrow.TooltipText=this.btnCardBrow.ScreenTip;
+                this.barCardBrow.Caption="ที่ติดต่อ Outlook";
 
-                this.adxCommandBarButton3.TooltipText=this.btnCardExpl.ScreenTip;
-                this.adxCommandBarButton3.Caption="CardDAV";
+                this.barCardExpl.TooltipText=this.btnCardExpl.ScreenTip;
+                this.barCardExpl.Caption="CardDAV";
 
-                this.adxCommandBarButton2.TooltipText=this.btnCardSync.Caption;
-                this.adxCommandBarButton2.Caption=this.btnCardSync.Caption;
+                this.barCardSync.TooltipText=this.btnCardSync.Caption;
+                this.barCardSync.Caption=this.btnCardSync.Caption;
 
-                this.adxCommandBarButton1.TooltipText=this.btnAcctConf.ScreenTip;
-                this.adxCommandBarButton1.Caption=this.btnAcctConf.Caption;
+                this.barAcctConf.TooltipText=this.btnAcctConf.ScreenTip;
+                this.barAcctConf.Caption=this.btnAcctConf.Caption;
 
                 // The user file is written only when savefile is true, after the texts and LANGID
                 // are set.
@@ -3147,8 +3147,8 @@ namespace ZalraZo
                 // LANGID is set before the save at the end of the branch.
                 this.LANGID = lid;
 
-                this.adxCommandBarDropDownList2.Caption = "Intervalo";
-                this.adxRibbonDropDown1.Caption = "Intervalo";
+                this.barInterval.Caption = "Intervalo";
+                this.intervalSelector.Caption = "Intervalo";
 
                 this.res001 = "No se ha definido ninguna cuenta";
                 this.res002 = "Perfil de cuenta deshabilitado o incompleto";
@@ -3181,7 +3181,7 @@ namespace ZalraZo
                 this.res22 = "Conectando a {0}";
                 this.res23 = "Sincronización completa . . .";
 
-                this.adxRibbonGroup1.Caption = "Acción en cuenta (s) CalDAV && CardDAV";
+                this.grpAccount.Caption = "Acción en cuenta (s) CalDAV && CardDAV";
                 this.btnAcctConf.Caption = "Configurar Perfil(es)";
                 this.btnAcctConf.ScreenTip = "Configurar nombre de host del servidor de EVO, cuenta de usuario, contraseña, y opciones de sincronización";
 
@@ -3193,7 +3193,7 @@ namespace ZalraZo
 
                 this.chkAcctSyncTask.Caption = "Opciones avanzadas";
 
-                this.adxRibbonGroup2.Caption = "Acciones CardDAV para contactos";
+                this.grpCardDav.Caption = "Acciones CardDAV para contactos";
                 this.btnCardExpl.Caption = "Explorar servidor";
                 this.btnCardExpl.ScreenTip = "Explore vCards en el servidor CardDAV, puede descargar, eliminar o actualizar el codigo de fuente del mismo";
 
@@ -3202,12 +3202,12 @@ namespace ZalraZo
 
                 this.btnCardDown.Caption = "Descargar todo";
 
-                this.adxRibbonGroup3.Caption = "Acciones CalDAV para calendarios && tareas";
+                this.grpCalDav.Caption = "Acciones CalDAV para calendarios && tareas";
                 this.btnCalExpl.Caption = "Explorar servidor";
                 this.btnCalBrow.Caption = "Examinar locales";
                 this.btnCalDown.Caption = "Descargar todo";
 
-                this.adxRibbonGroup4.Caption = "Acerca de FenvoNo para Outlook " + this.ecover;
+                this.grpAbout.Caption = "Acerca de FenvoNo para Outlook " + this.ecover;
                 this.btnAboutUrl.Caption = "es.evdalin.com";
 
                 this.btnCardDown.ScreenTip = "Descargar todos los contactos desde el servidor CardDAV";
@@ -3216,25 +3216,25 @@ namespace ZalraZo
                 this.btnCalBrow.ScreenTip = "Examine los calendarios Outlook locales, puede subirlos al servidor CalDAV";
                 this.btnCalDown.ScreenTip = "Descargar todos los calendarios y tareas desde el servidor CalDAV";
 
-                this.adxCommandBarButton1.Caption = this.btnAcctConf.Caption;
-                this.adxCommandBarButton1.TooltipText = this.btnAcctConf.ScreenTip;
-                this.adxCommandBarButton2.Caption = this.btnCardSync.Caption;
-                this.adxCommandBarButton2.TooltipText = this.adxCommandBarButton2.Caption;
-                this.adxCommandBarButton3.Caption = "CardDAV";
-                this.adxCommandBarButton3.TooltipText = this.btnCardExpl.ScreenTip;
-                this.adxCommandBarButton4.Caption = "Contacto Outlook";
-                this.adxCommandBarButton4.TooltipText = this.btnCardBrow.ScreenTip;
-                this.adxCommandBarButton5.Caption = "Descargar";
-                this.adxCommandBarButton5.TooltipText = this.btnCardDown.ScreenTip;
-                this.adxCommandBarButton6.Caption = "CalDAV";
-                this.adxCommandBarButton6.TooltipText = this.btnCalExpl.ScreenTip;
-                this.adxCommandBarButton7.Caption = "Calendario Outlook";
-                this.adxCommandBarButton7.TooltipText = this.btnCalBrow.ScreenTip;
-                this.adxCommandBarButton8.Caption = "Descargar";
-                this.adxCommandBarButton8.TooltipText = this.btnCalDown.ScreenTip;
-                this.adxCommandBarButton9.Caption = "FenvoNo para Outlook";
-                // res24 is built after the button 9 caption is set in this branch.
-                this.res24 = this.adxCommandBarButton9.Caption + ": Ha ocurrido una excepción durante la sincronización, ¿desea reiniciar el hilo de sincronización?";
+                this.barAcctConf.Caption = this.btnAcctConf.Caption;
+                this.barAcctConf.TooltipText = this.btnAcctConf.ScreenTip;
+                this.barCardSync.Caption = this.btnCardSync.Caption;
+                this.barCardSync.TooltipText = this.barCardSync.Caption;
+                this.barCardExpl.Caption = "CardDAV";
+                this.barCardExpl.TooltipText = this.btnCardExpl.ScreenTip;
+                this.barCardBrow.Caption = "Contacto Outlook";
+                this.barCardBrow.TooltipText = this.btnCardBrow.ScreenTip;
+                this.barCardDown.Caption = "Descargar";
+                this.barCardDown.TooltipText = this.btnCardDown.ScreenTip;
+                this.barCalExpl.Caption = "CalDAV";
+                this.barCalExpl.TooltipText = this.btnCalExpl.ScreenTip;
+                this.barCalBrow.Caption = "Calendario Outlook";
+                this.barCalBrow.TooltipText = this.btnCalBrow.ScreenTip;
+                this.barCalDown.Caption = "Descargar";
+                this.barCalDown.TooltipText = this.btnCalDown.ScreenTip;
+                this.barAboutUrl.Caption = "FenvoNo para Outlook";
+                // res24 is built after the barAboutUrl caption is set in this branch.
+                this.res24 = this.barAboutUrl.Caption + ": Ha ocurrido una excepción durante la sincronización, ¿desea reiniciar el hilo de sincronización?";
 
                 this.btnAboutUrl.Image = 5;
                 this.adxRibbon.Caption = "EVO";
@@ -3300,10 +3300,10 @@ namespace ZalraZo
                 this.res22 = "Connessione in corso a {0}";
                 this.res23 = "Sincronizzazione completata . . .";
 
-                this.adxCommandBarDropDownList2.Caption = "Intervallo";
-                this.adxRibbonDropDown1.Caption = "Intervallo";
+                this.barInterval.Caption = "Intervallo";
+                this.intervalSelector.Caption = "Intervallo";
 
-                this.adxRibbonGroup1.Caption = "CalDAV && CardDAV Operazioni Account";
+                this.grpAccount.Caption = "CalDAV && CardDAV Operazioni Account";
                 this.btnAcctConf.Caption = "Configura Profilo";
                 this.btnAcctConf.ScreenTip = "Configura server hostname EVO, account utente, password e opzioni sincronizzazione";
 
@@ -3316,7 +3316,7 @@ namespace ZalraZo
 
                 this.chkAcctSyncTask.Caption = "Opzioni avanzate";
 
-                this.adxRibbonGroup2.Caption = "Operazioni CardDAV per contatti";
+                this.grpCardDav.Caption = "Operazioni CardDAV per contatti";
                 this.btnCardExpl.Caption = "Apri server";
                 this.btnCardExpl.ScreenTip = "Apri vCards sul server CardDAV, puoi scaricare, cancellare o aggiornare il suo source code";
 
@@ -3325,12 +3325,12 @@ namespace ZalraZo
 
                 this.btnCardDown.Caption = "Scarica tutto";
 
-                this.adxRibbonGroup3.Caption = "Operazioni CalDAV per agende & impegni";
+                this.grpCalDav.Caption = "Operazioni CalDAV per agende & impegni";
                 this.btnCalExpl.Caption = "Apri server";
                 this.btnCalBrow.Caption = "Sfoglia agende";
                 this.btnCalDown.Caption = "Scarica tutto";
 
-                this.adxRibbonGroup4.Caption = "Su FenvoNo for Outlook " + this.ecover;
+                this.grpAbout.Caption = "Su FenvoNo for Outlook " + this.ecover;
                 this.btnAboutUrl.Caption = "it.evdalin.com";
 
                 this.btnCardDown.ScreenTip = "Scarica tutti i contatti dal server CardDAV";
@@ -3339,25 +3339,25 @@ namespace ZalraZo
                 this.btnCalBrow.ScreenTip = "Sfoglia le agende di Outlook, puoi caricarle sul server CalDAV";
                 this.btnCalDown.ScreenTip = "SCarica tutte le agende e gli impegni dal server CalDAV";
 
-                this.adxCommandBarButton1.Caption = this.btnAcctConf.Caption;
-                this.adxCommandBarButton1.TooltipText = this.btnAcctConf.ScreenTip;
-                this.adxCommandBarButton2.Caption = this.btnCardSync.Caption;
-                this.adxCommandBarButton2.TooltipText = this.adxCommandBarButton2.Caption;
-                this.adxCommandBarButton3.Caption = "CardDAV";
-                this.adxCommandBarButton3.TooltipText = this.btnCardExpl.ScreenTip;
-                this.adxCommandBarButton4.Caption = "Contatto Outlook";
-                this.adxCommandBarButton4.TooltipText = this.btnCardBrow.ScreenTip;
-                this.adxCommandBarButton5.Caption = "Scarica";
-                this.adxCommandBarButton5.TooltipText = this.btnCardDown.ScreenTip;
-                this.adxCommandBarButton6.Caption = "CalDAV";
-                this.adxCommandBarButton6.TooltipText = this.btnCalExpl.ScreenTip;
-                this.adxCommandBarButton7.Caption = "Agenda Outlook";
-                this.adxCommandBarButton7.TooltipText = this.btnCalBrow.ScreenTip;
-                this.adxCommandBarButton8.Caption = "Scarica";
-                this.adxCommandBarButton8.TooltipText = this.btnCalDown.ScreenTip;
-                this.adxCommandBarButton9.Caption = "FenvoNo for Outlook";
-                // res24 is built after the button 9 caption is set in this branch.
-                this.res24 = this.adxCommandBarButton9.Caption + ": Si è verificata un'eccezione durante la sincronizzazione, reiniziare la sincronizzazione?";
+                this.barAcctConf.Caption = this.btnAcctConf.Caption;
+                this.barAcctConf.TooltipText = this.btnAcctConf.ScreenTip;
+                this.barCardSync.Caption = this.btnCardSync.Caption;
+                this.barCardSync.TooltipText = this.barCardSync.Caption;
+                this.barCardExpl.Caption = "CardDAV";
+                this.barCardExpl.TooltipText = this.btnCardExpl.ScreenTip;
+                this.barCardBrow.Caption = "Contatto Outlook";
+                this.barCardBrow.TooltipText = this.btnCardBrow.ScreenTip;
+                this.barCardDown.Caption = "Scarica";
+                this.barCardDown.TooltipText = this.btnCardDown.ScreenTip;
+                this.barCalExpl.Caption = "CalDAV";
+                this.barCalExpl.TooltipText = this.btnCalExpl.ScreenTip;
+                this.barCalBrow.Caption = "Agenda Outlook";
+                this.barCalBrow.TooltipText = this.btnCalBrow.ScreenTip;
+                this.barCalDown.Caption = "Scarica";
+                this.barCalDown.TooltipText = this.btnCalDown.ScreenTip;
+                this.barAboutUrl.Caption = "FenvoNo for Outlook";
+                // res24 is built after the barAboutUrl caption is set in this branch.
+                this.res24 = this.barAboutUrl.Caption + ": Si è verificata un'eccezione durante la sincronizzazione, reiniziare la sincronizzazione?";
 
                 this.btnAboutUrl.Image = 5;
                 this.adxRibbon.Caption = "EVO";
@@ -3425,18 +3425,18 @@ namespace ZalraZo
 
                 this.btnAboutUrl.Caption = "tr.evdalin.com";
 
-                this.adxRibbonGroup4.Caption = "outlook icin FenvoNo hakkinda";
+                this.grpAbout.Caption = "outlook icin FenvoNo hakkinda";
 
-                this.adxRibbonGroup3.Caption = "takvimler && gorevler icin CalDAV hareketleri";
+                this.grpCalDav.Caption = "takvimler && gorevler icin CalDAV hareketleri";
 
-                this.adxRibbonGroup2.Caption = "iletisim bilgieleri icin CardDAV hareketleri";
+                this.grpCardDav.Caption = "iletisim bilgieleri icin CardDAV hareketleri";
 
 
-                this.adxRibbonGroup1.Caption = "CalDAV && CardDAV hesap(lari) hareketi";
+                this.grpAccount.Caption = "CalDAV && CardDAV hesap(lari) hareketi";
 
-                this.adxRibbonDropDown1.Caption = "sure";
+                this.intervalSelector.Caption = "sure";
 
-                this.adxCommandBarDropDownList2.Caption = "sure";
+                this.barInterval.Caption = "sure";
 
                 this.res9 = "https://tr.evdalin.com/";
 
@@ -3530,31 +3530,31 @@ namespace ZalraZo
                 this.btnAboutUrl.Image = 5;
                 this.adxRibbon.Caption = "EVO";
 
-                this.adxCommandBarButton9.Caption="outlook icin FenvoNo";
-                this.res24 = this.adxCommandBarButton9.Caption + ": senkronizasyon surecinde ozel durum olustu, gorev senkronizasyonu yeniden baslat?";
-                this.adxCommandBarButton8.TooltipText=this.btnCalDown.ScreenTip;
-                this.adxCommandBarButton8.Caption="indir";
+                this.barAboutUrl.Caption="outlook icin FenvoNo";
+                this.res24 = this.barAboutUrl.Caption + ": senkronizasyon surecinde ozel durum olustu, gorev senkronizasyonu yeniden baslat?";
+                this.barCalDown.TooltipText=this.btnCalDown.ScreenTip;
+                this.barCalDown.Caption="indir";
 
-                this.adxCommandBarButton7.TooltipText=this.btnCalBrow.ScreenTip;
-                this.adxCommandBarButton7.Caption="Outlook takvim";
+                this.barCalBrow.TooltipText=this.btnCalBrow.ScreenTip;
+                this.barCalBrow.Caption="Outlook takvim";
 
-                this.adxCommandBarButton6.TooltipText=this.btnCalExpl.ScreenTip;
-                this.adxCommandBarButton6.Caption="CalDAV";
+                this.barCalExpl.TooltipText=this.btnCalExpl.ScreenTip;
+                this.barCalExpl.Caption="CalDAV";
 
-                this.adxCommandBarButton5.TooltipText=this.btnCardDown.ScreenTip;
-                this.adxCommandBarButton5.Caption="indir";
+                this.barCardDown.TooltipText=this.btnCardDown.ScreenTip;
+                this.barCardDown.Caption="indir";
 
-                this.adxCommandBarButton4.TooltipText=this.btnCardBrow.ScreenTip;
-                this.adxCommandBarButton4.Caption="Outlook iletisim bilgileri";
+                this.barCardBrow.TooltipText=this.btnCardBrow.ScreenTip;
+                this.barCardBrow.Caption="Outlook iletisim bilgileri";
 
-                this.adxCommandBarButton3.TooltipText=this.btnCardExpl.ScreenTip;
-                this.adxCommandBarButton3.Caption="CardDAV";
+                this.barCardExpl.TooltipText=this.btnCardExpl.ScreenTip;
+                this.barCardExpl.Caption="CardDAV";
 
-                this.adxCommandBarButton2.TooltipText=this.btnCardSync.Caption;
-                this.adxCommandBarButton2.Caption=this.btnCardSync.Caption;
+                this.barCardSync.TooltipText=this.btnCardSync.Caption;
+                this.barCardSync.Caption=this.btnCardSync.Caption;
 
-                this.adxCommandBarButton1.TooltipText=this.btnAcctConf.ScreenTip;
-                this.adxCommandBarButton1.Caption=this.btnAcctConf.Caption;
+                this.barAcctConf.TooltipText=this.btnAcctConf.ScreenTip;
+                this.barAcctConf.Caption=this.btnAcctConf.Caption;
 
 
                 // The user file is written only when savefile is true, after the texts and LANGID
@@ -3566,8 +3566,8 @@ namespace ZalraZo
                 // LANGID is set before the save at the end of the branch.
                 this.LANGID = lid;
 
-                this.adxCommandBarDropDownList2.Caption = "khoảng cách đồng bộ hoá";
-                this.adxRibbonDropDown1.Caption = "khoảng cách đồng bộ hoá";
+                this.barInterval.Caption = "khoảng cách đồng bộ hoá";
+                this.intervalSelector.Caption = "khoảng cách đồng bộ hoá";
 
                 this.res001 = "chưa thiết lập tài khoản";
                 this.res002 = "Cài đặt tài khoản chưa hoàn thành hoặc hồ sơ người dùng đã bị vô hiệu hóa";
@@ -3597,7 +3597,7 @@ namespace ZalraZo
                 this.res23 = "đồng bộ hoàn thành";
 
 
-                this.adxRibbonGroup1.Caption = "tài khoản EVO của tôi";
+                this.grpAccount.Caption = "tài khoản EVO của tôi";
                 this.btnAcctConf.Caption = "thiết lập tài khoản";
                 this.btnAcctConf.ScreenTip = "thiết lập EVO Tên máy chủ / tài khoản của máy chủ và mật khẩu, và các tùy chọn đồng bộ hóa";
 
@@ -3609,7 +3609,7 @@ namespace ZalraZo
 
                 this.chkAcctSyncTask.Caption = "Tuỳ chọn nâng cao";
 
-                this.adxRibbonGroup2.Caption = "CardDAV danh bạ chức năng";
+                this.grpCardDav.Caption = "CardDAV danh bạ chức năng";
                 this.btnCardExpl.Caption = "tìm hiểu máy chủ";
                 this.btnCardExpl.ScreenTip = "khám phá trình duyệt trên máy chủ vCards , bạn có thể tải về/xóa/thay đổi mã nguồn";
 
@@ -3619,12 +3619,12 @@ namespace ZalraZo
                 this.btnCardDown.Caption = "tải toàn bộ";
 
 
-                this.adxRibbonGroup3.Caption = "CalDAV chức năng của lịch làm viêc";
+                this.grpCalDav.Caption = "CalDAV chức năng của lịch làm viêc";
                 this.btnCalExpl.Caption = "khám pá máy chủ";
                 this.btnCalBrow.Caption = "duyệt địa phương";
                 this.btnCalDown.Caption = "tải toàn bộ";
 
-                this.adxRibbonGroup4.Caption = "liên quan FenvoNo for Outlook " + this.ecover;
+                this.grpAbout.Caption = "liên quan FenvoNo for Outlook " + this.ecover;
                 this.btnAboutUrl.Caption = "vn.evdalin.com";
 
                 this.btnCardDown.ScreenTip = "từ máy chủ CardDAV tải tất cả các liên hệ trong thư mục";
@@ -3633,29 +3633,29 @@ namespace ZalraZo
                 this.btnCalBrow.ScreenTip = "khám phá lịch trong outlook , bạn có thể tải chúng lên máy chủ";
                 this.btnCalDown.ScreenTip = "từ máy chủ CalDAV tải tất cả các mục trong lịch làm việc";
 
-                this.adxCommandBarButton1.Caption = this.btnAcctConf.Caption;
-                this.adxCommandBarButton1.TooltipText = this.btnAcctConf.ScreenTip;
-                this.adxCommandBarButton2.Caption = this.btnCardSync.Caption;
-                this.adxCommandBarButton2.TooltipText = this.adxCommandBarButton2.Caption;
-                this.adxCommandBarButton3.Caption = "CardDAV";
-                this.adxCommandBarButton3.TooltipText = this.btnCardExpl.ScreenTip;
-                this.adxCommandBarButton4.Caption = "Outlook danh bạ" ;
-                this.adxCommandBarButton4.TooltipText = this.btnCardBrow.ScreenTip;
-                this.adxCommandBarButton5.Caption = "tải toàn bộ danh bạ";
-                this.adxCommandBarButton5.TooltipText = this.btnCardDown.ScreenTip;
-                this.adxCommandBarButton6.Caption = "CalDAV";
-                this.adxCommandBarButton6.TooltipText = this.btnCalExpl.ScreenTip;
-                this.adxCommandBarButton7.Caption = "Outlook lịch";
-                this.adxCommandBarButton7.TooltipText = this.btnCalBrow.ScreenTip;
-                this.adxCommandBarButton8.Caption = "tải toàn bộ lịch";
-                this.adxCommandBarButton8.TooltipText = this.btnCalDown.ScreenTip;
-                this.adxCommandBarButton9.Caption = "FenvoNo for Outlook";
+                this.barAcctConf.Caption = this.btnAcctConf.Caption;
+                this.barAcctConf.TooltipText = this.btnAcctConf.ScreenTip;
+                this.barCardSync.Caption = this.btnCardSync.Caption;
+                this.barCardSync.TooltipText = this.barCardSync.Caption;
+                this.barCardExpl.Caption = "CardDAV";
+                this.barCardExpl.TooltipText = this.btnCardExpl.ScreenTip;
+                this.barCardBrow.Caption = "Outlook danh bạ" ;
+                this.barCardBrow.TooltipText = this.btnCardBrow.ScreenTip;
+                this.barCardDown.Caption = "tải toàn bộ danh bạ";
+                this.barCardDown.TooltipText = this.btnCardDown.ScreenTip;
+                this.barCalExpl.Caption = "CalDAV";
+                this.barCalExpl.TooltipText = this.btnCalExpl.ScreenTip;
+                this.barCalBrow.Caption = "Outlook lịch";
+                this.barCalBrow.TooltipText = this.btnCalBrow.ScreenTip;
+                this.barCalDown.Caption = "tải toàn bộ lịch";
+                this.barCalDown.TooltipText = this.btnCalDown.ScreenTip;
+                this.barAboutUrl.Caption = "FenvoNo for Outlook";
 
                 this.res007 = "không cần đồng bộ hoá danh bạ";
                 this.res008 = "không cần đồng bộ hoá lịch";
                 this.res009 = "không cần đồng bộ công việc";
-                // res24 is built after the button 9 caption is set in this branch.
-                this.res24 = this.adxCommandBarButton9.Caption + " quá trình đồng bộ hoá xuất hiện trạng thái thất thường, quá trình bị gián đoạn, bạn có muốn đồng bộ hoá lại từ đầu?";
+                // res24 is built after the barAboutUrl caption is set in this branch.
+                this.res24 = this.barAboutUrl.Caption + " quá trình đồng bộ hoá xuất hiện trạng thái thất thường, quá trình bị gián đoạn, bạn có muốn đồng bộ hoá lại từ đầu?";
 
                 this.btnAboutUrl.Image = 5;
                 this.adxRibbon.Caption = "EVO";
@@ -3722,18 +3722,18 @@ namespace ZalraZo
 
                 this.btnAboutUrl.Caption = "pl.evdalin.com";
 
-                this.adxRibbonGroup4.Caption = "O FenvoNo dla Outlooka";
+                this.grpAbout.Caption = "O FenvoNo dla Outlooka";
 
-                this.adxRibbonGroup3.Caption = "Akcje CalDAV dla kalendarzy && zadań";
+                this.grpCalDav.Caption = "Akcje CalDAV dla kalendarzy && zadań";
 
-                this.adxRibbonGroup2.Caption = "Akcje CardDAV dla kontaktów";
+                this.grpCardDav.Caption = "Akcje CardDAV dla kontaktów";
 
 
-                this.adxRibbonGroup1.Caption = "Akcje kont(a) CalDAV && CardDAV ";
+                this.grpAccount.Caption = "Akcje kont(a) CalDAV && CardDAV ";
 
-                this.adxRibbonDropDown1.Caption = "Interwał";
+                this.intervalSelector.Caption = "Interwał";
 
-                this.adxCommandBarDropDownList2.Caption = "Interwał";
+                this.barInterval.Caption = "Interwał";
 
                 this.res9 = "https://pl.evdalin.com/";
 
@@ -3827,31 +3827,31 @@ namespace ZalraZo
                 this.btnAboutUrl.Image = 5;
                 this.adxRibbon.Caption = "EVO";
 
-                this.adxCommandBarButton9.Caption="FenvoNo dla programu Outlook";
-                this.res24 = this.adxCommandBarButton9.Caption + ": Wystąpił wyjątek podczas synchronizacji, zrestartować proces synchornizacji?";
-                this.adxCommandBarButton8.TooltipText=this.btnCalDown.ScreenTip;
-                this.adxCommandBarButton8.Caption="Pobierz";
+                this.barAboutUrl.Caption="FenvoNo dla programu Outlook";
+                this.res24 = this.barAboutUrl.Caption + ": Wystąpił wyjątek podczas synchronizacji, zrestartować proces synchornizacji?";
+                this.barCalDown.TooltipText=this.btnCalDown.ScreenTip;
+                this.barCalDown.Caption="Pobierz";
 
-                this.adxCommandBarButton7.TooltipText=this.btnCalBrow.ScreenTip;
-                this.adxCommandBarButton7.Caption="Kalendarz programu Outlook";
+                this.barCalBrow.TooltipText=this.btnCalBrow.ScreenTip;
+                this.barCalBrow.Caption="Kalendarz programu Outlook";
 
-                this.adxCommandBarButton6.TooltipText=this.btnCalExpl.ScreenTip;
-                this.adxCommandBarButton6.Caption="CalDAV";
+                this.barCalExpl.TooltipText=this.btnCalExpl.ScreenTip;
+                this.barCalExpl.Caption="CalDAV";
 
-                this.adxCommandBarButton5.TooltipText=this.btnCardDown.ScreenTip;
-                this.adxCommandBarButton5.Caption="Pobierz";
+                this.barCardDown.TooltipText=this.btnCardDown.ScreenTip;
+                this.barCardDown.Caption="Pobierz";
 
-                this.adxCommandBarButton4.TooltipText=this.btnCardBrow.ScreenTip;
-                this.adxCommandBarButton4.Caption="Kontakty programu Outlook";
+                this.barCardBrow.TooltipText=this.btnCardBrow.ScreenTip;
+                this.barCardBrow.Caption="Kontakty programu Outlook";
 
-                this.adxCommandBarButton3.TooltipText=this.btnCardExpl.ScreenTip;
-                this.adxCommandBarButton3.Caption="CardDAV";
+                this.barCardExpl.TooltipText=this.btnCardExpl.ScreenTip;
+                this.barCardExpl.Caption="CardDAV";
 
-                this.adxCommandBarButton2.TooltipText=this.btnCardSync.Caption;
-                this.adxCommandBarButton2.Caption=this.btnCardSync.Caption;
+                this.barCardSync.TooltipText=this.btnCardSync.Caption;
+                this.barCardSync.Caption=this.btnCardSync.Caption;
 
-                this.adxCommandBarButton1.TooltipText=this.btnAcctConf.ScreenTip;
-                this.adxCommandBarButton1.Caption=this.btnAcctConf.Caption;
+                this.barAcctConf.TooltipText=this.btnAcctConf.ScreenTip;
+                this.barAcctConf.Caption=this.btnAcctConf.Caption;
 
                 // The user file is written only when savefile is true, after the texts and LANGID
                 // are set.
@@ -3865,7 +3865,7 @@ namespace ZalraZo
             {
                 // The settings file has already been written by this point when savefile was true.
                 // This caption change is applied only to the live toolbar.
-                this.adxCommandBarButton9.Caption = this.repName;                                
+                this.barAboutUrl.Caption = this.repName;                                
             }
         }
 

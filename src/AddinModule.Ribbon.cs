@@ -15,7 +15,7 @@ namespace ZalraZo
 		public static int addCounter = 0;
 
 		/// <summary>
-		/// The language codes in the order of the toolbar list adxCommandBarDropDownList1 (and of the
+		/// The language codes in the order of the toolbar list barUiLang (and of the
 		/// ribbon selector UiLangSelector): ListIndex n is langCodes[n - 1].
 		/// </summary>
 		string[] langCodes = { "EN_US", "CZ", "ZH_CN", "ZH_TW", "DE", "DK", "ES", "FR", "ID", "IT", "IN", "JP", "KR", "HU", "MY", "NL", "PL", "PT", "RU", "SK", "FI", "TH", "VN", "TR", "AR" };
@@ -96,11 +96,11 @@ namespace ZalraZo
 			// As in the sync thread: nothing to sync when no profile is enabled or both kinds are off.
 			bool bSyncPossible = bAnyEnabled && !(prefSyncCard == "FALSE" && prefSyncCal == "FALSE");
 			btnCardSync.Enabled = bSyncPossible;
-			adxCommandBarButton2.Enabled = bSyncPossible;
+			barCardSync.Enabled = bSyncPossible;
 			if (!bSyncPossible)
 			{
 				btnCardSync.Caption = res005;
-				adxCommandBarButton2.Caption = res005;
+				barCardSync.Caption = res005;
 			}
 
 			chkAcctSyncContact.Enabled = bAnyEnabled;
@@ -115,12 +115,12 @@ namespace ZalraZo
 			btnCalExpl.Enabled = bActions;
 			btnCalBrow.Enabled = bActions;
 			btnCalDown.Enabled = bActions;
-			adxCommandBarButton3.Enabled = bActions;
-			adxCommandBarButton4.Enabled = bActions;
-			adxCommandBarButton5.Enabled = bActions;
-			adxCommandBarButton6.Enabled = bActions;
-			adxCommandBarButton7.Enabled = bActions;
-			adxCommandBarButton8.Enabled = bActions;
+			barCardExpl.Enabled = bActions;
+			barCardBrow.Enabled = bActions;
+			barCardDown.Enabled = bActions;
+			barCalExpl.Enabled = bActions;
+			barCalBrow.Enabled = bActions;
+			barCalDown.Enabled = bActions;
 		}
 
 		/// <summary>
@@ -135,13 +135,13 @@ namespace ZalraZo
 		#region Synchronize
 		private void ButtonSyncContact(object sender, IRibbonControl control, bool pressed)
 		{
-			adxCommandBarButton2_Click(sender);
+			barCardSync_Click(sender);
 		}
 
 		/// <summary>
 		/// Sync now: a full pass (every eligible profile, downloads included) about a second from now.
 		/// </summary>
-		private void adxCommandBarButton2_Click(object sender)
+		private void barCardSync_Click(object sender)
 		{
 			if (!bAnyEnabled) { MessageBox.Show(res002); return; }
 			if (!bNetworkUp) { MessageBox.Show(res004); return; }
@@ -154,7 +154,7 @@ namespace ZalraZo
 		#region Download all
 		private void ButtonDownloadAllCardDAV(object sender, IRibbonControl control, bool pressed)
 		{
-			adxCommandBarButton5_Click(sender);
+			barCardDown_Click(sender);
 		}
 
 		/// <summary>
@@ -162,21 +162,21 @@ namespace ZalraZo
 		/// a sync pass runs. Yes to res1 overwrites local contacts with the same UID, No keeps them.
 		/// Local items are never deleted here (modes 0 and 1).
 		/// </summary>
-		private void adxCommandBarButton5_Click(object sender)
+		private void barCardDown_Click(object sender)
 		{
 			SUPP_download_all(res003, res1, res7, res13, 0);
 		}
 
 		private void ButtonDownloadAllCalDAV(object sender, IRibbonControl control, bool pressed)
 		{
-			adxCommandBarButton8_Click(sender);
+			barCalDown_Click(sender);
 		}
 
 		/// <summary>
 		/// Downloads every event and task of every enabled profile that has a calendar or task list;
 		/// res12 decides on overwriting, as for contacts.
 		/// </summary>
-		private void adxCommandBarButton8_Click(object sender)
+		private void barCalDown_Click(object sender)
 		{
 			SUPP_download_all(res006, res12, res11, res14, 1, 2);
 		}
@@ -231,7 +231,7 @@ namespace ZalraZo
 
 			syncInterval_default = intervalValues[index];
 			syncInterval = syncInterval_default;
-			adxCommandBarDropDownList2.ListIndex = index + 1;
+			barInterval.ListIndex = index + 1;
 			UTL_save_user_file(profileNoForEnable);
 		}
 
@@ -240,13 +240,13 @@ namespace ZalraZo
 		/// </summary>
 		private void changeInterval(object sender)
 		{
-			int index = adxCommandBarDropDownList2.ListIndex - 1;
+			int index = barInterval.ListIndex - 1;
 			if (index < 0 || index >= intervalValues.Length)
 				return;
 
 			syncInterval_default = intervalValues[index];
 			syncInterval = syncInterval_default;
-			adxRibbonDropDown1.SelectedItemId = intervalIds[index];
+			intervalSelector.SelectedItemId = intervalIds[index];
 			UTL_save_user_file(profileNoForEnable);
 		}
 		#endregion
@@ -258,12 +258,12 @@ namespace ZalraZo
 		private void UiLangSelector_OnAction(object sender, IRibbonControl control, string selectedId, int selectedIndex)
 		{
 			SUPP_change_language(selectedId, true);
-			adxCommandBarDropDownList1.ListIndex = Array.IndexOf(langCodes, LANGID) + 1;
+			barUiLang.ListIndex = Array.IndexOf(langCodes, LANGID) + 1;
 		}
 
-		private void adxCommandBarDropDownList1_Change(object sender)
+		private void barUiLang_Change(object sender)
 		{
-			int index = adxCommandBarDropDownList1.ListIndex - 1;
+			int index = barUiLang.ListIndex - 1;
 			if (index < 0 || index >= langCodes.Length)
 				return;
 
@@ -275,14 +275,14 @@ namespace ZalraZo
 		#region License
 		private void OnOpenLicense(object sender, IRibbonControl control, bool pressed)
 		{
-			licenseButton7_Click(sender);
+			barLicense_Click(sender);
 		}
 
 		/// <summary>
 		/// Opens the activation dialog. Activating or deactivating there re-reads license.dat
 		/// (SUPP_REF), which also sets the licence captions.
 		/// </summary>
-		private void licenseButton7_Click(object sender)
+		private void barLicense_Click(object sender)
 		{
 			License licenseForm = new License();
 			licenseForm.ShowDialog();

@@ -186,12 +186,12 @@ namespace ZalraZo
             System.Diagnostics.Process.Start(res9);
         }
 
-        private void adxCommandBarButton9_Click(object sender)
+        private void barAboutUrl_Click(object sender)
         {
             System.Diagnostics.Process.Start(res9);
         }
 
-        private void adxCommandBarButton1_Click(object sender)
+        private void barAcctConf_Click(object sender)
         {
             bPauseSync = true;
             Account acc = new Account();
@@ -239,7 +239,7 @@ namespace ZalraZo
             return false;
         }
 
-        private void adxCommandBarButton3_Click(object sender)
+        private void barCardExpl_Click(object sender)
         {
             if (!bAnyEnabled) { System.Windows.Forms.MessageBox.Show(res002); return; }
             if (!bNetworkUp) { System.Windows.Forms.MessageBox.Show(res004); return; }
@@ -285,7 +285,7 @@ namespace ZalraZo
             return null;
           }
 
-        private void adxCommandBarButton4_Click(object sender)
+        private void barCardBrow_Click(object sender)
         {
             if (!bAnyEnabled) { System.Windows.Forms.MessageBox.Show(res002); return; }
 
@@ -309,7 +309,7 @@ namespace ZalraZo
             bPauseSync = false;
         }
 
-        private void adxCommandBarButton7_Click(object sender)
+        private void barCalBrow_Click(object sender)
         {
             if (!bAnyEnabled) { System.Windows.Forms.MessageBox.Show(res002); return; }
 

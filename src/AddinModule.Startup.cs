@@ -49,8 +49,8 @@ namespace ZalraZo {
 			// clear values
 			btnCardDown.Visible = false;
 			btnCalDown.Visible = false;
-			adxCommandBarButton5.Visible = false;
-			adxCommandBarButton8.Visible = false;
+			barCardDown.Visible = false;
+			barCalDown.Visible = false;
 			// is trial expired?
 			if (!isLicensed && licExpired == true)
 			{
@@ -171,70 +171,70 @@ namespace ZalraZo {
 
 			// to set ddl caption+select item			
 			if (LANGID == "EN_US")
-				adxCommandBarDropDownList1.ListIndex = 1;
+				barUiLang.ListIndex = 1;
 			else if (LANGID == "CZ")
-				adxCommandBarDropDownList1.ListIndex = 2;
+				barUiLang.ListIndex = 2;
 			else if (LANGID == "ZH_CN")
-				adxCommandBarDropDownList1.ListIndex = 3;
+				barUiLang.ListIndex = 3;
 			else if (LANGID == "ZH_TW")
-				adxCommandBarDropDownList1.ListIndex = 4;
+				barUiLang.ListIndex = 4;
 			else if (LANGID == "DE")
-				adxCommandBarDropDownList1.ListIndex = 5;
+				barUiLang.ListIndex = 5;
 			else if (LANGID == "DK")
-				adxCommandBarDropDownList1.ListIndex = 6;
+				barUiLang.ListIndex = 6;
 			else if (LANGID == "ES")
-				adxCommandBarDropDownList1.ListIndex = 7;
+				barUiLang.ListIndex = 7;
 			else if (LANGID == "FR")
-				adxCommandBarDropDownList1.ListIndex = 8;
+				barUiLang.ListIndex = 8;
 			else if (LANGID == "ID")
-				adxCommandBarDropDownList1.ListIndex = 9;
+				barUiLang.ListIndex = 9;
 			else if (LANGID == "IT")
-				adxCommandBarDropDownList1.ListIndex = 10;
+				barUiLang.ListIndex = 10;
 			else if (LANGID == "IN")
-				adxCommandBarDropDownList1.ListIndex = 11;
+				barUiLang.ListIndex = 11;
 			else if (LANGID == "JP")
-				adxCommandBarDropDownList1.ListIndex = 12;
+				barUiLang.ListIndex = 12;
 			else if (LANGID == "KR")
-				adxCommandBarDropDownList1.ListIndex = 13;
+				barUiLang.ListIndex = 13;
 			else if (LANGID == "HU")
-				adxCommandBarDropDownList1.ListIndex = 14;
+				barUiLang.ListIndex = 14;
 			else if (LANGID == "MY")
-				adxCommandBarDropDownList1.ListIndex = 15;
+				barUiLang.ListIndex = 15;
 			else if (LANGID == "NL")
-				adxCommandBarDropDownList1.ListIndex = 16;
+				barUiLang.ListIndex = 16;
 			else if (LANGID == "PL")
-				adxCommandBarDropDownList1.ListIndex = 17;
+				barUiLang.ListIndex = 17;
 			else if (LANGID == "PT")
-				adxCommandBarDropDownList1.ListIndex = 18;
+				barUiLang.ListIndex = 18;
 			else if (LANGID == "RU")
-				adxCommandBarDropDownList1.ListIndex = 19;
+				barUiLang.ListIndex = 19;
 			else if (LANGID == "SK")
-				adxCommandBarDropDownList1.ListIndex = 20;
+				barUiLang.ListIndex = 20;
 			else if (LANGID == "FI")
-				adxCommandBarDropDownList1.ListIndex = 21;
+				barUiLang.ListIndex = 21;
 			else if (LANGID == "TH")
-				adxCommandBarDropDownList1.ListIndex = 22;
+				barUiLang.ListIndex = 22;
 			else if (LANGID == "VN")
-				adxCommandBarDropDownList1.ListIndex = 23;
+				barUiLang.ListIndex = 23;
 			else if (LANGID == "TR")
-				adxCommandBarDropDownList1.ListIndex = 24;
+				barUiLang.ListIndex = 24;
 			else if (LANGID == "AR")
-				adxCommandBarDropDownList1.ListIndex = 25;
+				barUiLang.ListIndex = 25;
 
 			if (syncInterval_default == 300000)
-				adxCommandBarDropDownList2.ListIndex = 1;
+				barInterval.ListIndex = 1;
 			else if (syncInterval_default == 900000)
-				adxCommandBarDropDownList2.ListIndex = 2;
+				barInterval.ListIndex = 2;
 			else if (syncInterval_default == 1800000)
-				adxCommandBarDropDownList2.ListIndex = 3;
+				barInterval.ListIndex = 3;
 			else if (syncInterval_default == 3600000)
-				adxCommandBarDropDownList2.ListIndex = 4;
+				barInterval.ListIndex = 4;
 			else if (syncInterval_default == 14400000)
-				adxCommandBarDropDownList2.ListIndex = 5;
+				barInterval.ListIndex = 5;
 			else if (syncInterval_default == 28800000)
-				adxCommandBarDropDownList2.ListIndex = 6;
+				barInterval.ListIndex = 6;
 			else if (syncInterval_default == 86400000)
-				adxCommandBarDropDownList2.ListIndex = 7;
+				barInterval.ListIndex = 7;
 
 			if (exception == true)
 			{

@@ -61,8 +61,8 @@ namespace ZalraZo
 								if (btnCardSync.Enabled == false) 
 									btnCardSync.Enabled = true;
 
-								if (adxCommandBarButton2.Enabled == false)
-									adxCommandBarButton2.Enabled = true;
+								if (barCardSync.Enabled == false)
+									barCardSync.Enabled = true;
 							}
 						} 
 						else 
@@ -75,10 +75,10 @@ namespace ZalraZo
 									btnCardSync.Caption = res005;
 								}
 
-								if (adxCommandBarButton2.Enabled == true) 
+								if (barCardSync.Enabled == true) 
 								{
-									adxCommandBarButton2.Enabled = false;
-									adxCommandBarButton2.Caption = res005;
+									barCardSync.Enabled = false;
+									barCardSync.Caption = res005;
 								}
 							}
 							
@@ -144,7 +144,7 @@ namespace ZalraZo
 							if (bEnableRibbon == true) 
 							{
 								btnCardSync.Enabled = false;
-								adxCommandBarButton2.Enabled = false;
+								barCardSync.Enabled = false;
 							}
 							btnCardSync.Caption = res005;
 						} 
@@ -171,7 +171,7 @@ namespace ZalraZo
 									if (myPCname != "DEVHOST1") 
 									{
 										btnCardSync.Caption = res005 + " (" + timeleft.ToString() + ")";
-										adxCommandBarButton2.Caption = res005 + " (" + timeleft.ToString() + ")";
+										barCardSync.Caption = res005 + " (" + timeleft.ToString() + ")";
 									}
 								}
 							}
@@ -243,7 +243,7 @@ namespace ZalraZo
 									firstSync = false;
 
 								btnCardSync.Caption = res005;
-								adxCommandBarButton2.Caption = res005;
+								barCardSync.Caption = res005;
 								
 								// The browse and download buttons stay disabled for the whole pass
 								// and are enabled again at the end, so they cannot be used while a
@@ -256,12 +256,12 @@ namespace ZalraZo
 									btnCalExpl.Enabled = false;
 									btnCalBrow.Enabled = false;
 									btnCalDown.Enabled = false;
-									adxCommandBarButton3.Enabled = false;
-									adxCommandBarButton4.Enabled = false;
-									adxCommandBarButton5.Enabled = false;
-									adxCommandBarButton6.Enabled = false;
-									adxCommandBarButton7.Enabled = false;
-									adxCommandBarButton8.Enabled = false;
+									barCardExpl.Enabled = false;
+									barCardBrow.Enabled = false;
+									barCardDown.Enabled = false;
+									barCalExpl.Enabled = false;
+									barCalBrow.Enabled = false;
+									barCalDown.Enabled = false;
 								}
 								
 								// sleptTime is reset before the long upload and download work. The
@@ -2022,12 +2022,12 @@ namespace ZalraZo
 									btnCalExpl.Enabled = true;
 									btnCalBrow.Enabled = true;
 									btnCalDown.Enabled = true;
-									adxCommandBarButton3.Enabled = true;
-									adxCommandBarButton4.Enabled = true;
-									adxCommandBarButton5.Enabled = true;
-									adxCommandBarButton6.Enabled = true;
-									adxCommandBarButton7.Enabled = true;
-									adxCommandBarButton8.Enabled = true;
+									barCardExpl.Enabled = true;
+									barCardBrow.Enabled = true;
+									barCardDown.Enabled = true;
+									barCalExpl.Enabled = true;
+									barCalBrow.Enabled = true;
+									barCalDown.Enabled = true;
 								}
 
 								bIsSyncing = false;

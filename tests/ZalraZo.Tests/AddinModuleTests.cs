@@ -79,10 +79,10 @@ namespace ZalraZo.Tests
 			{
 				h.Control<ADXRibbonCheckBox>("chkAcctSyncContact").PerformClick();
 				h.Control<ADXRibbonCheckBox>("chkAcctSyncCal").PerformClick();
-				ADXRibbonDropDown interval = h.Control<ADXRibbonDropDown>("adxRibbonDropDown1");
+				ADXRibbonDropDown interval = h.Control<ADXRibbonDropDown>("intervalSelector");
 				interval.PerformAction(interval.Items.FindIndex(i => i.Id == "4h"));
 				Assert.Equal(14400000, h.Module.syncInterval);
-				Assert.Equal(5, h.Control<ADXCommandBarDropDownList>("adxCommandBarDropDownList2").ListIndex);
+				Assert.Equal(5, h.Control<ADXCommandBarDropDownList>("barInterval").ListIndex);
 
 				h.Restart();
 				Assert.Equal("FALSE", h.Module.prefSyncCard);
@@ -90,7 +90,7 @@ namespace ZalraZo.Tests
 				Assert.False(h.Control<ADXRibbonCheckBox>("chkAcctSyncContact").Pressed);
 				Assert.False(h.Control<ADXRibbonCheckBox>("chkAcctSyncCal").Pressed);
 				Assert.Equal(14400000, h.Module.syncInterval);
-				Assert.Equal(5, h.Control<ADXCommandBarDropDownList>("adxCommandBarDropDownList2").ListIndex);
+				Assert.Equal(5, h.Control<ADXCommandBarDropDownList>("barInterval").ListIndex);
 			}
 		}
 
@@ -99,13 +99,13 @@ namespace ZalraZo.Tests
 		{
 			using (AddinHarness h = new AddinHarness())
 			{
-				h.Control<ADXCommandBarDropDownList>("adxCommandBarDropDownList2").PerformChange(7);
-				Assert.Equal("24h", h.Control<ADXRibbonDropDown>("adxRibbonDropDown1").SelectedItemId);
+				h.Control<ADXCommandBarDropDownList>("barInterval").PerformChange(7);
+				Assert.Equal("24h", h.Control<ADXRibbonDropDown>("intervalSelector").SelectedItemId);
 				Assert.Equal(86400000, h.Module.syncInterval);
 
 				h.Restart();
 				Assert.Equal(86400000, h.Module.syncInterval);
-				Assert.Equal(7, h.Control<ADXCommandBarDropDownList>("adxCommandBarDropDownList2").ListIndex);
+				Assert.Equal(7, h.Control<ADXCommandBarDropDownList>("barInterval").ListIndex);
 			}
 		}
 

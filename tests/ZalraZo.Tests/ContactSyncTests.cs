@@ -275,7 +275,7 @@ namespace ZalraZo.Tests
 				Pass(h);
 				Assert.Equal(2, Events(h));
 
-				ADXRibbonDropDown interval = h.Control<ADXRibbonDropDown>("adxRibbonDropDown1");
+				ADXRibbonDropDown interval = h.Control<ADXRibbonDropDown>("intervalSelector");
 				interval.PerformAction(interval.Items.FindIndex(i => i.Id == "15m"));
 				AddinHarness.WaitFor(() => h.Control<ADXRibbonButton>("btnCardSync").Caption.Contains("(89"), 5);
 			}
