@@ -447,7 +447,7 @@ namespace ZalraZo
                         int i = 0;  // index for vobj_array
                         string Ver_Version = "2.0";
                         string line = "";
-                        string mammy = "";
+                        string extraLine = "";
 
                         List<string> vobj_array = new List<string>();
                         foreach (var item in UID.Split('\n'))
@@ -480,27 +480,27 @@ namespace ZalraZo
                                 if (eventSource != "")
                                 {
                                     {
-                                        Dictionary<string, string> evO_Attendees = new Dictionary<string, string>();
-                                        int ival_evO = 0;
-                                        string otagName = "AttendeeData" + ival_evO.ToString();
+                                        Dictionary<string, string> attendeeEmails = new Dictionary<string, string>();
+                                        int attendeeIndex = 0;
+                                        string otagName = "AttendeeData" + attendeeIndex.ToString();
                                         while (ics_obj_tmp.ContactItem.ContainsKey(otagName))
                                         {
-                                            string evO_tmp = ics_obj_tmp.ContactItem[otagName].ToLower();  // foreach attendee in
-                                            if (evO_tmp.StartsWith("mailto:"))
+                                            string attendeeEmail = ics_obj_tmp.ContactItem[otagName].ToLower();  // foreach attendee in
+                                            if (attendeeEmail.StartsWith("mailto:"))
                                             {
-                                                evO_tmp = evO_tmp.Substring(7);
+                                                attendeeEmail = attendeeEmail.Substring(7);
                                                 // Only attendees written as mailto: addresses are
                                                 // counted; others do not make the item a meeting.
-                                                SUPP_addto_dictionary(ref evO_Attendees, evO_tmp, "");
+                                                SUPP_addto_dictionary(ref attendeeEmails, attendeeEmail, "");
                                             }
-                                            ival_evO++;
-                                            otagName = "AttendeeData" + ival_evO.ToString();
+                                            attendeeIndex++;
+                                            otagName = "AttendeeData" + attendeeIndex.ToString();
                                         }
-                                        if (evO_Attendees.Count > 0)
+                                        if (attendeeEmails.Count > 0)
                                         {
                                             SUPP_addto_dictionary(ref vEvent_xprops_from_db, "X-ECO-MEETING-STATUS", "PROTECT-LOCAL-MEETING");
                                             no_organizer_exists = true;
-                                            if (evO_Attendees.ContainsKey(localUser))
+                                            if (attendeeEmails.ContainsKey(localUser))
                                             {
                                                 // With the Google API, a meeting that lists the
                                                 // local user as attendee is not uploaded on
@@ -542,7 +542,7 @@ namespace ZalraZo
 
                         // Second pass over Outlook's own export. Each unfolded line is kept,
                         // rewritten or blanked (tline), and may be followed by one extra line
-                        // (mammy).
+                        // (extraLine).
                         while ((line != null) && (line.ToUpper() != "END:VCALENDAR"))
                         {
                             if (vcalendarFound == 0)
@@ -798,17 +798,17 @@ namespace ZalraZo
                                             if (isGoogleAPI(prefCalURL[id]) && vEvent_xprops_from_db.ContainsKey("REMINDER_ATTENDEE") && vEvent_xprops_from_db.ContainsKey("REMINDER_ACTION") && (piece[1] == "DISPLAY"))
                                             {
                                                 tline = "ACTION:" + vEvent_xprops_from_db["REMINDER_ACTION"];
-                                                mammy = "ATTENDEE:" + vEvent_xprops_from_db["REMINDER_ATTENDEE"] + "\r\n";
+                                                extraLine = "ATTENDEE:" + vEvent_xprops_from_db["REMINDER_ATTENDEE"] + "\r\n";
                                             }
                                             // The alarm gets the stored reminder UID, or a new
                                             // one, so the server can match it across syncs.
                                             if (vEvent_xprops_from_db.ContainsKey("REMINDER_UID"))
                                             {
-                                                mammy = mammy + "UID:" + vEvent_xprops_from_db["REMINDER_UID"];
+                                                extraLine = extraLine + "UID:" + vEvent_xprops_from_db["REMINDER_UID"];
                                             }
                                             else
                                             {
-                                                mammy = mammy + "UID:" + System.Guid.NewGuid().ToString().ToUpper();
+                                                extraLine = extraLine + "UID:" + System.Guid.NewGuid().ToString().ToUpper();
                                             }
                                         }
                                     }
@@ -878,7 +878,7 @@ namespace ZalraZo
                                         if ((contact.GlobalAppointmentID != null) && (vevent_has_uid_elem == false))
                                         {
                                             vevent_has_uid_elem = true;
-                                            mammy = "X-GAPID:" + contact.GlobalAppointmentID;
+                                            extraLine = "X-GAPID:" + contact.GlobalAppointmentID;
                                             if (!AptGAIDtoUID.ContainsKey(contact.GlobalAppointmentID))
                                             {
                                                 // Browser builds do not add to the shared mapping.
@@ -1141,19 +1141,19 @@ namespace ZalraZo
                                                 }
                                                 if (contact.MeetingStatus == OlMeetingStatus.olMeetingReceived)
                                                 {
-                                                    mammy = "STATUS:TENTATIVE";
+                                                    extraLine = "STATUS:TENTATIVE";
                                                 }
                                                 else if (contact.MeetingStatus == OlMeetingStatus.olMeeting)
                                                 {
-                                                    mammy = "STATUS:CONFIRMED";
+                                                    extraLine = "STATUS:CONFIRMED";
                                                 }
                                                 else if (contact.MeetingStatus == OlMeetingStatus.olMeetingCanceled)
                                                 {
-                                                    mammy = "STATUS:CANCELLED";
+                                                    extraLine = "STATUS:CANCELLED";
                                                 }
                                                 else if (contact.MeetingStatus == OlMeetingStatus.olMeetingReceivedAndCanceled)
                                                 {
-                                                    mammy = "STATUS:X-RECEIVEDANDCANCELED";
+                                                    extraLine = "STATUS:X-RECEIVEDANDCANCELED";
                                                 }
                                             }
                                             else
@@ -1183,7 +1183,7 @@ namespace ZalraZo
 
                                                 if (vEvent_xprops_from_db.ContainsKey(tagName))
                                                 {
-                                                    mammy += (mammy.Length > 0 ? "\r\n" : "") + "BEGIN:VALARM\r\n" + vEvent_xprops_from_db[tagName].Replace("\\r\\n", "\r\n") + "END:VALARM";
+                                                    extraLine += (extraLine.Length > 0 ? "\r\n" : "") + "BEGIN:VALARM\r\n" + vEvent_xprops_from_db[tagName].Replace("\\r\\n", "\r\n") + "END:VALARM";
                                                 }
                                             }
                                         }
@@ -1203,26 +1203,26 @@ namespace ZalraZo
                                 sb.AppendFormat("{0}\r\n", tline);
                             }
  
-                            if (mammy.Length > 0)
+                            if (extraLine.Length > 0)
                             {
                                 // Alarm blocks hold their own CRLFs and are not folded again.
-                                if (mammy.StartsWith("BEGIN:VALARM"))
+                                if (extraLine.StartsWith("BEGIN:VALARM"))
                                 {
-                                    sb.AppendFormat("{0}\r\n", mammy);
+                                    sb.AppendFormat("{0}\r\n", extraLine);
                                 }
-                                else if (mammy.StartsWith("EXDATE"))
+                                else if (extraLine.StartsWith("EXDATE"))
                                 {
-                                    sb.AppendFormat("{0}", mammy);
+                                    sb.AppendFormat("{0}", extraLine);
                                 }
-                                else if (mammy.Length > 74)
+                                else if (extraLine.Length > 74)
                                 {
-                                    sb.AppendFormat("{0}\r\n", SUPP_line_folding(mammy));
+                                    sb.AppendFormat("{0}\r\n", SUPP_line_folding(extraLine));
                                 }
                                 else
                                 {
-                                    sb.AppendFormat("{0}\r\n", mammy);
+                                    sb.AppendFormat("{0}\r\n", extraLine);
                                 }
-                                mammy = "";
+                                extraLine = "";
                             }
                         }
 

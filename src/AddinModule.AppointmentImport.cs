@@ -850,20 +850,20 @@ namespace ZalraZo
                         // handle VEVENT updates based on RECURRENCE-ID
                         if (ics.vCardSource.Contains("RECURRENCE-ID"))
                         {
-                            CardDav.Client ksClientX = new CardDav.Client("http://127.0.0.1/", "none", "none");
-                            CardDav.Response.CardDavResponse ksResponseX = ksClientX.SimplifyResponseMultiVevent(ics.vCardSource);
+                            CardDav.Client seriesSplitter = new CardDav.Client("http://127.0.0.1/", "none", "none");
+                            CardDav.Response.CardDavResponse seriesParts = seriesSplitter.SimplifyResponseMultiVevent(ics.vCardSource);
 
-                            if (ksResponseX.Cards.Count > 1)
+                            if (seriesParts.Cards.Count > 1)
                             {
                                 // skip the regular event
-                                for (int myi = 0; myi < ksResponseX.Cards.Count; myi++)
+                                for (int myi = 0; myi < seriesParts.Cards.Count; myi++)
                                 {
-                                    if (ksResponseX.Cards[myi].vcalcontent.Contains("RECURRENCE-ID") == false)
+                                    if (seriesParts.Cards[myi].vcalcontent.Contains("RECURRENCE-ID") == false)
                                     {
                                         if (myi == 0)
                                             break;
                                         ics.ContactItem.Clear();
-                                        ics.ParseIcsFromString(ksResponseX.Cards[myi].vcalcontent);
+                                        ics.ParseIcsFromString(seriesParts.Cards[myi].vcalcontent);
                                         break;
                                     }
                                 }
@@ -1972,34 +1972,34 @@ namespace ZalraZo
                         // handle VEVENT updates based on RECURRENCE-ID
                         if (ics.vCardSource.Contains("RECURRENCE-ID"))
                         {
-                            CardDav.Client ksClientY = new CardDav.Client("http://127.0.0.1/", "none", "none");
-                            CardDav.Response.CardDavResponse ksResponseY = ksClientY.SimplifyResponseMultiVevent(ics.vCardSource);
+                            CardDav.Client overrideSplitter = new CardDav.Client("http://127.0.0.1/", "none", "none");
+                            CardDav.Response.CardDavResponse overrideParts = overrideSplitter.SimplifyResponseMultiVevent(ics.vCardSource);
 
-                            for (int myi = 0; myi < ksResponseY.Cards.Count; myi++)
+                            for (int myi = 0; myi < overrideParts.Cards.Count; myi++)
                             {
-                                if (ksResponseY.Cards[myi].RecurrenceId.Year == 1 && ksResponseY.Cards[myi].RecurrenceId.Month == 1 && ksResponseY.Cards[myi].RecurrenceId.Day == 1)
+                                if (overrideParts.Cards[myi].RecurrenceId.Year == 1 && overrideParts.Cards[myi].RecurrenceId.Month == 1 && overrideParts.Cards[myi].RecurrenceId.Day == 1)
                                     continue;
 
                                 try
                                 {
                                     CardDav.Card.vCard ics2 = new CardDav.Card.vCard();
-                                    ics2.ParseIcsFromString(ksResponseY.Cards[myi].vcalcontent);
-                                    ics2.vCardSourceDL = ksResponseY.Cards[myi].vcalcontent;
+                                    ics2.ParseIcsFromString(overrideParts.Cards[myi].vcalcontent);
+                                    ics2.vCardSourceDL = overrideParts.Cards[myi].vcalcontent;
 
                                     Outlook.AppointmentItem itemOverride = null;
-                                    if (ksResponseY.Cards[myi].RecurrenceTZID != null && ksResponseY.Cards[myi].RecurrenceTZID != "")
+                                    if (overrideParts.Cards[myi].RecurrenceTZID != null && overrideParts.Cards[myi].RecurrenceTZID != "")
                                     {
                                         if (newApt != null)
-                                            itemOverride = newApt.GetRecurrencePattern().GetOccurrence(ksResponseY.Cards[myi].RecurrenceId);
+                                            itemOverride = newApt.GetRecurrencePattern().GetOccurrence(overrideParts.Cards[myi].RecurrenceId);
                                         else if (OutlookAppointment != null)
-                                            itemOverride = OutlookAppointment.GetRecurrencePattern().GetOccurrence(ksResponseY.Cards[myi].RecurrenceId);
+                                            itemOverride = OutlookAppointment.GetRecurrencePattern().GetOccurrence(overrideParts.Cards[myi].RecurrenceId);
                                     }
                                     else
                                     {
                                         if (newApt != null)
-                                            itemOverride = newApt.GetRecurrencePattern().GetOccurrence(ksResponseY.Cards[myi].RecurrenceId);
+                                            itemOverride = newApt.GetRecurrencePattern().GetOccurrence(overrideParts.Cards[myi].RecurrenceId);
                                         else if (OutlookAppointment != null)
-                                            itemOverride = OutlookAppointment.GetRecurrencePattern().GetOccurrence(ksResponseY.Cards[myi].RecurrenceId);
+                                            itemOverride = OutlookAppointment.GetRecurrencePattern().GetOccurrence(overrideParts.Cards[myi].RecurrenceId);
                                     }
 
                                     if (itemOverride != null)
@@ -2008,8 +2008,8 @@ namespace ZalraZo
                                             itemOverride.AllDayEvent = true;
                                         else
                                             itemOverride.AllDayEvent = false;
-                                        itemOverride.StartInStartTimeZone = ksResponseY.Cards[myi].DTSTART;
-                                        itemOverride.EndInEndTimeZone = ksResponseY.Cards[myi].DTEND;
+                                        itemOverride.StartInStartTimeZone = overrideParts.Cards[myi].DTSTART;
+                                        itemOverride.EndInEndTimeZone = overrideParts.Cards[myi].DTEND;
                                         if (ics2.ContactItem.ContainsKey("Subject"))
                                             itemOverride.Subject = SUPP_vcal_unescape(ics2.ContactItem["Subject"]);
                                         if (ics2.ContactItem.ContainsKey("Location"))

@@ -17,22 +17,21 @@ namespace ZalraZo
         public string extractTZID(string item)
         {
             Dictionary<string, string> props = new Dictionary<string, string>();
-            string itemStr = item.ToString();
-            string[] parsedVobject, parsedLen;
+            string[] nameAndValue, parameters;
             string[] t = new string[8];
             int i;
             int j;
-            string[] callvis;
+            string[] keyAndValue;
 
-            parsedVobject = itemStr.Split(':');
-            parsedLen = parsedVobject[0].Split(';');
+            nameAndValue = item.Split(':');
+            parameters = nameAndValue[0].Split(';');
 
-            if (parsedVobject.Length < 2)
+            if (nameAndValue.Length < 2)
             { 
                 return "";
             }
 
-            if (parsedVobject.Length > 2)
+            if (nameAndValue.Length > 2)
             {
                 j = 0;
 
@@ -45,36 +44,36 @@ namespace ZalraZo
                 }
                 // Splits at the last colon, so the value is everything after it and any colons
                 // before it stay in the name-and-parameters part.
-                parsedVobject[1] = item.Substring(j + 1);
-                parsedVobject[0] = item.Substring(0, j);
-                parsedLen = parsedVobject[0].Split(';');
+                nameAndValue[1] = item.Substring(j + 1);
+                nameAndValue[0] = item.Substring(0, j);
+                parameters = nameAndValue[0].Split(';');
 
             }
 
-            for (i = 0; i < parsedLen.Length; ++i)
+            for (i = 0; i < parameters.Length; ++i)
             {
                 // max length of DTSTART props.  more than this and not legit 
                 if (i == 8)
                 {
                     break;
                 }
-                t[i] = parsedLen[i].ToUpper();
+                t[i] = parameters[i].ToUpper();
 
                 if (i > 0)
                 {
                     // Only NAME=VALUE pairs are kept; a parameter with several '=' signs is
                     // skipped.
-                    callvis = parsedLen[i].Split('=');
+                    keyAndValue = parameters[i].Split('=');
 
-                    if (callvis.Length == 2)
+                    if (keyAndValue.Length == 2)
                     {
                         // Quotes are removed so a quoted TZID such as "\"Eastern\"" comes back as
                         // Eastern.
-                        callvis[1] = callvis[1].Replace("\"", "").Trim();
+                        keyAndValue[1] = keyAndValue[1].Replace("\"", "").Trim();
                         // If a parameter repeats, the first occurrence wins.
-                        if (!props.ContainsKey(callvis[0].ToString().ToUpper()))
+                        if (!props.ContainsKey(keyAndValue[0].ToUpper()))
                         {
-                            props.Add(callvis[0].ToString().ToUpper(), callvis[1]);
+                            props.Add(keyAndValue[0].ToUpper(), keyAndValue[1]);
                         }
                     }
                 }
