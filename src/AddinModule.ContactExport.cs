@@ -517,83 +517,83 @@ namespace ZalraZo
 
      if (contact.HasPicture)
      {
-         int is_ostart = 0;
-         string is_ldata = "";
-         char[] ismags = { '\r', '\n', ' ', '\t' };
-         StringBuilder is_data = new StringBuilder();
-         StringBuilder is_data1 = new StringBuilder();
+         int photoState = 0;
+         string photoLine = "";
+         char[] blanks = { '\r', '\n', ' ', '\t' };
+         StringBuilder photoText = new StringBuilder();
+         StringBuilder foldedPhoto = new StringBuilder();
 
          // The picture is not read directly. Outlook's own vCard export is saved to a temp file
          // and its PHOTO property is copied from there.
          string contact_vcard_file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString() + ".vcf");
          contact.SaveAs(contact_vcard_file, Outlook.OlSaveAsType.olVCard); 
 
-         TextReader is_stream = new StreamReader(contact_vcard_file, System.Text.Encoding.Default);
-         while (is_ldata != null)
+         TextReader exportReader = new StreamReader(contact_vcard_file, System.Text.Encoding.Default);
+         while (photoLine != null)
          {
-           is_ldata = is_stream.ReadLine();
-           if (is_ostart == 0)
+           photoLine = exportReader.ReadLine();
+           if (photoState == 0)
            {
              // The PHOTO line is found, then its continuation lines, which start with a tab or
              // space, are joined. The first line after them ends the property. BASE64 is renamed
              // to the vCard 3.0 value "b".
-             if (is_ldata.Length > 6 && is_ldata.Substring(0, 6) == "PHOTO;")
+             if (photoLine.Length > 6 && photoLine.Substring(0, 6) == "PHOTO;")
              {
-               is_ostart = 1;
-               is_data.Append(is_ldata.Replace("ENCODING=BASE64", "ENCODING=b").Trim(ismags));
+               photoState = 1;
+               photoText.Append(photoLine.Replace("ENCODING=BASE64", "ENCODING=b").Trim(blanks));
              }
            }
-           else if (is_ostart == 1)
+           else if (photoState == 1)
            {
-             if (is_ldata.StartsWith("\t") || is_ldata.StartsWith(" "))
+             if (photoLine.StartsWith("\t") || photoLine.StartsWith(" "))
              {
-               is_data.Append(is_ldata.Trim(ismags));
+               photoText.Append(photoLine.Trim(blanks));
              }
              else
              {
-               is_ostart = 2;
+               photoState = 2;
              }
            }
            // The photo is re-folded into 75-character lines: the first has 75 data characters, and
            // each later one has a leading space plus 74. For example, 200 characters give lines of
            // 75, 74 and 51.
-           if (is_ostart == 2)
+           if (photoState == 2)
            {
-             int is_lout = 0;
+             int foldedLines = 0;
              int iidx = 0;
-             int jidx = is_data.ToString().Length;
+             int jidx = photoText.ToString().Length;
              while (iidx < jidx)
              {
-               if (is_lout > 0)
+               if (foldedLines > 0)
                {
-                 is_data1.Append(" ");
+                 foldedPhoto.Append(" ");
                }
                if (iidx + 74 > jidx)
                {
-                 is_data1.Append(is_data.ToString().Substring(iidx, jidx - iidx));
+                 foldedPhoto.Append(photoText.ToString().Substring(iidx, jidx - iidx));
                  iidx = jidx;
                }
-               else if (is_lout == 0)
+               else if (foldedLines == 0)
                {
-                 is_data1.Append(is_data.ToString().Substring(iidx, 75));
+                 foldedPhoto.Append(photoText.ToString().Substring(iidx, 75));
                  iidx += 75;
                }
                else
                {
-                 is_data1.Append(is_data.ToString().Substring(iidx, 74));
+                 foldedPhoto.Append(photoText.ToString().Substring(iidx, 74));
                  iidx += 74;
                }
-               is_data1.Append("\r\n");
-               is_lout++;
+               foldedPhoto.Append("\r\n");
+               foldedLines++;
              }
              break;
            }
          }
-         is_stream.Close();
+         exportReader.Close();
 
-         if (is_data1.ToString().Length > 0)
+         if (foldedPhoto.ToString().Length > 0)
          {
-           vcard.Append(is_data1.ToString());
+           vcard.Append(foldedPhoto.ToString());
          }
          FileInfo lfi = new FileInfo(contact_vcard_file);
          if (lfi.Exists)
@@ -901,18 +901,18 @@ namespace ZalraZo
 
       if (File.Exists(lastfile))
       {
-       CardDav.Card.vCard sic = new CardDav.Card.vCard();
-       CardDav.Card.vCard sic1 = new CardDav.Card.vCard();
-       System.IO.FileStream sstream = System.IO.File.OpenRead(lastfile);
-       string slines = new StreamReader(sstream).ReadToEnd();       
-       sstream.Close();
+       CardDav.Card.vCard lastCard = new CardDav.Card.vCard();
+       CardDav.Card.vCard newCard = new CardDav.Card.vCard();
+       System.IO.FileStream lastStream = System.IO.File.OpenRead(lastfile);
+       string lastText = new StreamReader(lastStream).ReadToEnd();       
+       lastStream.Close();
        // Both cards are parsed and their field dictionaries hashed, so a change in line order or
        // folding alone does not count as an edit.
-       sic.ParseFromString(slines);
-       sic1.ParseFromString(vcard.ToString());
-       string shash = SUPP_hash_vcard_dictionary(ref sic.ContactItem);
-       string shash1 = SUPP_hash_vcard_dictionary(ref sic1.ContactItem);
-       if (shash == shash1)
+       lastCard.ParseFromString(lastText);
+       newCard.ParseFromString(vcard.ToString());
+       string lastHash = SUPP_hash_vcard_dictionary(ref lastCard.ContactItem);
+       string newHash = SUPP_hash_vcard_dictionary(ref newCard.ContactItem);
+       if (lastHash == newHash)
        {
         newcards = false;
        }

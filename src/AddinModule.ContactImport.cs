@@ -38,7 +38,7 @@ namespace ZalraZo
 				var photoData = vcf.ContactItem ["PHOTODATA"];
 				if (photoData.Length > 0) {
 					var photoInfo = new System.Collections.Generic.Dictionary <string, string>();
-					var dakbox = new Rectangle();
+					var cropBox = new Rectangle();
 					// PHOTOPARA looks like "ATTACH;ENCODING=B;TYPE=JPEG:..."; only the part before
 					// the first ':' is used, split on ';'.
 					var arrayPara = photoPara.Split(':');
@@ -56,10 +56,10 @@ namespace ZalraZo
 								// tag, then X, Y, Width and Height. A part that is not a number
 								// makes Convert.ToInt32 throw, and that is not caught here.
 								if (arrayXData.Length >= 5 && arrayXData[0] == "ABCLIPRECT_1") {
-									dakbox.X = Convert.ToInt32(arrayXData[1]);
-									dakbox.Y = Convert.ToInt32(arrayXData[2]);
-									dakbox.Width = Convert.ToInt32(arrayXData[3]);
-									dakbox.Height = Convert.ToInt32(arrayXData[4]);
+									cropBox.X = Convert.ToInt32(arrayXData[1]);
+									cropBox.Y = Convert.ToInt32(arrayXData[2]);
+									cropBox.Width = Convert.ToInt32(arrayXData[3]);
+									cropBox.Height = Convert.ToInt32(arrayXData[4]);
 								}
 							}
 							if (!photoInfo.ContainsKey (arrayProperties [pi]))
@@ -70,14 +70,13 @@ namespace ZalraZo
 					// these three keys.
 					if (photoInfo.ContainsKey ("VALUE=uri") || photoInfo.ContainsKey ("VALUE=URI") || photoInfo.ContainsKey ("value=uri")) {
 						try {
-							var tinyDataTest = photoData;
-							if (tinyDataTest.StartsWith ("https://")) {
+							if (photoData.StartsWith ("https://")) {
 								
 								Uri photoUri;
 								// The photo is downloaded only from an absolute https URI whose
 								// host ends with one of the two iCloud suffixes; any other URI
 								// leaves no photo.
-								if (Uri.TryCreate (tinyDataTest, UriKind.Absolute, out photoUri) &&
+								if (Uri.TryCreate (photoData, UriKind.Absolute, out photoUri) &&
 									photoUri.Scheme == Uri.UriSchemeHttps &&
 									(photoUri.Host.EndsWith ("contacts.icloud.com", StringComparison.OrdinalIgnoreCase) ||
 									photoUri.Host.EndsWith ("gateway.icloud.com", StringComparison.OrdinalIgnoreCase))) {
@@ -87,7 +86,7 @@ namespace ZalraZo
 									} else if (photoInfo.ContainsKey ("TYPE=PNG")) {
 										exportedPhotoFile = Path.Combine (Path.GetTempPath (), Guid.NewGuid ().ToString () + ".png");
 									}
-									HttpWebRequest request = (HttpWebRequest)WebRequest.Create (tinyDataTest);
+									HttpWebRequest request = (HttpWebRequest)WebRequest.Create (photoData);
 									request.PreAuthenticate = true;
 									request.Credentials = new NetworkCredential (prefAccount [id], prefPassword [id]);
 									byte[] data;
@@ -108,7 +107,7 @@ namespace ZalraZo
 						} catch  { exportedPhotoFile = ""; }
 					} else if (photoInfo.ContainsKey ("ENCODING=B") || photoInfo.ContainsKey ("ENCODING=BASE64") || photoInfo.ContainsKey ("BASE64")) {
 						try {
-							byte[] imageBytes = Convert.FromBase64String(photoData.ToString());
+							byte[] imageBytes = Convert.FromBase64String(photoData);
 							exportedPhotoFile = Path.Combine (Path.GetTempPath (), Guid.NewGuid ().ToString ());
 							if (photoInfo.ContainsKey ("TYPE=JPEG")) {
 								exportedPhotoFile = Path.Combine (Path.GetTempPath (), Guid.NewGuid ().ToString () + ".jpg");
@@ -124,15 +123,15 @@ namespace ZalraZo
 								// if there is area defined
 								var fs1 = new FileStream(exportedPhotoFile, FileMode.Open);
 								var img1 = new Bitmap (fs1);
-								if (dakbox.X == 0 && dakbox.Y == 0 && dakbox.Width == img1.Width && dakbox.Height == img1.Height) {
+								if (cropBox.X == 0 && cropBox.Y == 0 && cropBox.Width == img1.Width && cropBox.Height == img1.Height) {
 									// we ignore
 									fs1.Close();
-								} else if (dakbox.X == 0 && dakbox.Y == 0 && dakbox.Width == 0 && dakbox.Height == 0) {
+								} else if (cropBox.X == 0 && cropBox.Y == 0 && cropBox.Width == 0 && cropBox.Height == 0) {
 									// just nothing, eg. 1:1 with abc1.jpg abc2.jpg abc3.jpg
 									fs1.Close();
-								} else if (dakbox.X + dakbox.Width <= img1.Width && dakbox.Y + dakbox.Height <= img1.Height) {
+								} else if (cropBox.X + cropBox.Width <= img1.Width && cropBox.Y + cropBox.Height <= img1.Height) {
 									// we resample new image with abclrecrt
-									var newimg1 = SUPP_crop_image (img1, dakbox);
+									var newimg1 = SUPP_crop_image (img1, cropBox);
 									var myEncoderParameter = new System.Drawing.Imaging.EncoderParameter (Encoder.Quality, 90L);
 									fs1.Close();
 									var myImageEncoderInfo = SUPP_get_encoder_info("image/jpeg");
@@ -645,15 +644,15 @@ namespace ZalraZo
 
 			if (vcf.ContactItem.ContainsKey ("IMAddress")) {
 				if (vcf.ContactItem.ContainsKey ("IMAddressServiceType")) {
-					string[] tmp_webservice = System.Text.RegularExpressions.Regex.Split (vcf.ContactItem ["IMAddressServiceType"], ":");
+					string[] protocolAndService = System.Text.RegularExpressions.Regex.Split (vcf.ContactItem ["IMAddressServiceType"], ":");
 					// The service type splits on ':' into protocol and service, for example
 					// "xmpp:jabber"; any other number of parts is skipped.
-					if (tmp_webservice.Length == 2) {
+					if (protocolAndService.Length == 2) {
 						if (!addtionalProperties.ContainsKey ("X-IMPP-PROTOCOL-TYPE")) {
-							addtionalProperties.Add ("X-IMPP-PROTOCOL-TYPE", tmp_webservice [0]);
+							addtionalProperties.Add ("X-IMPP-PROTOCOL-TYPE", protocolAndService [0]);
 						}
 						if (!addtionalProperties.ContainsKey ("X-IMPP-SERVICE-TYPE")) {
-							addtionalProperties.Add ("X-IMPP-SERVICE-TYPE", tmp_webservice [1]);
+							addtionalProperties.Add ("X-IMPP-SERVICE-TYPE", protocolAndService [1]);
 						}
 					}
 				}
@@ -792,12 +791,12 @@ namespace ZalraZo
 					break;
 
 				foreach (string pp in vcf.ContactItem [AttachmentPara].Split (';')) {
-					string[] ppp = pp.Split ('=');
+					string[] keyAndValue = pp.Split ('=');
 					// Keys are upper-cased but values keep their case. That is why ENCODING must
 					// be exactly "BASE64" and VALUE exactly "BINARY" further down. A repeated key
 					// throws from Dictionary.Add and ends the whole method.
-					if (ppp.Length >= 2)
-						Properties.Add (ppp [0].ToUpper (), ppp [1]);
+					if (keyAndValue.Length >= 2)
+						Properties.Add (keyAndValue [0].ToUpper (), keyAndValue [1]);
 				}
 
 				// The counter goes up before the attachment is added, so the first attachment is

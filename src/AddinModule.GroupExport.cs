@@ -21,8 +21,8 @@ namespace ZalraZo
         {
             try
             {
-                bool gnushtype = true;
-                bool vower3 = true;
+                bool withCharset = true;
+                bool version3 = true;
                 Dictionary<string, string> secondaryVCardProps = new Dictionary<string, string>();
 
                 if (contact != null)
@@ -39,7 +39,7 @@ namespace ZalraZo
                     StringBuilder vcf = new StringBuilder();
 
                     vcf.Append("BEGIN:VCARD\r\n");
-                    if (vower3 == true)
+                    if (version3 == true)
                         vcf.Append("VERSION:3.0\r\n");
 
                     // A PRODID saved earlier is written back unchanged, so the card text stays
@@ -60,7 +60,7 @@ namespace ZalraZo
                         secondaryVCardProps.Add("PRODID", "-//Apple Inc.//AddressBook 8.0//EN");
                     }
 
-                    if (gnushtype == true)
+                    if (withCharset == true)
                     {
                         vcf.AppendFormat("N;CHARSET=utf-8:{0}\r\n", contact.DLName);
                         vcf.AppendFormat("FN;CHARSET=utf-8:{0}\r\n", contact.DLName);
@@ -155,8 +155,8 @@ namespace ZalraZo
                     // back here unchanged, just before END:VCARD.
                     if (secondaryVCardProps.ContainsKey("X-REMAIN-ITEMS"))
                     {
-                        string sss = SUPP_vcal_unescape(secondaryVCardProps["X-REMAIN-ITEMS"], false);
-                        vcf.Append(sss + "\r\n");
+                        string remainItems = SUPP_vcal_unescape(secondaryVCardProps["X-REMAIN-ITEMS"], false);
+                        vcf.Append(remainItems + "\r\n");
                     }
 
 
@@ -257,8 +257,8 @@ namespace ZalraZo
             if (lines1.Length != lines2.Length)
                 return (false);
 
-            string oldetrp1 = "";
-            string oldetrp2 = "";
+            string previousLine1 = "";
+            string previousLine2 = "";
 
             for (int c = 0; c < lines1.Length; c++)
             {
@@ -290,13 +290,13 @@ namespace ZalraZo
 
                     // The line is compared with the previous line of each file, which the loop
                     // saves after the test.
-                    if (oldetrp1.StartsWith("UID:") && oldetrp2.StartsWith("UID:"))
+                    if (previousLine1.StartsWith("UID:") && previousLine2.StartsWith("UID:"))
                         rez = true;
 
                 }
 
-                oldetrp1 = lines1[c];
-                oldetrp2 = lines2[c];
+                previousLine1 = lines1[c];
+                previousLine2 = lines2[c];
 
                 if (rez == false)
                     return (false);
@@ -313,7 +313,7 @@ namespace ZalraZo
         {
             string rez = "";
 
-            string tzidu = tzido.ToUpper();
+            string tzidUpper = tzido.ToUpper();
 
             Microsoft.Office.Interop.Outlook.AppointmentItem appointment = null;
 
@@ -322,13 +322,13 @@ namespace ZalraZo
             {
                 appointment = this.OutlookApp.CreateItem(Microsoft.Office.Interop.Outlook.OlItemType.olAppointmentItem) as Microsoft.Office.Interop.Outlook.AppointmentItem;
 
-                if (t2w.ContainsKey(tzidu))
+                if (t2w.ContainsKey(tzidUpper))
                 {
-                    string wrs = t2w[tzidu];
+                    string windowsZone = t2w[tzidUpper];
                     Microsoft.Office.Interop.Outlook.TimeZones timeZones = this.OutlookApp.TimeZones;
                     // The TimeZones indexer takes the Windows zone name, such as "Pacific Standard
                     // Time", that t2w returns.
-                    Microsoft.Office.Interop.Outlook.TimeZone timeZone = timeZones[wrs];
+                    Microsoft.Office.Interop.Outlook.TimeZone timeZone = timeZones[windowsZone];
                     appointment.StartTimeZone = timeZone;
                     appointment.EndTimeZone = timeZone;
                     appointment.Subject = "TZID utility";
@@ -356,17 +356,17 @@ namespace ZalraZo
                         // dropped.
                         foreach (string s in lines1)
                         {
-                            string trps = s.Trim();
+                            string trimmedLine = s.Trim();
 
-                            if (trps.StartsWith("BEGIN:VTIMEZONE"))
+                            if (trimmedLine.StartsWith("BEGIN:VTIMEZONE"))
                             {
                                 seen = true;
                             }
 
                             if (seen)
-                                rez = rez + trps + "\r\n";
+                                rez = rez + trimmedLine + "\r\n";
 
-                            if (trps.StartsWith("END:VTIMEZONE"))
+                            if (trimmedLine.StartsWith("END:VTIMEZONE"))
                                 break;
                         }
 
@@ -377,7 +377,7 @@ namespace ZalraZo
                         f.Delete();
 
                     // fix for timezone corruption in exchange when converting to caldav/ical
-                    if ((wrs.ToUpper() == "WEST ASIA STANDARD TIME") || (wrs.ToUpper() == "EKATERINBURG STANDARD TIME"))
+                    if ((windowsZone.ToUpper() == "WEST ASIA STANDARD TIME") || (windowsZone.ToUpper() == "EKATERINBURG STANDARD TIME"))
                     {
                         rez = "";
                     }
@@ -387,102 +387,102 @@ namespace ZalraZo
                     // of October.
                     if (rez == "")
                     {
-                        string wrsu = wrs.ToUpper();
-                        if (wrsu == "CHINA STANDARD TIME")
+                        string windowsZoneUpper = windowsZone.ToUpper();
+                        if (windowsZoneUpper == "CHINA STANDARD TIME")
                         {
                             rez = "BEGIN:VTIMEZONE\r\nTZID:China Standard Time\r\nBEGIN:STANDARD\r\nDTSTART:16010101T000000\r\nTZOFFSETFROM:+0800\r\nTZOFFSETTO:+0800\r\nEND:STANDARD\r\nEND:VTIMEZONE\r\n";
                         }
-                        else if (wrsu == "CENTRAL EUROPE STANDARD TIME")
+                        else if (windowsZoneUpper == "CENTRAL EUROPE STANDARD TIME")
                         {
                             rez = "BEGIN:VTIMEZONE\r\nTZID:Central Europe Standard Time\r\nBEGIN:STANDARD\r\nDTSTART:16011028T030000\r\nRRULE:FREQ=YEARLY;BYDAY=-1SU;BYMONTH=10\r\nTZOFFSETFROM:+0200\r\nTZOFFSETTO:+0100\r\nEND:STANDARD\r\nBEGIN:DAYLIGHT\r\nDTSTART:16010325T020000\r\nRRULE:FREQ=YEARLY;BYDAY=-1SU;BYMONTH=3\r\nTZOFFSETFROM:+0100\r\nTZOFFSETTO:+0200\r\nEND:DAYLIGHT\r\nEND:VTIMEZONE\r\n";
                         }
-                        else if (wrsu == "CENTRAL EUROPEAN STANDARD TIME")
+                        else if (windowsZoneUpper == "CENTRAL EUROPEAN STANDARD TIME")
                         {
                             rez = "BEGIN:VTIMEZONE\r\nTZID:Central European Standard Time\r\nBEGIN:STANDARD\r\nDTSTART:16011028T030000\r\nRRULE:FREQ=YEARLY;BYDAY=-1SU;BYMONTH=10\r\nTZOFFSETFROM:+0200\r\nTZOFFSETTO:+0100\r\nEND:STANDARD\r\nBEGIN:DAYLIGHT\r\nDTSTART:16010325T020000\r\nRRULE:FREQ=YEARLY;BYDAY=-1SU;BYMONTH=3\r\nTZOFFSETFROM:+0100\r\nTZOFFSETTO:+0200\r\nEND:DAYLIGHT\r\nEND:VTIMEZONE\r\n";
                         }
-                        else if (wrsu == "ROMANCE STANDARD TIME")
+                        else if (windowsZoneUpper == "ROMANCE STANDARD TIME")
                         {
                             rez = "BEGIN:VTIMEZONE\r\nTZID:Romance Standard Time\r\nBEGIN:STANDARD\r\nDTSTART:16011028T030000\r\nRRULE:FREQ=YEARLY;BYDAY=-1SU;BYMONTH=10\r\nTZOFFSETFROM:+0200\r\nTZOFFSETTO:+0100\r\nEND:STANDARD\r\nBEGIN:DAYLIGHT\r\nDTSTART:16010325T020000\r\nRRULE:FREQ=YEARLY;BYDAY=-1SU;BYMONTH=3\r\nTZOFFSETFROM:+0100\r\nTZOFFSETTO:+0200\r\nEND:DAYLIGHT\r\nEND:VTIMEZONE\r\n";
                         }
-                        else if (wrsu == "TAIPEI STANDARD TIME")
+                        else if (windowsZoneUpper == "TAIPEI STANDARD TIME")
                         {
                             rez = "BEGIN:VTIMEZONE\r\nTZID:Taipei Standard Time\r\nBEGIN:STANDARD\r\nDTSTART:16010101T000000\r\nTZOFFSETFROM:+0800\r\nTZOFFSETTO:+0800\r\nEND:STANDARD\r\nEND:VTIMEZONE\r\n";
                         }
-                        else if (wrsu == "ARABIAN STANDARD TIME")
+                        else if (windowsZoneUpper == "ARABIAN STANDARD TIME")
                         {
                             rez = "BEGIN:VTIMEZONE\r\nTZID:Arabian Standard Time\r\nBEGIN:STANDARD\r\nDTSTART:16010101T000000\r\nTZOFFSETFROM:+0400\r\nTZOFFSETTO:+0400\r\nEND:STANDARD\r\nEND:VTIMEZONE\r\n";
                         }
-                        else if (wrsu == "ATLANTIC STANDARD TIME")
+                        else if (windowsZoneUpper == "ATLANTIC STANDARD TIME")
                         {
                             rez = "BEGIN:VTIMEZONE\r\nTZID:Atlantic Standard Time\r\nBEGIN:STANDARD\r\nDTSTART:16011104T020000\r\nRRULE:FREQ=YEARLY;BYDAY=1SU;BYMONTH=11\r\nTZOFFSETFROM:-0300\r\nTZOFFSETTO:-0400\r\nEND:STANDARD\r\nBEGIN:DAYLIGHT\r\nDTSTART:16010311T020000\r\nRRULE:FREQ=YEARLY;BYDAY=2SU;BYMONTH=3\r\nTZOFFSETFROM:-0400\r\nTZOFFSETTO:-0300\r\nEND:DAYLIGHT\r\nEND:VTIMEZONE\r\n";
                         }
-                        else if (wrsu == "CENTRAL STANDARD TIME")
+                        else if (windowsZoneUpper == "CENTRAL STANDARD TIME")
                         {
                             rez = "BEGIN:VTIMEZONE\r\nTZID:Central Standard Time\r\nBEGIN:STANDARD\r\nDTSTART:16011104T020000\r\nRRULE:FREQ=YEARLY;BYDAY=1SU;BYMONTH=11\r\nTZOFFSETFROM:-0500\r\nTZOFFSETTO:-0600\r\nEND:STANDARD\r\nBEGIN:DAYLIGHT\r\nDTSTART:16010311T020000\r\nRRULE:FREQ=YEARLY;BYDAY=2SU;BYMONTH=3\r\nTZOFFSETFROM:-0600\r\nTZOFFSETTO:-0500\r\nEND:DAYLIGHT\r\nEND:VTIMEZONE\r\n";
                         }
-                        else if (wrsu == "E. EUROPE STANDARD TIME")
+                        else if (windowsZoneUpper == "E. EUROPE STANDARD TIME")
                         {
                             rez = "BEGIN:VTIMEZONE\r\nTZID:E. Europe Standard Time\r\nBEGIN:STANDARD\r\nDTSTART:16011028T030000\r\nRRULE:FREQ=YEARLY;BYDAY=-1SU;BYMONTH=10\r\nTZOFFSETFROM:+0300\r\nTZOFFSETTO:+0200\r\nEND:STANDARD\r\nBEGIN:DAYLIGHT\r\nDTSTART:16010325T020000\r\nRRULE:FREQ=YEARLY;BYDAY=-1SU;BYMONTH=3\r\nTZOFFSETFROM:+0200\r\nTZOFFSETTO:+0300\r\nEND:DAYLIGHT\r\nEND:VTIMEZONE\r\n";
                         }
-                        else if (wrsu == "EASTERN STANDARD TIME")
+                        else if (windowsZoneUpper == "EASTERN STANDARD TIME")
                         {
                             rez = "BEGIN:VTIMEZONE\r\nTZID:Eastern Standard Time\r\nBEGIN:STANDARD\r\nDTSTART:16011104T020000\r\nRRULE:FREQ=YEARLY;BYDAY=1SU;BYMONTH=11\r\nTZOFFSETFROM:-0400\r\nTZOFFSETTO:-0500\r\nEND:STANDARD\r\nBEGIN:DAYLIGHT\r\nDTSTART:16010311T020000\r\nRRULE:FREQ=YEARLY;BYDAY=2SU;BYMONTH=3\r\nTZOFFSETFROM:-0500\r\nTZOFFSETTO:-0400\r\nEND:DAYLIGHT\r\nEND:VTIMEZONE\r\n";
                         }
-                        else if (wrsu == "KOREA STANDARD TIME")
+                        else if (windowsZoneUpper == "KOREA STANDARD TIME")
                         {
                             rez = "BEGIN:VTIMEZONE\r\nTZID:Korea Standard Time\r\nBEGIN:STANDARD\r\nDTSTART:16010101T000000\r\nTZOFFSETFROM:+0900\r\nTZOFFSETTO:+0900\r\nEND:STANDARD\r\nEND:VTIMEZONE\r\n";
                         }
-                        else if (wrsu == "MOUNTAIN STANDARD TIME")
+                        else if (windowsZoneUpper == "MOUNTAIN STANDARD TIME")
                         {
                             rez = "BEGIN:VTIMEZONE\r\nTZID:Mountain Standard Time\r\nBEGIN:STANDARD\r\nDTSTART:16011104T020000\r\nRRULE:FREQ=YEARLY;BYDAY=1SU;BYMONTH=11\r\nTZOFFSETFROM:-0600\r\nTZOFFSETTO:-0700\r\nEND:STANDARD\r\nBEGIN:DAYLIGHT\r\nDTSTART:16010311T020000\r\nRRULE:FREQ=YEARLY;BYDAY=2SU;BYMONTH=3\r\nTZOFFSETFROM:-0700\r\nTZOFFSETTO:-0600\r\nEND:DAYLIGHT\r\nEND:VTIMEZONE\r\n";
                         }
-                        else if (wrsu == "PACIFIC STANDARD TIME")
+                        else if (windowsZoneUpper == "PACIFIC STANDARD TIME")
                         {
                             rez = "BEGIN:VTIMEZONE\r\nTZID:Pacific Standard Time\r\nBEGIN:STANDARD\r\nDTSTART:16011104T020000\r\nRRULE:FREQ=YEARLY;BYDAY=1SU;BYMONTH=11\r\nTZOFFSETFROM:-0700\r\nTZOFFSETTO:-0800\r\nEND:STANDARD\r\nBEGIN:DAYLIGHT\r\nDTSTART:16010311T020000\r\nRRULE:FREQ=YEARLY;BYDAY=2SU;BYMONTH=3\r\nTZOFFSETFROM:-0800\r\nTZOFFSETTO:-0700\r\nEND:DAYLIGHT\r\nEND:VTIMEZONE\r\n";
                         }
-                        else if (wrsu == "CENTRAL PACIFIC STANDARD TIME")
+                        else if (windowsZoneUpper == "CENTRAL PACIFIC STANDARD TIME")
                         {
                             rez = "BEGIN:VTIMEZONE\r\nTZID:Central Pacific Standard Time\r\nBEGIN:STANDARD\r\nDTSTART:16010101T000000\r\nTZOFFSETFROM:+1100\r\nTZOFFSETTO:+1100\r\nEND:STANDARD\r\nEND:VTIMEZONE\r\n";
                         }
-                        else if (wrsu == "RUSSIAN STANDARD TIME")
+                        else if (windowsZoneUpper == "RUSSIAN STANDARD TIME")
                         {
                             rez = "BEGIN:VTIMEZONE\r\nTZID:Russian Standard Time\r\nBEGIN:STANDARD\r\nDTSTART:16010101T000000\r\nTZOFFSETFROM:+0300\r\nTZOFFSETTO:+0300\r\nEND:STANDARD\r\nEND:VTIMEZONE\r\n";
                         }
-                        else if (wrsu == "SE ASIA STANDARD TIME")
+                        else if (windowsZoneUpper == "SE ASIA STANDARD TIME")
                         {
                             rez = "BEGIN:VTIMEZONE\r\nTZID:SE Asia Standard Time\r\nBEGIN:STANDARD\r\nDTSTART:16010101T000000\r\nTZOFFSETFROM:+0700\r\nTZOFFSETTO:+0700\r\nEND:STANDARD\r\nEND:VTIMEZONE\r\n";
                         }
-                        else if (wrsu == "AFGHANISTAN STANDARD TIME")
+                        else if (windowsZoneUpper == "AFGHANISTAN STANDARD TIME")
                         {
                             rez = "BEGIN:VTIMEZONE\r\nTZID:Afghanistan Standard Time\r\nBEGIN:STANDARD\r\nDTSTART:16010101T000000\r\nTZOFFSETFROM:+0430\r\nTZOFFSETTO:+0430\r\nEND:STANDARD\r\nEND:VTIMEZONE\r\n";
                         }
-                        else if (wrsu == "MYANMAR STANDARD TIME")
+                        else if (windowsZoneUpper == "MYANMAR STANDARD TIME")
                         {
                             rez = "BEGIN:VTIMEZONE\r\nTZID:Myanmar Standard Time\r\nBEGIN:STANDARD\r\nDTSTART:16010101T000000\r\nTZOFFSETFROM:+0630\r\nTZOFFSETTO:+0630\r\nEND:STANDARD\r\nEND:VTIMEZONE\r\n";
                         }
-                        else if (wrsu == "IRAN STANDARD TIME")
+                        else if (windowsZoneUpper == "IRAN STANDARD TIME")
                         {
                             rez = "BEGIN:VTIMEZONE\r\nTZID:Iran Standard Time\r\nBEGIN:STANDARD\r\nDTSTART:16010917T235959\r\nRRULE:FREQ=YEARLY;BYDAY=3MO;BYMONTH=9\r\nTZOFFSETFROM:+0430\r\nTZOFFSETTO:+0330\r\nEND:STANDARD\r\nBEGIN:DAYLIGHT\r\nDTSTART:16010317T235959\r\nRRULE:FREQ=YEARLY;BYDAY=3SA;BYMONTH=3\r\nTZOFFSETFROM:+0330\r\nTZOFFSETTO:+0430\r\nEND:DAYLIGHT\r\nEND:VTIMEZONE\r\n";
                         }
-                        else if (wrsu == "FLE STANDARD TIME")
+                        else if (windowsZoneUpper == "FLE STANDARD TIME")
                         {
                             rez = "BEGIN:VTIMEZONE\r\nTZID:FLE Standard Time\r\nBEGIN:STANDARD\r\nDTSTART:16011028T040000\r\nRRULE:FREQ=YEARLY;BYDAY=-1SU;BYMONTH=10\r\nTZOFFSETFROM:+0300\r\nTZOFFSETTO:+0200\r\nEND:STANDARD\r\nBEGIN:DAYLIGHT\r\nDTSTART:16010325T030000\r\nRRULE:FREQ=YEARLY;BYDAY=-1SU;BYMONTH=3\r\nTZOFFSETFROM:+0200\r\nTZOFFSETTO:+0300\r\nEND:DAYLIGHT\r\nEND:VTIMEZONE\r\n";
                         }
-                        else if (wrsu == "TOKYO STANDARD TIME")
+                        else if (windowsZoneUpper == "TOKYO STANDARD TIME")
                         {
                             // Some of these blocks use an IANA name, such as Asia/Tokyo, as the
                             // TZID and not the Windows name.
                             rez = "BEGIN:VTIMEZONE\r\nTZID:Asia/Tokyo\r\nBEGIN:STANDARD\r\nDTSTART:16010101T000000\r\nTZOFFSETFROM:+0900\r\nTZOFFSETTO:+0900\r\nEND:STANDARD\r\nEND:VTIMEZONE\r\n";
                         }
-                        else if (wrsu == "W. EUROPE STANDARD TIME")
+                        else if (windowsZoneUpper == "W. EUROPE STANDARD TIME")
                         {
                             rez = "BEGIN:VTIMEZONE\r\nTZID:Europe/Amsterdam\r\nBEGIN:STANDARD\r\nDTSTART:16011028T030000\r\nRRULE:FREQ=YEARLY;BYDAY=-1SU;BYMONTH=10\r\nTZOFFSETFROM:+0200\r\nTZOFFSETTO:+0100\r\nEND:STANDARD\r\nBEGIN:DAYLIGHT\r\nDTSTART:16010325T020000\r\nRRULE:FREQ=YEARLY;BYDAY=-1SU;BYMONTH=3\r\nTZOFFSETFROM:+0100\r\nTZOFFSETTO:+0200\r\nEND:DAYLIGHT\r\nEND:VTIMEZONE\r\n";
                         }
-                        else if (wrsu == "GMT STANDARD TIME")
+                        else if (windowsZoneUpper == "GMT STANDARD TIME")
                         {
                             rez = "BEGIN:VTIMEZONE\r\nTZID:Europe/London\r\nBEGIN:STANDARD\r\nDTSTART:16011028T020000\r\nRRULE:FREQ=YEARLY;BYDAY=-1SU;BYMONTH=10\r\nTZOFFSETFROM:+0100\r\nTZOFFSETTO:-0000\r\nEND:STANDARD\r\nBEGIN:DAYLIGHT\r\nDTSTART:16010325T010000\r\nRRULE:FREQ=YEARLY;BYDAY=-1SU;BYMONTH=3\r\nTZOFFSETFROM:-0000\r\nTZOFFSETTO:+0100\r\nEND:DAYLIGHT\r\nEND:VTIMEZONE\r\n";
                         }
-                        else if ((wrsu == "WEST ASIA STANDARD TIME") || (wrsu == "EKATERINBURG STANDARD TIME"))
+                        else if ((windowsZoneUpper == "WEST ASIA STANDARD TIME") || (windowsZoneUpper == "EKATERINBURG STANDARD TIME"))
                         {
                             rez = "BEGIN:VTIMEZONE\r\nTZID:Asia/Yekaterinburg\r\nBEGIN:STANDARD\r\nDTSTART:16010101T000000\r\nTZOFFSETFROM:+0500\r\nTZOFFSETTO:+0500\r\nEND:STANDARD\r\nEND:VTIMEZONE\r\n";
                         }
