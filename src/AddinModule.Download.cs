@@ -147,9 +147,8 @@ namespace ZalraZo
                 // server returned no new token.
                 if (isToken == false) { wkresult = davcom.Get(""); }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string z = ex.Message;
                 bPauseSync = false;
                 return -1;
             }
@@ -182,7 +181,7 @@ namespace ZalraZo
                 // missing from folderid_to_fullfolderpath skips the path check.
                 bool fExceptionFromOutlook = false;
                 try { mydefaultdir = o.Session.GetFolderFromID(contactFolderID[id], Missing.Value); }
-                catch (Exception eeee) { string wktxt = eeee.Message; fExceptionFromOutlook = true; }
+                catch (Exception) { fExceptionFromOutlook = true; }
                 string wkFolderID = contactFolderID[id];
                 if (fExceptionFromOutlook == true || folderid_to_fullfolderpath.ContainsKey(wkFolderID))
                 {
@@ -302,17 +301,15 @@ namespace ZalraZo
                                         SUPP_addto_dictionary(ref cardUIDtoENTRYID[id], wkDictionary["UID"], entryid, 0);
                                     }
                                 }
-                                catch (Exception exeee) { }
+                                catch (Exception) { }
                             }
                         }
                     }
-                    catch (System.Runtime.InteropServices.COMException iex)
+                    catch (System.Runtime.InteropServices.COMException)
                     {
-                        string kaka = iex.Message;
                     }
-                    catch (Exception exaaaa)
+                    catch (Exception)
                     {
-                        string zzz = exaaaa.Message;
                     }
                 }
                 if (alldir != null) { Marshal.ReleaseComObject(alldir); alldir = null; }
@@ -325,7 +322,7 @@ namespace ZalraZo
             {
                 bool fExceptionFromOutlook = false;
                 try { mydefaultdir = o.Session.GetFolderFromID(calendarFolder1ID[id], Missing.Value); }
-                catch (Exception eeee) { string wktxt = eeee.Message; fExceptionFromOutlook = true; }
+                catch (Exception) { fExceptionFromOutlook = true; }
                 string wkFolderID = calendarFolder1ID[id];
                 if (fExceptionFromOutlook == true || folderid_to_fullfolderpath.ContainsKey(wkFolderID))
                 {
@@ -428,17 +425,15 @@ namespace ZalraZo
                                         SUPP_addto_dictionary(ref caleUIDtoENTRYID[id], wkDictionary["UID"], wkentryid, 0);
                                     }
                                 }
-                                catch (Exception exeee) { }
+                                catch (Exception) { }
                             }
                         }
                     }
-                    catch (System.Runtime.InteropServices.COMException iex)
+                    catch (System.Runtime.InteropServices.COMException)
                     {
-                        string kaka = iex.Message;
                     }
-                    catch (Exception exaaaa)
+                    catch (Exception)
                     {
-                        string zzz = exaaaa.Message;
                     }
                 }
                 if (alldir != null) { Marshal.ReleaseComObject(alldir); alldir = null; }
@@ -447,7 +442,7 @@ namespace ZalraZo
             {
                 bool fExceptionFromOutlook = false;
                 try { mydefaultdir = o.Session.GetFolderFromID(taskFolder1ID[id], Missing.Value); }
-                catch (Exception eeee) { string wktxt = eeee.Message; fExceptionFromOutlook = true; }
+                catch (Exception) { fExceptionFromOutlook = true; }
                 string wkFolderID = taskFolder1ID[id];
                 if (fExceptionFromOutlook == true || folderid_to_fullfolderpath.ContainsKey(wkFolderID))
                 {
@@ -534,17 +529,15 @@ namespace ZalraZo
                                         SUPP_addto_dictionary(ref taskUIDtoENTRYID[id], wkDictionary["UID"], wkentryid, 0);
                                     }
                                 }
-                                catch (Exception exeee) { }
+                                catch (Exception) { }
                             }
                         }
                     }
-                    catch (System.Runtime.InteropServices.COMException iex)
+                    catch (System.Runtime.InteropServices.COMException)
                     {
-                        string kaka = iex.Message;
                     }
-                    catch (Exception exaaaa)
+                    catch (Exception)
                     {
-                        string zzz = exaaaa.Message;
                     }
                 }
                 if (alldir != null) { Marshal.ReleaseComObject(alldir); alldir = null; }
@@ -680,7 +673,7 @@ namespace ZalraZo
                                 try { wkdata = davcom.GetVCard(wkCard.DavName); }
                                 catch (Exception exx)
                                 {
-                                    bool kaka = false;
+                                    bool refetched = false;
                                     if (isGoogleAPI(davurl))
                                     {
                                         // A Google 401 is retried once, only after the access
@@ -692,11 +685,11 @@ namespace ZalraZo
                                             {
                                                 davcom.username = prefAccount[id];
                                                 wkdata = davcom.GetVCard(wkCard.DavName);
-                                                kaka = true;
+                                                refetched = true;
                                             }
                                         }
                                     }
-                                    if(kaka == false) { throw new CardDav.HTTPException(exx.Message); }
+                                    if(refetched == false) { throw new CardDav.HTTPException(exx.Message); }
                                 }
                                 if (!multiFetchSupported) { recno++; }
                             }
@@ -705,7 +698,7 @@ namespace ZalraZo
                                 try { wkdata = davcom.GetVCalendar(wkCard.DavName); }
                                 catch (Exception exx)
                                 {
-                                    bool kaka = false;
+                                    bool refetched = false;
                                     if (isGoogleAPI(davurl))
                                     {
                                         if (davcom.GetCTAG(ref tmpSyncToken) == "google_auth_error:401")
@@ -714,11 +707,11 @@ namespace ZalraZo
                                             {
                                                 davcom.username = prefAccount[id];
                                                 wkdata = davcom.GetVCalendar(wkCard.DavName);
-                                                kaka = true;
+                                                refetched = true;
                                             }
                                         }
                                     }
-                                    if (kaka == false) { throw new CardDav.HTTPException(exx.Message); }
+                                    if (refetched == false) { throw new CardDav.HTTPException(exx.Message); }
                                 }
                                 if (!multiFetchSupported) { recno++; }
                             }
@@ -728,9 +721,8 @@ namespace ZalraZo
                             if (multiFetchSupported && pagenum == 2 && wkdata == null) { throw new CardDav.HTTPException("not fetched"); }
                             if (multiFetchSupported && pagenum == 1) { continue; }
                         }
-                        catch (Exception ex)
+                        catch (Exception)
                         {
-                            string z = ex.Message;
                             skipped++;
                             // An item that could not be fetched is kept as present, loses its
                             // cached ETag and clears an advanced token, so the next run fetches it.
@@ -840,7 +832,7 @@ namespace ZalraZo
                             {
                                 DateTime wkdatex = new DateTime();
                                 DateTime localdatex = new DateTime();
-                                DateTime wkdatex2 = new DateTime();
+                                DateTime wkStampTime = new DateTime();
 
                                 if (wkUid.Length == 0) { throw new ArgumentException("can not sync without uid"); }
                                 // Without a server revision, the listing's modified time is used,
@@ -852,8 +844,8 @@ namespace ZalraZo
                                     wkrev = dt.ToString("yyyy-MM-ddTHH:mm:ssZ", System.Globalization.CultureInfo.CreateSpecificCulture("en-US"));
                                 }
 
-                                bool wkflg1 = false;
-                                bool wkflg2 = false;
+                                bool wkRemoteTimeOk = false;
+                                bool wkStampOk = false;
                                 // For tasks the listing time is the remote time and DTSTAMP is
                                 // compared separately. A DTSTAMP equal to the local time is
                                 // treated as unchanged unless the task server is iCloud.
@@ -861,28 +853,28 @@ namespace ZalraZo
                                 {
                                     if (wkdata.ContactItem.ContainsKey("DTSTAMP"))
                                     {
-                                        wkflg2 = UTL_convert_rev_to_datetime(wkdata.ContactItem["DTSTAMP"], ref wkdatex2);
+                                        wkStampOk = UTL_convert_rev_to_datetime(wkdata.ContactItem["DTSTAMP"], ref wkStampTime);
                                     }
 
-                                    wkflg1 = true;
+                                    wkRemoteTimeOk = true;
                                     wkdatex = wkCard.Modified;
                                 }
                                 else
                                 {
-                                    wkflg1 = UTL_convert_rev_to_datetime(wkrev, ref wkdatex);
+                                    wkRemoteTimeOk = UTL_convert_rev_to_datetime(wkrev, ref wkdatex);
                                 }
 
-                                bool wkflg4 = false;
+                                bool wkLocalTimeOk = false;
                                 if (wkdata.vObjectType == "VTODO")
                                 {
-                                    wkflg4 = UTL_convert_rev_to_datetime(datalist_task_rev[wkUid], ref localdatex);
+                                    wkLocalTimeOk = UTL_convert_rev_to_datetime(datalist_task_rev[wkUid], ref localdatex);
                                 }
                                 else
                                 {
-                                    wkflg4 = UTL_convert_rev_to_datetime(datalist_rev[wkUid], ref localdatex);
+                                    wkLocalTimeOk = UTL_convert_rev_to_datetime(datalist_rev[wkUid], ref localdatex);
                                 }
 
-                                if (wkflg1 == false || wkflg4 == false) { throw new ArgumentException("not rev"); }
+                                if (wkRemoteTimeOk == false || wkLocalTimeOk == false) { throw new ArgumentException("not rev"); }
 
                                 // For Apple-generated objects and GMX servers, timestamps are not
                                 // used to decide: the remote copy is applied unless the ETag-based
@@ -911,7 +903,7 @@ namespace ZalraZo
                                         {
                                             throw new ArgumentException("same");
                                         }
-                                        if (wkflg2 == true && wkdatex2 == localdatex && !isICLOUD(UTL_getcaldav_task_server_url(id)))
+                                        if (wkStampOk == true && wkStampTime == localdatex && !isICLOUD(UTL_getcaldav_task_server_url(id)))
                                         {
                                             throw new ArgumentException("same");
                                         }
@@ -965,9 +957,8 @@ namespace ZalraZo
                                 }
                                 continue;
                             }
-                            catch (Exception exx)
+                            catch (Exception)
                             {
-                                string z = exx.Message;
                                 skipped++;
                                 continue;
                             }
@@ -1060,9 +1051,8 @@ namespace ZalraZo
                                 if (bNetworkUp == false) { throw new CardDav.HTTPException("network down"); }
                                 wkdata = davcom.GetVCard(wkCard.DavName);
                             }
-                            catch (Exception ex)
+                            catch (Exception)
                             {
-                                string z = ex.Message;
                                 skipped++;
                                 SUPP_addto_dictionary(ref datalist_remote_davname, wkCard.Id, wkCard.DavName, 0);
                                 itemContactETAG[id].Remove(wkCard.DavName);
@@ -1116,7 +1106,7 @@ namespace ZalraZo
                                     {
                                         DateTime wkdatex = new DateTime();
                                         DateTime localdatex = new DateTime();
-                                        DateTime wkdatex2 = new DateTime();
+                                        DateTime wkStampTime = new DateTime();
 
                                         if (wkUid.Length == 0)
                                         {
@@ -1128,20 +1118,20 @@ namespace ZalraZo
                                             dt = dt.ToUniversalTime();
                                             wkrev = dt.ToString("yyyy-MM-ddTHH:mm:ssZ", System.Globalization.CultureInfo.CreateSpecificCulture("en-US"));
                                         }
-                                        bool wkflg1 = false;
-                                        bool wkflg2 = false;
-                                        wkflg1 = UTL_convert_rev_to_datetime(wkrev, ref wkdatex);
+                                        bool wkRemoteTimeOk = false;
+                                        bool wkStampOk = false;
+                                        wkRemoteTimeOk = UTL_convert_rev_to_datetime(wkrev, ref wkdatex);
 
-                                        bool wkflg4 = false;
-                                        wkflg4 = UTL_convert_rev_to_datetime(datalist_rev[wkUid], ref localdatex);
-                                        if (wkflg1 == false || wkflg4 == false) { throw new ArgumentException("not rev"); }
+                                        bool wkLocalTimeOk = false;
+                                        wkLocalTimeOk = UTL_convert_rev_to_datetime(datalist_rev[wkUid], ref localdatex);
+                                        if (wkRemoteTimeOk == false || wkLocalTimeOk == false) { throw new ArgumentException("not rev"); }
                                         if (wkdatex > localdatex)
                                         {
                                             if ((wketag != "" && wketag == wketag_from_history))
                                             {
                                                 throw new ArgumentException("same");
                                             }
-                                            if (wkflg2 == true && wkdatex2 == localdatex)
+                                            if (wkStampOk == true && wkStampTime == localdatex)
                                             {
                                                 throw new ArgumentException("same");
                                             }
@@ -1160,9 +1150,8 @@ namespace ZalraZo
                                         }
                                         continue;
                                     }
-                                    catch (Exception exx)
+                                    catch (Exception)
                                     {
-                                        string z = exx.Message;
                                         skipped++;
                                         continue;
                                     }

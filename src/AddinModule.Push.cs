@@ -252,20 +252,17 @@ namespace ZalraZo
 
 				//needs to be an universally unique string
 				Guid g = Guid.NewGuid();
-				string g2 = g.ToString();
-				string guid = g2.ToUpper();
-
-				string channelid = guid;
+				string channelid = g.ToString().ToUpper();
 				if (pushNotifyChannelId[microsoftprofileno] != "")
 					channelid = pushNotifyChannelId[microsoftprofileno];
 
 				// The requested expiration is about 48 hours ahead. The format string fixes the
 				// time part to midnight, so the date alone is taken from the UTC value.
 				TimeSpan time = TimeSpan.FromHours(48);
-				DateTime df = DateTime.Now.Add(time);
+				DateTime expiry = DateTime.Now.Add(time);
 
 				string expirationDateTime;
-				expirationDateTime = df.ToUniversalTime().ToString("yyyy-MM-ddT00:00:00.00Z", CultureInfo.CreateSpecificCulture("en-US"));
+				expirationDateTime = expiry.ToUniversalTime().ToString("yyyy-MM-ddT00:00:00.00Z", CultureInfo.CreateSpecificCulture("en-US"));
 				string receiver_url = "https://push.example/notifications/MSGraphPushService.php";
 				string resource = "me/events";
 				// The machine name is sent as clientState, which comes back with each
@@ -361,8 +358,8 @@ namespace ZalraZo
 			// A response containing 404 is also treated as unregistered, so stale channel data is
 			// still cleared.
 			if ((query.ContainsKey("status") && query["status"] == "NoContent") || (query.ContainsKey("response") && query["response"].Contains("404"))) {
-				string sttttmp = string.Format("{0,-20} Profile {1} Unregistered from GCPN, resource id=\"{2}\"", DateTime.UtcNow.ToString(), (gmailprofileno + 1).ToString(), pushNotifyResourceId[gmailprofileno]);
-				UTL_save_log(sttttmp, 2);
+				string unregisteredLog = string.Format("{0,-20} Profile {1} Unregistered from GCPN, resource id=\"{2}\"", DateTime.UtcNow.ToString(), (gmailprofileno + 1).ToString(), pushNotifyResourceId[gmailprofileno]);
+				UTL_save_log(unregisteredLog, 2);
 
 				pushNotifyResourceId[gmailprofileno] = "";
 				pushNotifyExpiration[gmailprofileno] = "";
@@ -372,8 +369,8 @@ namespace ZalraZo
 
 				return true;
 			}
-			string stttt = string.Format("{0,-20} Profile {1} Failed to unregistered from GCPN, resource id=\"{2}\"", DateTime.UtcNow.ToString(), (gmailprofileno + 1).ToString(), pushNotifyResourceId[gmailprofileno]);
-			UTL_save_log(stttt, 2);
+			string failedLog = string.Format("{0,-20} Profile {1} Failed to unregistered from GCPN, resource id=\"{2}\"", DateTime.UtcNow.ToString(), (gmailprofileno + 1).ToString(), pushNotifyResourceId[gmailprofileno]);
+			UTL_save_log(failedLog, 2);
 
 			return false;
 		}
@@ -481,12 +478,12 @@ namespace ZalraZo
 									&& f.DefaultItemType == Microsoft.Office.Interop.Outlook.OlItemType.olMailItem)
 								{
 									string[] folderNames = inboxes.Split(',');
-									string ltltcs = f.Name.ToLower();
-									string ltltFolderPath = f.FolderPath.ToLower();
+									string folderName = f.Name.ToLower();
+									string folderPath = f.FolderPath.ToLower();
 									string strmatchthis = @"\" + prefGMAIL[gmailprofileno].ToLower() + @"\";
 									foreach (string s in folderNames)
 									{
-										if (ltltcs == s && ltltFolderPath.Contains(strmatchthis))
+										if (folderName == s && folderPath.Contains(strmatchthis))
 										{
 											// Adding the folder to the application sync group is
 											// what lets AppFolders.Start sync it.
@@ -636,14 +633,14 @@ namespace ZalraZo
 			if (exp.CurrentFolder is Microsoft.Office.Interop.Outlook.Folder &&
 				exp.CurrentFolder.Name != null)
 			{
-				string ltltcs = exp.CurrentFolder.Name.ToLower();
+				string folderName = exp.CurrentFolder.Name.ToLower();
 				if (exp.CurrentFolder.FolderPath == null) return;
-				string ltltFolderPath = exp.CurrentFolder.FolderPath.ToLower();
+				string folderPath = exp.CurrentFolder.FolderPath.ToLower();
 
 				if (prefGMAIL[gmailprofileno] == null) return;
 
 				string strmatchthis = @"\" + prefGMAIL[gmailprofileno].ToLower() + @"\";
-				if (!ltltFolderPath.Contains(strmatchthis)) return;
+				if (!folderPath.Contains(strmatchthis)) return;
 
 				string[] folderNames = inboxes.Split(',');
 
@@ -651,7 +648,7 @@ namespace ZalraZo
 				{
 					// The folder name is lower-cased before comparing, so the inbox names must be
 					// lower-case to match.
-					if (ltltcs == s)
+					if (folderName == s)
 					{
 						//stay if someone is reading emails
 						bStayInGmailInbox = true;

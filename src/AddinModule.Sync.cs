@@ -424,7 +424,7 @@ namespace ZalraZo
 																// ADD NEW
 																if (carddavToBeAdded[i].Count > 0) 
 																{																									
-																	int xno = 0;
+																	int itemNo = 0;
 																	SUPP_set_infobar(string.Format(res20,"contact",(i+1).ToString()));
 																	System.Threading.Thread.Sleep(threadmsgdelay);
 																	
@@ -441,13 +441,13 @@ namespace ZalraZo
 																			if (bNetworkUp == false)
 																				break;
 																			
-																			xno++;
+																			itemNo++;
 																			string value = entry.Value;
 																			
 																			CardDav.Card.vCard entry_vc = new CardDav.Card.vCard();
 																			entry_vc.ParseFromString(value);
 																			
-																			SUPP_set_infobar(string.Format(res20,"contact",(i+1).ToString()) + " " + xno.ToString() + "/" + carddavToBeAdded[i].Count);
+																			SUPP_set_infobar(string.Format(res20,"contact",(i+1).ToString()) + " " + itemNo.ToString() + "/" + carddavToBeAdded[i].Count);
 																																							
 																			// Entries without both PRODID and UID are neither
 																			// sent nor counted as updated.
@@ -645,7 +645,7 @@ namespace ZalraZo
 																{
 																	SUPP_set_infobar(string.Format(res19,"contact",(i+1).ToString()));
 																	System.Threading.Thread.Sleep(threadmsgdelay);
-																	int xno = 0;
+																	int itemNo = 0;
 																	int maxadds = carddavToBeChanged[i].Count;
 																	
 																	List<string> deleteIdList = new List<String>();
@@ -659,8 +659,8 @@ namespace ZalraZo
 																			if (bNetworkUp == false)
 																				break;
 																			
-																			xno++;
-																			SUPP_set_infobar(string.Format(res19,"contact",(i+1).ToString()) + " " + xno.ToString() + "/" + carddavToBeChanged[i].Count);
+																			itemNo++;
+																			SUPP_set_infobar(string.Format(res19,"contact",(i+1).ToString()) + " " + itemNo.ToString() + "/" + carddavToBeChanged[i].Count);
 	
 																			try 
 																			{
@@ -795,7 +795,7 @@ namespace ZalraZo
 																{
 																	SUPP_set_infobar(string.Format(res21,"contact",(i+1).ToString()));
 																	System.Threading.Thread.Sleep(threadmsgdelay);
-																	int xno = 0;
+																	int itemNo = 0;
 																	int maxadds = carddavToBeDeleted[i].Count;
 																	List<string> deleteIdList = new List<String>();
 																	try 
@@ -812,8 +812,8 @@ namespace ZalraZo
 																				// the ETag cache.
 																				if (key_orig.Length > 0) 
 																				{
-																					xno++;
-																					SUPP_set_infobar(string.Format(res21,"contact",(i+1).ToString()) + " " + xno.ToString() + "/" + carddavToBeDeleted[i].Count);
+																					itemNo++;
+																					SUPP_set_infobar(string.Format(res21,"contact",(i+1).ToString()) + " " + itemNo.ToString() + "/" + carddavToBeDeleted[i].Count);
 																					if (client.Delete(key_orig) == true) 
 																					{
 																						deleteIdList.Add(entry.Key);

@@ -29,7 +29,7 @@ namespace ZalraZo
         public override void ProcessItemAdd(object item)
         {
             string logst = "";
-            string adscard = "";
+            string vobjectText = "";
             string davkey = "";
             int objtype = 0;  // 0:CONTACT 1:APPT 2:TASK
 
@@ -70,7 +70,7 @@ namespace ZalraZo
 
                     logst = string.Format("{0,-20} Profile {1} ADD ContactItem.FullName=\"{2,-20}\" {3}", DateTime.UtcNow.ToString(), (workingID + 1).ToString(), ci.FullName, ci.EntryID);
 
-                    adscard = ThisAddIn.UTL_make_vcard3_from_outlook_contact(workingID, ref ci, true, false, "item.add");
+                    vobjectText = ThisAddIn.UTL_make_vcard3_from_outlook_contact(workingID, ref ci, true, false, "item.add");
 
                     davkey = ci.EntryID;
                 }
@@ -86,7 +86,7 @@ namespace ZalraZo
 
                     logst = string.Format("{0,-20} Profile {1} ADD DistListItem.DLName=\"{2,-20}\" {3}", DateTime.UtcNow.ToString(), (workingID + 1).ToString(), di.DLName, di.EntryID);
 
-                    adscard = ThisAddIn.UTL_make_vcard3grp_from_outlook_contact(workingID, ref di, true, false, false);
+                    vobjectText = ThisAddIn.UTL_make_vcard3grp_from_outlook_contact(workingID, ref di, true, false, false);
 
                     davkey = di.EntryID;
                 }
@@ -122,8 +122,8 @@ namespace ZalraZo
                         // only when the subject also starts with one of the localized invitation
                         // prefixes.
                         string gmailpattern = "(" + ThisAddIn.prefGMAIL[workingID].ToLower() + ")";
-                        string ytmp = ai.Subject.ToLower();
-                        if (ytmp.Contains(gmailpattern))
+                        string subjectLower = ai.Subject.ToLower();
+                        if (subjectLower.Contains(gmailpattern))
                         {
                             string patternsINV = "초대장:,邀请：,邀請：,招待:,คำเชิญ:,Приглашение:,Undangan:,Uitnodiging:,Thư mời:,Pozvánka:,Meghívás:,Invito:,Invitation:,Invitación:,Invitació:,Einladung:,Davetiye:,Convite:,Покана:,Позив:,Запрошення:,Πρόσκληση:,आमंत्रण:,دعوتنامه:,دعوة:,הזמנה:,Zaproszenie:,Uzaicinājums:,Undangan:,Pozvánky:,Pozivnica:,Povabilo:,Kvietimas:,Kutsu:,Invitație:,Invitasjon:,Invitació:,Inbjudan:,Imbitasyon:";
                             string[] patterns = patternsINV.Split(',');
@@ -164,7 +164,7 @@ namespace ZalraZo
 
                     logst = string.Format("{0,-20} Profile {1} ADD Appointment.Subject=\"{2,-20}\" {3}", DateTime.UtcNow.ToString(), (workingID + 1).ToString(), ai.Subject, ai.EntryID);
 
-                    adscard = ThisAddIn.UTL_make_vcalendar2_from_outlook_appointment(ref ai, true, true, workingID, false, "item.add", false);
+                    vobjectText = ThisAddIn.UTL_make_vcalendar2_from_outlook_appointment(ref ai, true, true, workingID, false, "item.add", false);
 
                     davkey = ai.EntryID;
 
@@ -187,7 +187,7 @@ namespace ZalraZo
 
                     logst = string.Format("{0,-20} Profile {1} ADD Task.Subject=\"{2,-20}\" {3}", DateTime.UtcNow.ToString(), (workingID + 1).ToString(), ti.Subject, ti.EntryID);
 
-                    adscard = ThisAddIn.UTL_make_vcalendar2_from_outlook_task(ref ti, true, true, workingID, false, false);
+                    vobjectText = ThisAddIn.UTL_make_vcalendar2_from_outlook_task(ref ti, true, true, workingID, false, false);
 
                     davkey = ti.EntryID;
                 }
@@ -200,14 +200,14 @@ namespace ZalraZo
 
                 // An empty card from the converter means nothing to upload; it is logged as
                 // SKIP#D.
-                if (adscard != "")
+                if (vobjectText != "")
                 {
                     {
                         CardDav.Card.vCard d = new CardDav.Card.vCard();
                         // Distribution lists keep objtype 0, so their cards are parsed as vCard
                         // along with contacts.
-                        if (objtype == 0) { d.ParseFromString(adscard); }
-                        else if (objtype == 1 || objtype == 2) { d.ParseIcsFromString(adscard); }
+                        if (objtype == 0) { d.ParseFromString(vobjectText); }
+                        else if (objtype == 1 || objtype == 2) { d.ParseIcsFromString(vobjectText); }
 
                         string resourceUID = "";
                         if (d.ContactItem.ContainsKey("UID")) resourceUID = d.ContactItem["UID"];
@@ -220,17 +220,17 @@ namespace ZalraZo
                             // addCounter is shared by all profiles and types and keys the add
                             // queues, so it must be incremented after every add or the next Add
                             // throws on a duplicate key.
-                            ThisAddIn.carddavToBeAdded[workingID].Add(AddinModule.addCounter, adscard);
+                            ThisAddIn.carddavToBeAdded[workingID].Add(AddinModule.addCounter, vobjectText);
                             ThisAddIn.SUPP_addto_dictionary(ref ThisAddIn.cardUIDtoENTRYID[workingID], resourceUID, davkey, ThisAddIn.noNullEmptyValue);
                         }
                         else if (objtype == 1)
                         {
-                            ThisAddIn.caldavToBeAdded[workingID].Add(AddinModule.addCounter, adscard);
+                            ThisAddIn.caldavToBeAdded[workingID].Add(AddinModule.addCounter, vobjectText);
                             ThisAddIn.SUPP_addto_dictionary(ref ThisAddIn.caleUIDtoENTRYID[workingID], resourceUID, davkey, ThisAddIn.noNullEmptyValue);
                         }
                         else if (objtype == 2)
                         {
-                            ThisAddIn.taskToBeAdded[workingID].Add(AddinModule.addCounter, adscard);
+                            ThisAddIn.taskToBeAdded[workingID].Add(AddinModule.addCounter, vobjectText);
                             ThisAddIn.SUPP_addto_dictionary(ref ThisAddIn.taskUIDtoENTRYID[workingID], resourceUID, davkey, ThisAddIn.noNullEmptyValue);
                         }
 
@@ -259,7 +259,7 @@ namespace ZalraZo
         public override void ProcessItemChange(object item)
         {
             string logst = "";
-            string adscard = "";
+            string vobjectText = "";
             string resourceNAME = "";
             string davkey = "";
             string strsubject = "";
@@ -283,7 +283,7 @@ namespace ZalraZo
 
                 logst = string.Format("{0,-20} Profile {1} CHG ContactItem.FullName=\"{2,-20}\" {3}", DateTime.UtcNow.ToString(), (workingID + 1).ToString(), ci.FullName, ci.EntryID);
 
-                adscard = ThisAddIn.UTL_make_vcard3_from_outlook_contact(workingID, ref ci, true, true, "item.change");
+                vobjectText = ThisAddIn.UTL_make_vcard3_from_outlook_contact(workingID, ref ci, true, true, "item.change");
             }
             else if (item is _DistListItem)
             {
@@ -296,7 +296,7 @@ namespace ZalraZo
 
                 logst = string.Format("{0,-20} Profile {1} CHG DistListItem.DLName=\"{2,-20}\" {3}", DateTime.UtcNow.ToString(), (workingID + 1).ToString(), di.DLName, di.EntryID);
 
-                adscard = ThisAddIn.UTL_make_vcard3grp_from_outlook_contact(workingID, ref di, true, true, true);
+                vobjectText = ThisAddIn.UTL_make_vcard3grp_from_outlook_contact(workingID, ref di, true, true, true);
             }
             else if (item is _AppointmentItem)
             {
@@ -316,7 +316,6 @@ namespace ZalraZo
                     ThisAddIn.UTL_save_log(logst, 0);
                     return;
                 }
-                string aaa = ai.GlobalAppointmentID;
                 if (davkey == null || ThisAddIn.prefSyncCal == "FALSE" || ThisAddIn.ItemEntryIdChangedByProgram.ContainsKey(davkey) || ThisAddIn.ItemEntryIdAddedByProgram.ContainsKey(davkey) || ThisAddIn.UTL_getcaldav_server_url(workingID) == "")
                 {
                     logst = string.Format("{0,-20} Profile {1} CHG#SKIP-1A AppointmentItem.Subject=\"{2,-20}\" {3}", DateTime.UtcNow.ToString(), (workingID + 1).ToString(), strsubject, davkey);
@@ -336,7 +335,7 @@ namespace ZalraZo
 
                 logst = string.Format("{0,-20} Profile {1} CHG AppointmentItem.Subject=\"{2,-20}\" {3}", DateTime.UtcNow.ToString(), (workingID + 1).ToString(), ai.Subject, ai.EntryID);
 
-                adscard = ThisAddIn.UTL_make_vcalendar2_from_outlook_appointment(ref ai, true, true, workingID, true, "item.change", false);
+                vobjectText = ThisAddIn.UTL_make_vcalendar2_from_outlook_appointment(ref ai, true, true, workingID, true, "item.change", false);
             }
             else if (item is _TaskItem)
             {
@@ -352,17 +351,17 @@ namespace ZalraZo
                     return;
                 }
 
-                string tmp1 = "";
-                string tmp2 = "";
-                if (ti.Subject != null) { tmp1 = ti.Subject.ToString(); }
-                if (ti.DueDate != null) { tmp2 = ti.DueDate.ToString(); }
+                string dupeSubject = "";
+                string dupeDue = "";
+                if (ti.Subject != null) { dupeSubject = ti.Subject.ToString(); }
+                if (ti.DueDate != null) { dupeDue = ti.DueDate.ToString(); }
                 // A task whose Subject plus DueDate was stamped in taskDupePrevention less than
                 // 100 seconds ago is not queued again; the rule matches the contact check in
                 // ProcessItemAdd.
-                if (tmp1 != "" && ThisAddIn.taskDupePrevention[workingID].ContainsKey(tmp1 + tmp2))
+                if (dupeSubject != "" && ThisAddIn.taskDupePrevention[workingID].ContainsKey(dupeSubject + dupeDue))
                 {
                     long timestampNow = DateTime.Now.Ticks;
-                    long timestampSave = System.Convert.ToInt64(ThisAddIn.taskDupePrevention[workingID][tmp1 + tmp2]);
+                    long timestampSave = System.Convert.ToInt64(ThisAddIn.taskDupePrevention[workingID][dupeSubject + dupeDue]);
                     long timestampDiff = ((timestampNow - timestampSave) / TimeSpan.TicksPerMillisecond);
                     if (timestampDiff < 100000)
                     { return; }
@@ -370,14 +369,14 @@ namespace ZalraZo
 
                 logst = string.Format("{0,-20} Profile {1} CHG TaskItem.Subject=\"{2,-20}\" {3}", DateTime.UtcNow.ToString(), (workingID + 1).ToString(), ti.Subject, ti.EntryID);
 
-                adscard = ThisAddIn.UTL_make_vcalendar2_from_outlook_task(ref ti, true, true, workingID, true, true);
+                vobjectText = ThisAddIn.UTL_make_vcalendar2_from_outlook_task(ref ti, true, true, workingID, true, true);
             }
             else
             {
                 return; // SKIP - TYPE NOOP
             }
 
-            if (adscard == "")
+            if (vobjectText == "")
             {
                 return;
             }
@@ -395,8 +394,8 @@ namespace ZalraZo
             {
                 {
                     CardDav.Card.vCard d = new CardDav.Card.vCard();
-                    if (objtype == 0) { d.ParseFromString(adscard); }
-                    else { d.ParseIcsFromString(adscard); }
+                    if (objtype == 0) { d.ParseFromString(vobjectText); }
+                    else { d.ParseIcsFromString(vobjectText); }
 
                     // Without a non-empty UID there is no resource name, so nothing is queued; the
                     // early sync is still asked for below.
