@@ -13,9 +13,9 @@ namespace ZalraZo
             this.components = new System.ComponentModel.Container();
             this.profileList = new System.Windows.Forms.ListView();
             this.grpAcct = new System.Windows.Forms.GroupBox();
-            this.label1 = new System.Windows.Forms.Label();
+            this.serverLabel = new System.Windows.Forms.Label();
             this.serverURL = new System.Windows.Forms.TextBox();
-            this.label2 = new System.Windows.Forms.Label();
+            this.accountLabel = new System.Windows.Forms.Label();
             this.eAccount = new System.Windows.Forms.TextBox();
             this.gMAIL = new System.Windows.Forms.TextBox();
             this.Password = new System.Windows.Forms.Label();
@@ -23,23 +23,23 @@ namespace ZalraZo
             this.eEnabled = new System.Windows.Forms.CheckBox();
             this.TEST = new System.Windows.Forms.Button();
             this.DelButton = new System.Windows.Forms.Button();
-            this.label3 = new System.Windows.Forms.Label();
+            this.adrUrlLabel = new System.Windows.Forms.Label();
             this.AdrURL = new System.Windows.Forms.TextBox();
-            this.label7 = new System.Windows.Forms.Label();
+            this.calUrlLabel = new System.Windows.Forms.Label();
             this.CalURL = new System.Windows.Forms.TextBox();
-            this.label8 = new System.Windows.Forms.Label();
+            this.taskUrlLabel = new System.Windows.Forms.Label();
             this.TaskURL = new System.Windows.Forms.TextBox();
             this.TestingURL = new System.Windows.Forms.Label();
             this.grpOption = new System.Windows.Forms.GroupBox();
-            this.label4 = new System.Windows.Forms.Label();
+            this.cardFolderLabel = new System.Windows.Forms.Label();
             this.cardFolder = new System.Windows.Forms.TextBox();
             this.cardFolderButton = new System.Windows.Forms.Button();
             this.ContactBrowseButton = new System.Windows.Forms.Button();
-            this.label5 = new System.Windows.Forms.Label();
+            this.calFolderLabel = new System.Windows.Forms.Label();
             this.calFolder = new System.Windows.Forms.TextBox();
             this.calFolderButton = new System.Windows.Forms.Button();
             this.CalendarBrowseButton = new System.Windows.Forms.Button();
-            this.label6 = new System.Windows.Forms.Label();
+            this.taskFolderLabel = new System.Windows.Forms.Label();
             this.taskFolder = new System.Windows.Forms.TextBox();
             this.taskFolderButton = new System.Windows.Forms.Button();
             this.TaskBrowseButton = new System.Windows.Forms.Button();
@@ -73,9 +73,9 @@ namespace ZalraZo
             // 
             // grpAcct
             // 
-            this.grpAcct.Controls.Add(this.label1);
+            this.grpAcct.Controls.Add(this.serverLabel);
             this.grpAcct.Controls.Add(this.serverURL);
-            this.grpAcct.Controls.Add(this.label2);
+            this.grpAcct.Controls.Add(this.accountLabel);
             this.grpAcct.Controls.Add(this.eAccount);
             this.grpAcct.Controls.Add(this.gMAIL);
             this.grpAcct.Controls.Add(this.Password);
@@ -83,11 +83,11 @@ namespace ZalraZo
             this.grpAcct.Controls.Add(this.eEnabled);
             this.grpAcct.Controls.Add(this.TEST);
             this.grpAcct.Controls.Add(this.DelButton);
-            this.grpAcct.Controls.Add(this.label3);
+            this.grpAcct.Controls.Add(this.adrUrlLabel);
             this.grpAcct.Controls.Add(this.AdrURL);
-            this.grpAcct.Controls.Add(this.label7);
+            this.grpAcct.Controls.Add(this.calUrlLabel);
             this.grpAcct.Controls.Add(this.CalURL);
-            this.grpAcct.Controls.Add(this.label8);
+            this.grpAcct.Controls.Add(this.taskUrlLabel);
             this.grpAcct.Controls.Add(this.TaskURL);
             this.grpAcct.Controls.Add(this.TestingURL);
             this.grpAcct.Location = new System.Drawing.Point(404, 12);
@@ -97,12 +97,12 @@ namespace ZalraZo
             this.grpAcct.TabStop = false;
             this.grpAcct.Text = "Account settings";
             // 
-            // label1
+            // serverLabel
             // 
-            this.label1.AutoSize = true;
-            this.label1.Location = new System.Drawing.Point(10, 20);
-            this.label1.Name = "label1";
-            this.label1.Text = "Hostname (CardDAV/CalDAV) or webcal:// URL";
+            this.serverLabel.AutoSize = true;
+            this.serverLabel.Location = new System.Drawing.Point(10, 20);
+            this.serverLabel.Name = "serverLabel";
+            this.serverLabel.Text = "Hostname (CardDAV/CalDAV) or webcal:// URL";
             // 
             // serverURL
             // 
@@ -112,12 +112,12 @@ namespace ZalraZo
             this.serverURL.TabIndex = 0;
             this.serverURL.TextChanged += new System.EventHandler(this.Setting_Changed);
             // 
-            // label2
+            // accountLabel
             // 
-            this.label2.AutoSize = true;
-            this.label2.Location = new System.Drawing.Point(10, 64);
-            this.label2.Name = "label2";
-            this.label2.Text = "Full e-mail address or Username";
+            this.accountLabel.AutoSize = true;
+            this.accountLabel.Location = new System.Drawing.Point(10, 64);
+            this.accountLabel.Name = "accountLabel";
+            this.accountLabel.Text = "Full e-mail address or Username";
             // 
             // eAccount
             // 
@@ -179,12 +179,12 @@ namespace ZalraZo
             this.DelButton.Text = "Reset";
             this.DelButton.Click += new System.EventHandler(this.DelButton_Click);
             // 
-            // label3
+            // adrUrlLabel
             // 
-            this.label3.AutoSize = true;
-            this.label3.Location = new System.Drawing.Point(10, 140);
-            this.label3.Name = "label3";
-            this.label3.Text = "Adressbook URL (click TEST to auto detect)";
+            this.adrUrlLabel.AutoSize = true;
+            this.adrUrlLabel.Location = new System.Drawing.Point(10, 140);
+            this.adrUrlLabel.Name = "adrUrlLabel";
+            this.adrUrlLabel.Text = "Adressbook URL (click TEST to auto detect)";
             // 
             // AdrURL
             // 
@@ -194,12 +194,12 @@ namespace ZalraZo
             this.AdrURL.TabIndex = 7;
             this.AdrURL.TextChanged += new System.EventHandler(this.Setting_Changed);
             // 
-            // label7
+            // calUrlLabel
             // 
-            this.label7.AutoSize = true;
-            this.label7.Location = new System.Drawing.Point(10, 184);
-            this.label7.Name = "label7";
-            this.label7.Text = "Calendar URL";
+            this.calUrlLabel.AutoSize = true;
+            this.calUrlLabel.Location = new System.Drawing.Point(10, 184);
+            this.calUrlLabel.Name = "calUrlLabel";
+            this.calUrlLabel.Text = "Calendar URL";
             // 
             // CalURL
             // 
@@ -209,12 +209,12 @@ namespace ZalraZo
             this.CalURL.TabIndex = 8;
             this.CalURL.TextChanged += new System.EventHandler(this.Setting_Changed);
             // 
-            // label8
+            // taskUrlLabel
             // 
-            this.label8.AutoSize = true;
-            this.label8.Location = new System.Drawing.Point(10, 228);
-            this.label8.Name = "label8";
-            this.label8.Text = "Task URL";
+            this.taskUrlLabel.AutoSize = true;
+            this.taskUrlLabel.Location = new System.Drawing.Point(10, 228);
+            this.taskUrlLabel.Name = "taskUrlLabel";
+            this.taskUrlLabel.Text = "Task URL";
             // 
             // TaskURL
             // 
@@ -233,15 +233,15 @@ namespace ZalraZo
             // 
             // grpOption
             // 
-            this.grpOption.Controls.Add(this.label4);
+            this.grpOption.Controls.Add(this.cardFolderLabel);
             this.grpOption.Controls.Add(this.cardFolder);
             this.grpOption.Controls.Add(this.cardFolderButton);
             this.grpOption.Controls.Add(this.ContactBrowseButton);
-            this.grpOption.Controls.Add(this.label5);
+            this.grpOption.Controls.Add(this.calFolderLabel);
             this.grpOption.Controls.Add(this.calFolder);
             this.grpOption.Controls.Add(this.calFolderButton);
             this.grpOption.Controls.Add(this.CalendarBrowseButton);
-            this.grpOption.Controls.Add(this.label6);
+            this.grpOption.Controls.Add(this.taskFolderLabel);
             this.grpOption.Controls.Add(this.taskFolder);
             this.grpOption.Controls.Add(this.taskFolderButton);
             this.grpOption.Controls.Add(this.TaskBrowseButton);
@@ -258,12 +258,12 @@ namespace ZalraZo
             this.grpOption.TabStop = false;
             this.grpOption.Text = "Sync options";
             // 
-            // label4
+            // cardFolderLabel
             // 
-            this.label4.AutoSize = true;
-            this.label4.Location = new System.Drawing.Point(10, 20);
-            this.label4.Name = "label4";
-            this.label4.Text = "Default CardDAV contact folder name";
+            this.cardFolderLabel.AutoSize = true;
+            this.cardFolderLabel.Location = new System.Drawing.Point(10, 20);
+            this.cardFolderLabel.Name = "cardFolderLabel";
+            this.cardFolderLabel.Text = "Default CardDAV contact folder name";
             // 
             // cardFolder
             // 
@@ -291,12 +291,12 @@ namespace ZalraZo
             this.ContactBrowseButton.Text = "...";
             this.ContactBrowseButton.Click += new System.EventHandler(this.cardFolderButton_Click);
             // 
-            // label5
+            // calFolderLabel
             // 
-            this.label5.AutoSize = true;
-            this.label5.Location = new System.Drawing.Point(10, 64);
-            this.label5.Name = "label5";
-            this.label5.Text = "Default CalDAV calendar folder name";
+            this.calFolderLabel.AutoSize = true;
+            this.calFolderLabel.Location = new System.Drawing.Point(10, 64);
+            this.calFolderLabel.Name = "calFolderLabel";
+            this.calFolderLabel.Text = "Default CalDAV calendar folder name";
             // 
             // calFolder
             // 
@@ -324,12 +324,12 @@ namespace ZalraZo
             this.CalendarBrowseButton.Text = "...";
             this.CalendarBrowseButton.Click += new System.EventHandler(this.calFolderButton_Click);
             // 
-            // label6
+            // taskFolderLabel
             // 
-            this.label6.AutoSize = true;
-            this.label6.Location = new System.Drawing.Point(10, 108);
-            this.label6.Name = "label6";
-            this.label6.Text = "Default CalDAV task folder name";
+            this.taskFolderLabel.AutoSize = true;
+            this.taskFolderLabel.Location = new System.Drawing.Point(10, 108);
+            this.taskFolderLabel.Name = "taskFolderLabel";
+            this.taskFolderLabel.Text = "Default CalDAV task folder name";
             // 
             // taskFolder
             // 

@@ -55,13 +55,13 @@ namespace ZalraZo
             {
                 this.Text = "帳戶";
                 this.grpAcct.Text = "帳戶設定";
-                this.label1.Text = "主機名稱或IP位址 (CardDAV/CalDAV) 或 webcal:// 網址";
-                this.label2.Text = "帳戶名稱 (完整電子郵件地址)";
-                // res12d and res13d copy the localized captions of label2 and Password. Each copy
+                this.serverLabel.Text = "主機名稱或IP位址 (CardDAV/CalDAV) 或 webcal:// 網址";
+                this.accountLabel.Text = "帳戶名稱 (完整電子郵件地址)";
+                // res12d and res13d copy the localized captions of accountLabel and Password. Each copy
                 // must come after its caption is assigned, or it captures the designer text
                 // instead. Every branch keeps this order, though some place the copy at the end of
                 // the block.
-                res12d = this.label2.Text;
+                res12d = this.accountLabel.Text;
                 this.Password.Text = "密碼";
                 res13d = this.Password.Text;
                 this.eEnabled.Text = "啟用";
@@ -70,18 +70,18 @@ namespace ZalraZo
                 this.QuitButton.Text = "退出";
 
                 this.grpOption.Text = "同步選項";
-                this.label4.Text = "預設本地 CardDAV 存放資料夾名稱";
-                this.label5.Text = "預設本地 CalDAV 行事曆存放資料夾名稱";
-                this.label6.Text = "預設本地 CalDAV 工作存放資料夾名稱";
+                this.cardFolderLabel.Text = "預設本地 CardDAV 存放資料夾名稱";
+                this.calFolderLabel.Text = "預設本地 CalDAV 行事曆存放資料夾名稱";
+                this.taskFolderLabel.Text = "預設本地 CalDAV 工作存放資料夾名稱";
                 this.NoAlarm.Text = "關閉所有提醒";
                 this.ReadOnlyAcct.Text = "唯讀 (雲端至Outlook單向同步)";
                 res01 = "設定檔";
                 // The inner quotes are escaped so that the quoted option names appear literally in
                 // the message.
                 res02 = "啟用 \"關閉所有提醒\" 及 \"不使用生日欄位\" 時最好使用 \"唯讀\" 模式, 因為若在 Outlook 內修改某一原本具有提醒設定的行事曆, 上傳到 CalDAV 後將導致原始的提醒設定被移除";
-                this.label3.Text = "Adressbook URL (按測試連線可自動偵測)";
-                this.label7.Text = "Calendar URL (按測試連線可自動偵測)";
-                this.label8.Text = "Task URL (按測試連線可自動偵測)";
+                this.adrUrlLabel.Text = "Adressbook URL (按測試連線可自動偵測)";
+                this.calUrlLabel.Text = "Calendar URL (按測試連線可自動偵測)";
+                this.taskUrlLabel.Text = "Task URL (按測試連線可自動偵測)";
                 res03 = "抱歉, 此資料夾無法被使用, CardDAV 需要預設的項目類型為 [連絡人]";
                 res04 = "抱歉, 此資料夾無法被使用, CalDAV/Appointment 需要預設的項目類型為 [行事曆]";
                 res05 = "抱歉, 此資料夾無法被使用, CardDAV/Task 需要預設的項目類型為 [工作]";
@@ -122,8 +122,8 @@ namespace ZalraZo
             {
                 this.Text = "खाते";
                 this.grpAcct.Text = "खाते की सेटिंग्स";
-                this.label1.Text = "मेजबाननाम (कार्डडीएवी/सीएएलडीएवी) या webcal://URL";
-                this.label2.Text = "पूर्ण ई-मेल पता या उपयोगकर्ता नाम";
+                this.serverLabel.Text = "मेजबाननाम (कार्डडीएवी/सीएएलडीएवी) या webcal://URL";
+                this.accountLabel.Text = "पूर्ण ई-मेल पता या उपयोगकर्ता नाम";
                 this.Password.Text = "पासवर्ड";
                 this.eEnabled.Text = "सक्षम पूरा किया";
                 this.TEST.Text = "परीक्षण";
@@ -132,15 +132,15 @@ namespace ZalraZo
 
                 this.grpOption.Text = "सिंक विकल्प";
                 this.NoAlarm.Text = "अलर्ट अक्षम करें";
-                this.label4.Text = "डिफ़ॉल्ट कार्डडीएवी संपर्क फ़ोल्डर नाम";
-                this.label5.Text = "डिफ़ॉल्ट सीएएलडीएवी कैलेंडर  फ़ोल्डर नाम";
-                this.label6.Text = "डिफ़ॉल्ट सीएएलडीएवी कार्य फ़ोल्डर नाम";
+                this.cardFolderLabel.Text = "डिफ़ॉल्ट कार्डडीएवी संपर्क फ़ोल्डर नाम";
+                this.calFolderLabel.Text = "डिफ़ॉल्ट सीएएलडीएवी कैलेंडर  फ़ोल्डर नाम";
+                this.taskFolderLabel.Text = "डिफ़ॉल्ट सीएएलडीएवी कार्य फ़ोल्डर नाम";
                 this.ReadOnlyAcct.Text = "केवल पढ़ने के लिए";
                 res01 = "प्रोफाइल";
                 res02 = "यदि आप प्रोफ़ाइल के मालिक नहीं हैं,यह सिफारिश है की दोनों 'केवल पढ़ने के लिए'और'अलर्ट अक्षम करें' पर जांच के निशान (या'जन्मदिन अक्षम') विकल्प कर सकते हैं,इसके पीछे  यह  कारण हैं कि अनावश्यक अलर्ट सुनवाई से बचने के लिए जब आप प्रोफाइल देखने समय जो आप के लिए संबंधित नही,अगर आप उन्हें अचयनित रखते तो आप किसी और का नियुक्ति या कार्य संपादित कर सकते हैं|अंतिम परिणाम होगा कि सीएएलडीएवी सर्वर पर अलार्म सेटिंग बंद हो जाएगा और मालिक को जब चाहिए उस समय घटना अलर्ट सुनने के लिए नहीं मिलेगा।कृपया इस व्यवहार को समझिए।";
-                this.label3.Text = "पता पुस्तिका यूआरएल (कृपया स्वत: के लिए परीक्षण  पर क्लिक करे)";
-                this.label7.Text = "कैलेंडर यूआरएल";
-                this.label8.Text = "कार्य यूआरएल";
+                this.adrUrlLabel.Text = "पता पुस्तिका यूआरएल (कृपया स्वत: के लिए परीक्षण  पर क्लिक करे)";
+                this.calUrlLabel.Text = "कैलेंडर यूआरएल";
+                this.taskUrlLabel.Text = "कार्य यूआरएल";
                 res03 = "क्षमा करें,यह फ़ोल्डर इस्तेमाल नहीं किया जा सकता,आवश्यक फ़ोल्डर प्रकार संपर्कआइटम (contactitem)है";
                 res04 = "क्षमा करें,यह फ़ोल्डर इस्तेमाल नहीं किया जा सकता,आवश्यक फ़ोल्डर प्रकार नियुक्तिआइटम (AppointmentItem)है";
                 res05 = "क्षमा करें,यह फ़ोल्डर इस्तेमाल नहीं किया जा सकता,आवश्यक फ़ोल्डर प्रकार कार्य आइटम (TaskItem)है";
@@ -155,9 +155,9 @@ namespace ZalraZo
                 this.SetCategory.Text = "सेट श्रेणी";
                 this.res12 = "XiaoMi ID";
                 this.res13 = "याहू एप्लिकेशन पासवर्ड";
-                // In this branch the copies are taken after label2 and Password are set a few
+                // In this branch the copies are taken after accountLabel and Password are set a few
                 // lines above. That gives the same result as the branches that copy immediately.
-                this.res12d = this.label2.Text;
+                this.res12d = this.accountLabel.Text;
                 this.res13d = this.Password.Text;
                 // The "\n" puts the link on its own line, below the sentence.
                 res14 = "वह जीवित कनेक्ट एपीआई तुल्यकालन पर विभिन्न सीमाएँ हैं,अधिक जानकारी के लिए,कृपया निम्न लिंक पढ़ें।:\nhttp://www.mailsuite.example/support.php?path=Outlook.com%20%28Hotmail%29";
@@ -174,8 +174,8 @@ namespace ZalraZo
             {
                 this.Text = "Tili";
                 this.grpAcct.Text = "Tilin asetukset";
-                this.label1.Text = "Palvelimen nimi (CardDAV/CalDAV) tai webcal:// URL";
-                this.label2.Text = "Koko sähköpostitunnus tai käyttäjänimi";
+                this.serverLabel.Text = "Palvelimen nimi (CardDAV/CalDAV) tai webcal:// URL";
+                this.accountLabel.Text = "Koko sähköpostitunnus tai käyttäjänimi";
                 this.Password.Text = "Salasana";
                 this.eEnabled.Text = "Käytössä";
                 this.TEST.Text = "TESTI";
@@ -184,15 +184,15 @@ namespace ZalraZo
 
                 this.grpOption.Text = "Synkronisointiasetukset";
                 this.NoAlarm.Text = "Poista hälytykset käytöstä";
-                this.label4.Text = "Oletus CardDAV kontaktikansio";
-                this.label5.Text = "Oletus CalDAV kalenterikansio";
-                this.label6.Text = "Oletus CalDAV tehtäväkansio";
+                this.cardFolderLabel.Text = "Oletus CardDAV kontaktikansio";
+                this.calFolderLabel.Text = "Oletus CalDAV kalenterikansio";
+                this.taskFolderLabel.Text = "Oletus CalDAV tehtäväkansio";
                 this.ReadOnlyAcct.Text = "Vain luku (Synkronisoi vain pilvestä Outlookiin päin)";
                 res01 = "Profiilit";
                 res02 = "Jos et ole profiilin omistaja, suositellaan asetusten 'Vain luku' ja 'Poista hälytykset käytöstä' (tai 'Poista syntymäpäivät') ruksaamista. Tällöin vältyt tarpeettomilta hälytyksiltä käyttäessäsi toisen käyttäjän profiilia. Jos jätät ne ruksimatta, voit editoida toisen käyttäjän tapaamisia tai tehtäviä. Lopputuloksena alkuperäiset tapahtumat caldav palvelimella menettävät hälytysasetuksensa, jolloin käyttäjätilin omistaja ei kuule hälytyksiä silloin kuin pitäisi. Ota nämä seikat huomioon muuttaessasi asetuksia.";
-                this.label3.Text = "Osoitekirja URL (klikkaa TESTI tunnistaaksesi automaattisesti)";
-                this.label7.Text = "Kalenteri URL";
-                this.label8.Text = "Tehtävä URL";
+                this.adrUrlLabel.Text = "Osoitekirja URL (klikkaa TESTI tunnistaaksesi automaattisesti)";
+                this.calUrlLabel.Text = "Kalenteri URL";
+                this.taskUrlLabel.Text = "Tehtävä URL";
                 res03 = "Pahoittelut, tätä kansiota ei voi käyttää, vaadittu kansiotyyppi on ContactItem";
                 res04 = "Pahoittelut, tätä kansiota ei voi käyttää, vaadittu kansiotyyppi on AppointmentItem";
                 res05 = "Pahoittelut, tätä kansiota ei voi käyttää, vaadittu kansiotyyppi on TaskItem";
@@ -207,7 +207,7 @@ namespace ZalraZo
                 this.SetCategory.Text = "Määritä kategoria";
                 this.res12 = "XiaoMi ID";
                 this.res13 = "Yahoo App salasana";
-                this.res12d = this.label2.Text;
+                this.res12d = this.accountLabel.Text;
                 this.res13d = this.Password.Text;
                 // Same "\n" split as the other branches, so the link starts on a new line.
                 res14 = "Live Connect APIn synkronisoinilla on rajoitteet. Lue lisää seuraavasta linkistä:\nhttp://www.mailsuite.example/support.php?path=Outlook.com%20%28Hotmail%29";
@@ -220,8 +220,8 @@ namespace ZalraZo
             {
                 this.Text = "Akun";
                 this.grpAcct.Text = "Pengaturan akun";
-                this.label1.Text = "Nama host (CardDAV/CalDAV) atau webcal:// URL";
-                this.label2.Text = "Alamat e-mail penuh atau nama pengguna";
+                this.serverLabel.Text = "Nama host (CardDAV/CalDAV) atau webcal:// URL";
+                this.accountLabel.Text = "Alamat e-mail penuh atau nama pengguna";
                 this.Password.Text = "kata sandi";
                 this.eEnabled.Text = "Dibolehkan";
                 this.TEST.Text = "UJI";
@@ -230,15 +230,15 @@ namespace ZalraZo
 
                 this.grpOption.Text = "Pilihan sinkronisasi";
                 this.NoAlarm.Text = "Nonaktifkan peringatan";
-                this.label4.Text = "Default nama folder kontak CardDAV";
-                this.label5.Text = "Default nama folder kalendar CalDAV";
-                this.label6.Text = "Default nama folder tugasan CalDAV";
+                this.cardFolderLabel.Text = "Default nama folder kontak CardDAV";
+                this.calFolderLabel.Text = "Default nama folder kalendar CalDAV";
+                this.taskFolderLabel.Text = "Default nama folder tugasan CalDAV";
                 this.ReadOnlyAcct.Text = "Baca saja (Sinkronisasi satu arah dari Cloud ke Outlook)";
                 res01 = "Profil";
                 res02 = "Sekiranya anda bukan pemilik sebuah profil, kami mengusulkan untuk meletakkan tanda centang pada kedua-dua pilihan 'Baca Saja' dan 'Nonaktifkan Amaran' (atau 'Nonaktifkan Ulangtahun'). Alasannya adalah untuk menghindari suara peringatan yang tidak penting ketika melihat profil yang bukan kepunyaan anda. Sebaliknya, jika anda tetap ingin membiarkannya tanda bertanda, anda boleh mengedit janji atau tugasan kepunyaan orang lain. Hasilnya akan menyebabkan acara awal pada server CalDAV kehilangan pengaturan alarm dan pemilik tidak akan bisa mendengar peringatan acara ketika mereka seharusnya mendengar. Tolong mengerti tindakan ini.";
-                this.label3.Text = "Alamat buku URL (klik TES untuk mengesan dengan otomatis)";
-                this.label7.Text = "URL kalendar";
-                this.label8.Text = "URL tugasan";
+                this.adrUrlLabel.Text = "Alamat buku URL (klik TES untuk mengesan dengan otomatis)";
+                this.calUrlLabel.Text = "URL kalendar";
+                this.taskUrlLabel.Text = "URL tugasan";
                 res03 = "Maaf, folder ini tidak bisa digunakan,jenis folder yang diperlukan ialah ItemKontak";
                 res04 = "Maaf, folder ini tidak bisa digunakan,jenis folder yang diperlukan ialah ItemPerjanjian";
                 res05 = "Maaf, folder ini tidak bisa digunakan,jenis folder yang diperlukan ialah ItemTugasan";
@@ -253,7 +253,7 @@ namespace ZalraZo
                 this.SetCategory.Text = "Kategori set";
                 this.res12 = "ID Xiaomi";
                 this.res13 = "Kata sandi aplikasi Yahoo";
-                this.res12d = this.label2.Text;
+                this.res12d = this.accountLabel.Text;
                 this.res13d = this.Password.Text;
                 res14 = "Live Connect API mempunyai berbagai batasan ketika sinkronisasi. Untuk info lanjut, silahkan bacalink berikut ini :\nhttp://www.mailsuite.example/support.php?path=Outlook.com%20%28Hotmail%29";
                 res15 = "Pengesanan otomatis URL berhasil. Selepas mengklik pada MENGAPPLY dan KELUAR, ECO akan mulai sinkronisasi. Untuk mensinkron item Outlook lokal ke Cloud, silahkan teruskan langkah-langkah berikut: 1. Klik pada Layari lokal di atas tindakan CardDAV untuk kontak dan tindakan CalDAV untuk kalendar dan tugasan. 2. Pilih profil pertama pada bagian kiri atas (default kenalan atau kalendar). 3. Pilih item pada bagian tengah kolum untuk mengupload ke Cloud. Hot Key tersedia:Ctrl+A untuk pilih semua atau Ctrl+G untuk pilih item berwarna abu-abu yang belum disinkron. 4. Klik pada O2C Outlook ke Cloud tombol Salin dan pilih sebuah profil target Cloud untuk mulai mengupload. ";
@@ -267,8 +267,8 @@ namespace ZalraZo
             {
                 this.Text = "حساب";
                 this.grpAcct.Text = "اعدادات الحساب";
-                this.label1.Text = "اسم المضيف كارداف وكالداف او ويب كول يو ار ال";
-                this.label2.Text = "عنوان البريد الالكتروني الكامل او اسم المستخدم";
+                this.serverLabel.Text = "اسم المضيف كارداف وكالداف او ويب كول يو ار ال";
+                this.accountLabel.Text = "عنوان البريد الالكتروني الكامل او اسم المستخدم";
                 this.Password.Text = "كلمة السر";
                 this.eEnabled.Text = "مفعل";
                 this.TEST.Text = "اختبار او تست";
@@ -277,15 +277,15 @@ namespace ZalraZo
 
                 this.grpOption.Text = "خيارات المزامنة";
                 this.NoAlarm.Text = "تعطيل التنبيهات";
-                this.label4.Text = " اعدادات افتراضية لبروتوكول الكالداف الخاص بملف جهات الاتصال";
-                this.label5.Text = "اعدادات افتراضية لبروتوكول الكالداف الخاص بملف التقويم";
-                this.label6.Text = "اعدادات افتراضية لبروتوكول الكالداف الخاص بملف المهمات";
+                this.cardFolderLabel.Text = " اعدادات افتراضية لبروتوكول الكالداف الخاص بملف جهات الاتصال";
+                this.calFolderLabel.Text = "اعدادات افتراضية لبروتوكول الكالداف الخاص بملف التقويم";
+                this.taskFolderLabel.Text = "اعدادات افتراضية لبروتوكول الكالداف الخاص بملف المهمات";
                 this.ReadOnlyAcct.Text = " اقرأ فقط مزامنة في اتجاه واحد فقط من السحابة الى الاوتلوك";
                 res01 = "الوضع الخاص بي او البروفايل";
                 res02 = " في حال انك لست المالك الوحيد للبروفايل ينصح عندها بوضع علامات للتدقيق لملفات اقرأ فقط وتعطيل التنبيهات او تعطيل اعياد الميلاد وذلك لمنع الازعاج من التنبيهات غير الضرورية عند استخدام بروفايل غير خاصة بك بدون علامات للتدقيق يمكنك تعديل مواعيد ومهام لشخص آخروبالتالي الاحداث في برتوكول خادم الكارلداف سوف تخسر القدرة على التنبيه والمالك الفعلي للبروفايل لا يمكنه بعد الان سماع اي منبه خاص به الرجاء الانتباه لذلك جيدا";
-                this.label3.Text = "عنوان الكتروني يو ار ال لكتاب العناوين اضغط تست او اختبار للكشف الذاتي عنه";
-                this.label7.Text = "عنوان الكتروني يو ار ال للتقويم ";
-                this.label8.Text = " عنوان الكتروني يو ار ال للمهام ";
+                this.adrUrlLabel.Text = "عنوان الكتروني يو ار ال لكتاب العناوين اضغط تست او اختبار للكشف الذاتي عنه";
+                this.calUrlLabel.Text = "عنوان الكتروني يو ار ال للتقويم ";
+                this.taskUrlLabel.Text = " عنوان الكتروني يو ار ال للمهام ";
                 res03 = "نأسف هذا المجلد لا يمكن استخدامه و مطلوب نوع المجلد كوناكت ايتم";
                 res04 = "نأسف هذا المجلد لا يمكن استخدامه مطلوب نوع المجلد  ابونتمنت ايتم";
                 res05 = "نأسف هذا المجلد لا يمكن استخدامه مطلوب نوع المجلد تاسك ايتم";
@@ -300,7 +300,7 @@ namespace ZalraZo
                 this.SetCategory.Text = "ضبط الفئة";
                 this.res12 = "هوية او اي دي شاومي ";
                 this.res13 = "كلمة سر تطبيقات ياهو";
-                this.res12d = this.label2.Text;
+                this.res12d = this.accountLabel.Text;
                 this.res13d = this.Password.Text;
                 // res14 and res15 are not assigned in this branch, so they keep their earlier
                 // values.
@@ -311,9 +311,9 @@ namespace ZalraZo
             {
                 this.Text = "账户";
                 this.grpAcct.Text = "账户设定";
-                this.label1.Text = "主机名或IP地址 (CardDAV/CalDAV) 或 webcal:// 网址";
-                this.label2.Text = "帐户名称 (完整电子邮件地址)";
-                res12d = this.label2.Text;
+                this.serverLabel.Text = "主机名或IP地址 (CardDAV/CalDAV) 或 webcal:// 网址";
+                this.accountLabel.Text = "帐户名称 (完整电子邮件地址)";
+                res12d = this.accountLabel.Text;
                 this.Password.Text = "密码";
                 res13d = this.Password.Text;
                 this.eEnabled.Text = "启用";
@@ -323,15 +323,15 @@ namespace ZalraZo
 
                 this.grpOption.Text = "同步选项";
                 this.NoAlarm.Text = "关闭所有提醒";
-                this.label4.Text = "预设本地 CardDAV 存放文件夹名称";
-                this.label5.Text = "预设本地 CalDAV 日历存放文件夹名称";
-                this.label6.Text = "预设本地 CalDAV 工作存放文件夹名称";
+                this.cardFolderLabel.Text = "预设本地 CardDAV 存放文件夹名称";
+                this.calFolderLabel.Text = "预设本地 CalDAV 日历存放文件夹名称";
+                this.taskFolderLabel.Text = "预设本地 CalDAV 工作存放文件夹名称";
                 this.ReadOnlyAcct.Text = "只读 (云端至Outlook单向同步)";
                 res01 = "Profiles";
                 res02 = "启用 \"关闭所有提醒\" 及 \"不使用生日字段\" 时最好使用 \"只读\" 模式, 因为若在 Outlook 内修改某一原本具有提醒设定的行事历, 上传到 CalDAV 后将导致原始的提醒设定被移除";
-                this.label3.Text = "Adressbook URL (按测试联机可自动侦测)";
-                this.label7.Text = "Calendar URL (按测试联机可自动侦测)";
-                this.label8.Text = "Task URL (按测试联机可自动侦测)";
+                this.adrUrlLabel.Text = "Adressbook URL (按测试联机可自动侦测)";
+                this.calUrlLabel.Text = "Calendar URL (按测试联机可自动侦测)";
+                this.taskUrlLabel.Text = "Task URL (按测试联机可自动侦测)";
                 res03 = "抱歉, 此文件夹无法被使用, CardDAV 需要默认的项目类型为 [联系人]";
                 res04 = "抱歉, 此文件夹无法被使用, CalDAV/Appointment 需要默认的项目类型为 [日历]";
                 res05 = "抱歉, 此文件夹无法被使用, CardDAV/Task 需要默认的项目类型为 [工作]";
@@ -361,8 +361,8 @@ namespace ZalraZo
             {
                 this.Text = "Conta";
                 this.grpAcct.Text = "Definições de Conta";
-                this.label1.Text = "Nome de anfitrião (CardDAV/CalDAV) ou webcal:// URL";
-                this.label2.Text = "Endereço completo de e-mail ou Nome de Utilizador";
+                this.serverLabel.Text = "Nome de anfitrião (CardDAV/CalDAV) ou webcal:// URL";
+                this.accountLabel.Text = "Endereço completo de e-mail ou Nome de Utilizador";
                 this.Password.Text = "Password";
                 this.eEnabled.Text = "Ativado";
                 this.TEST.Text = "TESTE";
@@ -371,15 +371,15 @@ namespace ZalraZo
 
                 this.grpOption.Text = "Opções de Sincronização";
                 this.NoAlarm.Text = "Alertas de desativação";
-                this.label4.Text = "Omissão de nome de ficheiro de contactos CardDAV";
-                this.label5.Text = "Omissão do nome de ficheiro de calendários CalDAV";
-                this.label6.Text = "Omissão de nome de ficheiro de tarefas CalDAV";
+                this.cardFolderLabel.Text = "Omissão de nome de ficheiro de contactos CardDAV";
+                this.calFolderLabel.Text = "Omissão do nome de ficheiro de calendários CalDAV";
+                this.taskFolderLabel.Text = "Omissão de nome de ficheiro de tarefas CalDAV";
                 this.ReadOnlyAcct.Text = "Leia apenas (Sincronização única de cloud para Outlook)";
                 res01 = "Perfis";
                 res02 = "No caso de voçê não ser o dono de um perfil, recomenda-se que ponha marcas de ativação tanto da opção 'Ler Apenas' e 'Alertas de Desativação' (ou 'Desativar aniversários'). A razão por detrás disto é evitar que que ouça alertas desnecessários enquanto estiver a visualisar um perfil que não lhe pertence. Por outro lado, se insistir em os manter desmarcados, voçê poderá editar Marcações ou Tarefas de outra pessoa. O resultado final irá fazer os eventos originais no servidor CalDAV perder as definições de alarme, e o dono não poderá ouvir alertas para eventos planeados. Por Favor  Pltenha isto em consideração.";
-                this.label3.Text = "Livro de Endereços URL (clique TESTE para deteção automática)";
-                this.label7.Text = "Calendário URL";
-                this.label8.Text = "Tarefa URL";
+                this.adrUrlLabel.Text = "Livro de Endereços URL (clique TESTE para deteção automática)";
+                this.calUrlLabel.Text = "Calendário URL";
+                this.taskUrlLabel.Text = "Tarefa URL";
                 res03 = "Desculpe, esta pasta nºao pode ser usada, o tipo de pasta pedido é ContactItem";
                 res04 = "Desculpe, esta pasta nºao pode ser usada, o tipo de pasta pedido é AppointmentItem";
                 res05 = "Desculpe, esta pasta nºao pode ser usada, o tipo de pasta pedido é TaskItem";
@@ -395,7 +395,7 @@ namespace ZalraZo
                 this.SetCategory.Text = "Definir categoria";
                 this.res12 = "ID XiaoMi";
                 this.res13 = "Password do APP Yahoo";
-                this.res12d = this.label2.Text;
+                this.res12d = this.accountLabel.Text;
                 this.res13d = this.Password.Text;
                 res14 = "A API do Live Connect tem várias limitações durante a sincronização. Para mais informações, por favor leia o seguinte link.:\nhttp://www.mailsuite.example/support.php?path=Outlook.com%20%28Hotmail%29";
                 res15 = "Detecção automática de URL bem sucedida. Depois de clicar em Aplicar e Sair, ECO começará a sincronização. Para sincronizar itens locais pré-existentes do Outlook para a Cloud, por favor siga os segundos passos: \n\n1. Clique em Pesquisar localmente acima das acções CardDAV para contactos e acções CalDAV para calendários e tarefas. \n\n2. Seleccione o primeiro perfil em cima à esquerda (contactos ou calendários pré-definidos) \n\n3. Seleccione os itens na coluna do meio para carregá-los para o Cloud.\n\n2. Clique no botão O2C Outlook para Cloud Cópia e seleccione um perfil à sua escolha da Cloud para começar o carregamento.";
@@ -408,8 +408,8 @@ namespace ZalraZo
             {
                 this.Text = "Účet";
                 this.grpAcct.Text = "Nastavení účtu";
-                this.label1.Text = "Doména (CardDAV/CalDAV) nebo adresa webcal://";
-                this.label2.Text = "Emailová adresa nebo uživatelské jméno";
+                this.serverLabel.Text = "Doména (CardDAV/CalDAV) nebo adresa webcal://";
+                this.accountLabel.Text = "Emailová adresa nebo uživatelské jméno";
                 this.Password.Text = "Heslo";
                 this.eEnabled.Text = "Povoleno";
                 this.TEST.Text = "TEST";
@@ -418,15 +418,15 @@ namespace ZalraZo
 
                 this.grpOption.Text = "Možnosti synchronizace";
                 this.NoAlarm.Text = "Vypnout upozornění";
-                this.label4.Text = "Výchozí složka kontaktů CardDAV";
-                this.label5.Text = "Výchozí složka kalendáře CalDAV";
-                this.label6.Text = "Výchozí složka úkolů CalDAV";
+                this.cardFolderLabel.Text = "Výchozí složka kontaktů CardDAV";
+                this.calFolderLabel.Text = "Výchozí složka kalendáře CalDAV";
+                this.taskFolderLabel.Text = "Výchozí složka úkolů CalDAV";
                 this.ReadOnlyAcct.Text = "Jen pro čtení (Jednosměrná synchronizace z cloudu do Outlooku)";
                 res01 = "Profily";
                 res02 = "Pokud nejste vlastníkem profilu je doporučeno zaškrtnou možnosti 'Jen pro čtení' a 'Vypnout upozornění' (nebo 'Vypnout upozornění narozenin'). Důvodem je, že se nebudou zobrazovat zbytečná upozornění při prohlížení profilu, který nevlastníte. Pokud tyto volby necháte nezaškrtnuté, budete mít možnost upravovat schůzky a úkoly někoho jiného. Původní údálosti na caldav serveru ztratí nastavení upozornění a vlastník těchto událostí nedostane upozornění, které by jinak dostal.";
-                this.label3.Text = "URL kontaktů (klikněte na TEST pro automatické zjištění)";
-                this.label7.Text = "URL kalendáře";
-                this.label8.Text = "URL úkolů";
+                this.adrUrlLabel.Text = "URL kontaktů (klikněte na TEST pro automatické zjištění)";
+                this.calUrlLabel.Text = "URL kalendáře";
+                this.taskUrlLabel.Text = "URL úkolů";
                 res03 = "Je nám líto, ale tato složka nemůže být použita. Požadovaný typ složky je ContactItem";
                 res04 = "Je nám líto, ale tato složka nemůže být použita. Požadovaný typ složky je AppointmentItem";
                 res05 = "Je nám líto, ale tato složka nemůže být použita. Požadovaný typ složky je TaskItem";
@@ -441,7 +441,7 @@ namespace ZalraZo
                 this.SetCategory.Text = "Nastavit kategorii";
                 this.res12 = "XiaoMi ID";
                 this.res13 = "Yahoo App password";
-                this.res12d = this.label2.Text;
+                this.res12d = this.accountLabel.Text;
                 this.res13d = this.Password.Text;
                 // This branch sets res15 but not res14, so res14 keeps its earlier value.
                 res15 = "Automatická detekce adresy URL byla úspěšná. Po kliknutí na tlačítko Uložit, ECO spustí synchronizaci. Pro synchronizaci existujících místních položek Outlooku do cloudu postupujte následovně: \n\n1. Klikněte na Prohlížet místní v záložce Kontakty CardDAV a Kalendáře a úkoly CalDAV. \n\n2. Zvolte první profil v horní levé straně (výchozí kontakt nebo kalendář) \n\n3. V prostředním sloupci zvolte položky, které chcete synchronizovat do cloudu. Můžete použít tyto klávesové zkratky: Ctrl+A pro výběr všech, Ctrl+G pro výběr šedivých položek, které ješte nebyly synchronizovány. \n\n4. Klikněte na tlačítko O2C Kopírovat Outlook na cloud a zvolte cílový cloud pro spuštění nahrávání.";
@@ -454,8 +454,8 @@ namespace ZalraZo
             {
                 this.Text = "Účet";
                 this.grpAcct.Text = "Nastavenie účtu";
-                this.label1.Text = "Adresa domény (CardDAV/CalDAV) nebo webcal://";
-                this.label2.Text = "E-mailová adresa alebo prihlasovacie meno";
+                this.serverLabel.Text = "Adresa domény (CardDAV/CalDAV) nebo webcal://";
+                this.accountLabel.Text = "E-mailová adresa alebo prihlasovacie meno";
                 this.Password.Text = "Heslo";
                 this.eEnabled.Text = "Povolené";
                 this.TEST.Text = "TEST";
@@ -464,15 +464,15 @@ namespace ZalraZo
 
                 this.grpOption.Text = "Možnosti synchronizácie";
                 this.NoAlarm.Text = "Zakázať upozornenia";
-                this.label4.Text = "Základný názov zložky pro kontakty CardDAV";
-                this.label5.Text = "Základný názov zložky pro kalendáre CalDAV";
-                this.label6.Text = "Základný názov zložky pro kalendáre úlohy CalDAV";
+                this.cardFolderLabel.Text = "Základný názov zložky pro kontakty CardDAV";
+                this.calFolderLabel.Text = "Základný názov zložky pro kalendáre CalDAV";
+                this.taskFolderLabel.Text = "Základný názov zložky pro kalendáre úlohy CalDAV";
                 this.ReadOnlyAcct.Text = "Iba na čítanie (jednosmerné synchronizovanie z cloudu do Outlooku)";
                 res01 = "Profily";
                 res02 = "V prípade, že nie ste vlastník profilu, je doporučené zaškrtnúť 'Iba na čítanie' a 'zakázať upozornenia' (alebo 'zakázať narodeniny'). Dôvodom toho je, aby sa zabránilo zbytočnému zobrazovaniu upozornení počas prezerania cudzích profilov. Pokiaľ toto nastavenie nezaškrtnete, budete môcť upravovať schôdzky a úlohy, ktoré vám nepatria. Pôvodné nastavenie upozornenia bude na CalDAV servery zmenené a vlastníkovi sa nezobrazí upozornenie (bude sa zobrazovať vám).";
-                this.label3.Text = "Adresár URL (kliknite TEST na auto detekciu)";
-                this.label7.Text = "Kalendár URL";
-                this.label8.Text = "Úloha URL";
+                this.adrUrlLabel.Text = "Adresár URL (kliknite TEST na auto detekciu)";
+                this.calUrlLabel.Text = "Kalendár URL";
+                this.taskUrlLabel.Text = "Úloha URL";
                 res03 = "Táto zložka nemôže byť použitá, vyžadovaná zložka je typu ContactItem";
                 res04 = "Táto zložka nemôže byť použitá, vyžadovaná zložka je typu AppointmentItem";
                 res05 = "Táto zložka nemôže byť použitá, vyžadovaná zložka je typu TaskItem";
@@ -487,7 +487,7 @@ namespace ZalraZo
                 this.SetCategory.Text = "Nastav kategóriu";
                 this.res12 = "XiaoMi ID";
                 this.res13 = "Yahoo App heslo";
-                this.res12d = this.label2.Text;
+                this.res12d = this.accountLabel.Text;
                 this.res13d = this.Password.Text;
                 res14 = "Live Connect API má rôzne obmedzenia pri synchronizácii. Pre viac informácií, si prečítajte nasledujúce link:\nhttp://www.mailsuite.example/support.php?path=Outlook.com%20%28Hotmail%29";
                 res15 = "URL auto-detekcia úspešná. Po kliknutí na Použiť a Ukončiž, ECO automaticky spustí synchronizáciu. Pre synchronizáciu existujúcich lokálnych Outlook zložiek na Cloud, prosím nasledujte inštrukcie :  \n\n1. Kliknite na vybrať lokálne, medzi CardDAV kontakt ponukou a CalDAV ponukou pre kalendáre a úlohy. \n\n2. Vyberte prvý profil vľavo hore (základné kontakty alebo kalendáre) \n\n3. Vyberte položku v strede stĺpca, pre nahranie na Cloud. Klávesové skratky sú: Ctrl+A vybrať všetko alebo Ctrl+G vybrať sivú položku, ktorá nebola zatiľ synchronizovaná. \n\n4. Kliknite na tlačítko O2C Kopírovanie z Outlooku do Cloudu a vyberte cieľový profil na cloudu, pre začatie nahrávania.";
@@ -498,9 +498,9 @@ namespace ZalraZo
             {
                 this.Text = "アカウント";
                 this.grpAcct.Text = "アカウント設定";
-                this.label1.Text = "CardDAV/CalDAV のホストネーム 又は、webcal:// URL";
-                this.label2.Text = "E-mail アドレス又は、ユーザーネーム";
-                res12d = this.label2.Text;
+                this.serverLabel.Text = "CardDAV/CalDAV のホストネーム 又は、webcal:// URL";
+                this.accountLabel.Text = "E-mail アドレス又は、ユーザーネーム";
+                res12d = this.accountLabel.Text;
                 this.Password.Text = "パスワード";
                 res13d = this.Password.Text;
                 this.eEnabled.Text = "使用可能";
@@ -510,15 +510,15 @@ namespace ZalraZo
 
                 this.grpOption.Text = "同期設定";
                 this.NoAlarm.Text = "アラートを無効にする";
-                this.label4.Text = "CardDAV 連絡先フォルダのデフォルト名";
-                this.label5.Text = "CalDAV カレンダーフォルダのデフォルト名";
-                this.label6.Text = "CalDAV タスクフォルダのデフォルト名";
+                this.cardFolderLabel.Text = "CardDAV 連絡先フォルダのデフォルト名";
+                this.calFolderLabel.Text = "CalDAV カレンダーフォルダのデフォルト名";
+                this.taskFolderLabel.Text = "CalDAV タスクフォルダのデフォルト名";
                 this.ReadOnlyAcct.Text = "読込のみ (クラウドからアウトルックに片方向同期)";
                 res01 = "プロファイル";
                 res02 = "プロファイルの所有者でない場合、オプションの「読込のみ」と「アラートを無効にする」（又は「誕生日を無効にする」）の両方にチェックマークをすることを推奨します。";
-                this.label3.Text = "連絡先 URL (自動検索するには「テスト」をクリック)";
-                this.label7.Text = "カレンダー URL";
-                this.label8.Text = "タスク URL";
+                this.adrUrlLabel.Text = "連絡先 URL (自動検索するには「テスト」をクリック)";
+                this.calUrlLabel.Text = "カレンダー URL";
+                this.taskUrlLabel.Text = "タスク URL";
                 res03 = "このフォルダは使用不可能です。コンタクトアイテム形式のフォルダを選択して下さい";
                 res04 = "このフォルダは使用不可能です。アポイントメントアイテム形式のフォルダを選択して下さい";
                 res05 = "このフォルダは使用不可能です。タスクアイテム形式のフォルダを選択して下さい";
@@ -547,8 +547,8 @@ namespace ZalraZo
             {
                 this.Text = "Fiók";
                 this.grpAcct.Text = "Fiók beállítások";
-                this.label1.Text = "Hostnév (CardDAV/CalDAV) vagy webcal:// URL";
-                this.label2.Text = "Teljes e-mail cím vagy Felhasználónév";
+                this.serverLabel.Text = "Hostnév (CardDAV/CalDAV) vagy webcal:// URL";
+                this.accountLabel.Text = "Teljes e-mail cím vagy Felhasználónév";
                 this.Password.Text = "Jelszó";
                 this.eEnabled.Text = "Engedélyezve";
                 this.TEST.Text = "TESZT";
@@ -557,15 +557,15 @@ namespace ZalraZo
 
                 this.grpOption.Text = "Szinkronizálási beállítások";
                 this.NoAlarm.Text = "Riasztások tiltása";
-                this.label4.Text = "Default CardDAV névjegy mappa neve";
-                this.label5.Text = "Default CalDAV naptár mappa neve";
-                this.label6.Text = "Default CalDAV teendő mappa neve";
+                this.cardFolderLabel.Text = "Default CardDAV névjegy mappa neve";
+                this.calFolderLabel.Text = "Default CalDAV naptár mappa neve";
+                this.taskFolderLabel.Text = "Default CalDAV teendő mappa neve";
                 this.ReadOnlyAcct.Text = "Csak olvasás (Egyirányú szinkronizáció felhőből Outlookra)";
                 res01 = "Profilok";
                 res02 = "Ha nem te vagy a profil tulajdonosa, ajánlott kipipálni a 'Csak olvasás' és 'Riasztások tiltása' (vagy 'Születésnapok tiltása') opciót, hogy ha olyan profilban vagy, ami nem a tiéd, ne hallj folyamatosan felesleges riasztásokat. Másfelől, ha ragaszkodsz az üresen hagyáshoz, módosíthatod azokat a találkozókat és feladatokat, amelyek máshoz tartoznak. Ennek következményeként a caldav szerveren az eredeti események elvesztik riasztásra vonatkozó beálltásaikat,és a tulajdonos akkor sem fogja hallani azokat, amikor kellene. Kérlek vedd ezt figyelembe.";
-                this.label3.Text = "Címjegyzék URL (Kattints a TESZT-re az auto kereséshez)";
-                this.label7.Text = "Naptár URL";
-                this.label8.Text = "Teendő URL";
+                this.adrUrlLabel.Text = "Címjegyzék URL (Kattints a TESZT-re az auto kereséshez)";
+                this.calUrlLabel.Text = "Naptár URL";
+                this.taskUrlLabel.Text = "Teendő URL";
                 res03 = "Sajnálom, ezt a mappát nem lehet használni, szükséges mappa típusa NévjegyTárgy";
                 res04 = "Sajnálom, ezt a mappát nem lehet használni, szükséges mappa típusa TalálkozóTárgy";
                 res05 = "Sajnálom, ezt a mappát nem lehet használni, szükséges mappa típusa TeendőTárgy";
@@ -581,7 +581,7 @@ namespace ZalraZo
                 this.SetCategory.Text = "Kategória beállítása";
                 this.res12 = "XiaoMi ID";
                 this.res13 = "Yahoo App jelszó";
-                this.res12d = this.label2.Text;
+                this.res12d = this.accountLabel.Text;
                 this.res13d = this.Password.Text;
                 res14 = "A Live Connect API szinkronizációkor számos korlátozással rendelekezik. Ha többet szeretnél tudni erről, tekintsd meg a következő linket:\nhttp://www.mailsuite.example/support.php?path=Outlook.com%20%28Hotmail%29";
                 res15 = "URL auto-felderítés sikeres. Miután az Alkalmaz-ra és Kilépés-re kattintunk, az ECO elkezdi a szinkronizálást. Már létező helyi Outlook tárgyak felhőre való szinkronizálásához, kérjük kövesd a következő lépéseket:  \n\n1. Kattints a  Helyi böngészésé-re a CardDAV műveletekre a névjegyekhez és CalDAV műveletekre a naptárhoz és teendőkhöz. \n\n2. Válaszd ki az első profilt a bal felső oldalon (alapértelmezett névjegyek és naptárok) \n\n3. Válaszd ki a középső oszlopban található tárgyakat, amiket feltöltesz a felhőbe. Gyorsbillentyűket is használhatsz: Ctrl+A összes kijelölése Ctrl+G szürke, még nem szinkronizált elemek kiválasztása. \n\n4. Kattints az O2C Outlook Cloud-ra másolása gombra és válassz ki egy  Cloud célprofilt, ahova fel akarok tölteni a dolgokat.";
@@ -592,8 +592,8 @@ namespace ZalraZo
             {
                 this.Text = "Konto";
                 this.grpAcct.Text = "Opcje konta";
-                this.label1.Text = "Nazwa hosta (CardDAV/CalDAV) lub webcal:// URL";
-                this.label2.Text = "Pełny adres email lub Nazwa Użytkownika";
+                this.serverLabel.Text = "Nazwa hosta (CardDAV/CalDAV) lub webcal:// URL";
+                this.accountLabel.Text = "Pełny adres email lub Nazwa Użytkownika";
                 this.Password.Text = "Hasło";
                 this.eEnabled.Text = "Włączone";
                 this.TEST.Text = "TEST";
@@ -602,15 +602,15 @@ namespace ZalraZo
 
                 this.grpOption.Text = "Opcje synchronizacji";
                 this.NoAlarm.Text = "Wyłącz powiadomienia";
-                this.label4.Text = "Domyślna nazwa folderu kontaktów CardDAV";
-                this.label5.Text = "Domyślna nazwa folderu kalnedarzy CardDAV";
-                this.label6.Text = "Domyślna nazwa folderu zadań CardDAV";
+                this.cardFolderLabel.Text = "Domyślna nazwa folderu kontaktów CardDAV";
+                this.calFolderLabel.Text = "Domyślna nazwa folderu kalnedarzy CardDAV";
+                this.taskFolderLabel.Text = "Domyślna nazwa folderu zadań CardDAV";
                 this.ReadOnlyAcct.Text = "Tylko do odczytu (Synchronizacja jednokierunkowa z chmury do programu Outlook)";
                 res01 = "Profile";
                 res02 = "W przypadku, gdy nie jest właścicielem profilu, zaleca się zaznaczyć zarówno opcje \"Tylko do odczytu\" jak i \"Wyłącz powiadomienia\" (lub \"Wyłącz powiadomienia urodzin\"). Zabieg ten jest przeprowadzony, aby uniknąć niepotrzebnych powiadomień podczas przeglądania profilu, który nie należy do Ciebie. Z drugiej strony, jeśli nalegasz, aby nie zaznaczać tej opcji, będziesz w stanie zmieniać edytować spotkania lub zadań, które należą do kogoś innego. W wyniku alarmy oryginalnych wydarzenia na serwerze CalDAV zostaną usunięte, a właściciel nie będzie słyszał żadnych powiadomień o zdarzeniach, które miały ustawione opcje powiadomienia. Proszę zrozumieć ten problem.";
-                this.label3.Text = "Adres URL ksiązki kontaktowej (kliknij TEST aby wykryć automatycznie)";
-                this.label7.Text = "Adres URL kalendarza";
-                this.label8.Text = "Adres URL Zadań";
+                this.adrUrlLabel.Text = "Adres URL ksiązki kontaktowej (kliknij TEST aby wykryć automatycznie)";
+                this.calUrlLabel.Text = "Adres URL kalendarza";
+                this.taskUrlLabel.Text = "Adres URL Zadań";
                 res03 = "Niestety, ten folder nie może być użyty, wymagany rodzaj folderu to ContactItem";
                 res04 = "Niestety, ten folder nie może być użyty, wymagany rodzaj folderu to AppointmentItem";
                 res05 = "Niestety, ten folder nie może być użyty, wymagany rodzaj folderu to TaskItem";
@@ -626,7 +626,7 @@ namespace ZalraZo
                 this.SetCategory.Text = "Ustaw kategorię";
                 this.res12 = "XiaoMi ID";
                 this.res13 = "Hasło Yahoo App";
-                this.res12d = this.label2.Text;
+                this.res12d = this.accountLabel.Text;
                 this.res13d = this.Password.Text;
                 res14 = "The Live Connect API posiada znaczną ilość różnych ograniczeń podczas synchronizacji. Aby uzyskać więcej informacji, należy zapoznać się z zawartością poniższego linku:\nhttp://www.mailsuite.example/support.php?path=Outlook.com%20%28Hotmail%29";
                 res15 = "Auto wykrywanie URL zakończone sukcesem. Po kliknięciu na Zastosuj i Wyjdź, ECO rozpocznie synchronizację. Aby zsynchronizować istniejące pliki lokalne programu Outlook do Chmury, wykonaj następujące czynności: \n \n1. Kliknij Przeglądaj lokalne powyżej akcji CardDAV dla kontaktów i akcji CalDAV do kalendarzy i zadań. \n \n2. Wybierz pierwszy profil od góry z lewej strony (domyślnie kontakty lub kalendarze) \n \n3. Wybierz elementy w środkowej kolumnie, aby przesłać je do Chmury. Dostępne są skróty klawiszowe: Ctrl + A, aby zaznaczyć wszystkio lub Ctrl + G, aby wybrać podświetlone na szaro przedmioty, które nie zostały jeszcze zsynchronizowane. \n \n4. Kliknij na Kopiowanie O2C z programu Outlook do Chmury i wybierz profil docelowy Chmury, aby rozpocząć przesyłanie";
@@ -637,10 +637,10 @@ namespace ZalraZo
             {
                 this.Text = "Konto";
                 this.grpAcct.Text = "Kontoeinstellungen";
-                this.label1.Text = "Hostname (CardDAV/CalDAV) der webcal:// URL";
-                this.label2.Text = "Komplette E-Mail Adresse oder Nutzername";
+                this.serverLabel.Text = "Hostname (CardDAV/CalDAV) der webcal:// URL";
+                this.accountLabel.Text = "Komplette E-Mail Adresse oder Nutzername";
                 // Copied right after the caption is assigned, so res12d holds the German text.
-                res12d = this.label2.Text;
+                res12d = this.accountLabel.Text;
 
                 this.Password.Text = "Passwort";
                 res13d = this.Password.Text;
@@ -651,15 +651,15 @@ namespace ZalraZo
 
                 this.grpOption.Text = "Synchronisierungsoptionen";
                 this.NoAlarm.Text = "Erinnerungen deaktivieren ";
-                this.label4.Text = "Standardordner für CardDAV-Kontakte";
-                this.label5.Text = "Standardordner für CalDAV-Kalender";
-                this.label6.Text = "Standardordner für CalDAV-Aufgaben";
+                this.cardFolderLabel.Text = "Standardordner für CardDAV-Kontakte";
+                this.calFolderLabel.Text = "Standardordner für CalDAV-Kalender";
+                this.taskFolderLabel.Text = "Standardordner für CalDAV-Aufgaben";
                 this.ReadOnlyAcct.Text = "Nur lesen (Einwegsynchronisierung von Cloud zu Outlook)";
                 res01 = "Profil";
                 res02 = "Für den Fall, dass sie nicht der Eigentümer des Profils sind, empfehlen wir Ihnen nur lesend auf das Konto zuzugreifen sowie die Alarme zu deaktivieren. ";
-                this.label3.Text = "Adressbuch-URL (Für eine automatische Erkennung drücken Sie 'Test')";
-                this.label7.Text = "Kalender URL";
-                this.label8.Text = "Aufgaben URL";
+                this.adrUrlLabel.Text = "Adressbuch-URL (Für eine automatische Erkennung drücken Sie 'Test')";
+                this.calUrlLabel.Text = "Kalender URL";
+                this.taskUrlLabel.Text = "Aufgaben URL";
                 res03 = "Dieser Ordner kann nicht benutzt werden. Es ist ein Ordner vom Typ Kontakte erforderlich";
                 res04 = "Dieser Ordner kann nicht benutzt werden. Es ist ein Ordner vom Typ Kalender erforderlich";
                 res05 = "Dieser Ordner kann nicht benutzt werden. Es ist ein Ordner vom Typ Aufgabe erforderlich";
@@ -685,9 +685,9 @@ namespace ZalraZo
             {
                 this.Text = "Account";
                 this.grpAcct.Text = "Account settings";
-                this.label1.Text = "Hostname (CardDAV/CalDAV) or webcal:// URL";
-                this.label2.Text = "Full e-mail address or Username";
-                res12d = this.label2.Text;
+                this.serverLabel.Text = "Hostname (CardDAV/CalDAV) or webcal:// URL";
+                this.accountLabel.Text = "Full e-mail address or Username";
+                res12d = this.accountLabel.Text;
 
                 this.Password.Text = "Password";
                 res13d = this.Password.Text;
@@ -698,15 +698,15 @@ namespace ZalraZo
 
                 this.grpOption.Text = "Sync options";
                 this.NoAlarm.Text = "Disable alerts";
-                this.label4.Text = "Default CardDAV contact folder name";
-                this.label5.Text = "Default CalDAV calendar folder name";
-                this.label6.Text = "Default CalDAV task folder name";
+                this.cardFolderLabel.Text = "Default CardDAV contact folder name";
+                this.calFolderLabel.Text = "Default CalDAV calendar folder name";
+                this.taskFolderLabel.Text = "Default CalDAV task folder name";
                 this.ReadOnlyAcct.Text = "Read Only (One way sync from cloud to Outlook)";
                 res01 = "Profiles";
                 res02 = "In case you are not the owner of a profile, it is recommended to put checkmarks on both 'Read Only' and 'Disable alerts' (or 'Disable birthdays') options. The reason behind it is to avoid hearing unnecessary alerts while viewing the profile that does not belong to you. On the other hand, if you insist to keep them unchecked, you are able to edit appointments or tasks that belong to someone else. The end-result will cause the original events on the caldav server lose the alarm settings, and the owner will not hear event alerts when they are supposed to. Please understand this behavior.";
-                this.label3.Text = "Adressbook URL (click TEST to auto detect)";
-                this.label7.Text = "Calendar URL";
-                this.label8.Text = "Task URL";
+                this.adrUrlLabel.Text = "Adressbook URL (click TEST to auto detect)";
+                this.calUrlLabel.Text = "Calendar URL";
+                this.taskUrlLabel.Text = "Task URL";
                 res03 = "Sorry, this folder can not be used, required folder type is ContactItem";
                 res04 = "Sorry, this folder can not be used, required folder type is AppointmentItem";
                 res05 = "Sorry, this folder can not be used, required folder type is TaskItem";
@@ -737,8 +737,8 @@ namespace ZalraZo
             {
                 this.Text = "Konto";
                 this.grpAcct.Text = "Konto indstillinger";
-                this.label1.Text = "Hostname (CardDAV/CalDAV) eller webcal:// URL";
-                this.label2.Text = "Fuld e-mail adresse eller brugernavn";
+                this.serverLabel.Text = "Hostname (CardDAV/CalDAV) eller webcal:// URL";
+                this.accountLabel.Text = "Fuld e-mail adresse eller brugernavn";
                 this.Password.Text = "Kodeord";
                 this.eEnabled.Text = "Aktiveret";
                 this.TEST.Text = "TEST";
@@ -747,15 +747,15 @@ namespace ZalraZo
 
                 this.grpOption.Text = "Synk indstillinger";
                 this.NoAlarm.Text = "Deaktiver advarsel";
-                this.label4.Text = "Standard CardDAV kontakt mappe navn";
-                this.label5.Text = "Standard CalDAV kalender mappe navn";
-                this.label6.Text = "Standard CalDAV Opgave mappe navn";
+                this.cardFolderLabel.Text = "Standard CardDAV kontakt mappe navn";
+                this.calFolderLabel.Text = "Standard CalDAV kalender mappe navn";
+                this.taskFolderLabel.Text = "Standard CalDAV Opgave mappe navn";
                 this.ReadOnlyAcct.Text = "Skrivebeskyttet (Envejs synk fra cloud til Outlook)";
                 res01 = "Profiler";
                 res02 = "Hvis du ikker er ejer af profilen anbefaler vi at sætte flueben i 'Skrivebeskyttet' og 'Deaktivere alarmer' (eller 'Deaktivere fødselsdage') indstillinger. Begrundelsen er for at undgå at unødvendige alarmer imens du er inde i en profil som ikke tilhører dig. Men hvis du insitere på at have dem umarkeret,vil du være i stand til at ændre aftaler og opgaver som tilhører en anden. Resultatet kan ende med at caldav serveren mister alarm instillingerne og profil ejeren vil være uvidne omkring dette. Vær forstående omkring dette";
-                this.label3.Text = "Adressebog URL (Klik TEST for at auto detektere)";
-                this.label7.Text = "Kalender URL";
-                this.label8.Text = "Opgave URL";
+                this.adrUrlLabel.Text = "Adressebog URL (Klik TEST for at auto detektere)";
+                this.calUrlLabel.Text = "Kalender URL";
+                this.taskUrlLabel.Text = "Opgave URL";
                 res03 = "Undskyld, denne folder kan ikke bruges, mappe type som kræves er ContactItem";
                 res04 = "Undskyld, denne folder kan ikke bruges, mappe type som kræves er AppointmentItem";
                 res05 = "Undskyld, denne folder kan ikke bruges, mappe type som kræves er TaskItem";
@@ -770,7 +770,7 @@ namespace ZalraZo
                 this.SetCategory.Text = "Set kategori";
                 this.res12 = "XiaoMi ID";
                 this.res13 = "Yahoo App kodeord";
-                this.res12d = this.label2.Text;
+                this.res12d = this.accountLabel.Text;
                 this.res13d = this.Password.Text;
                 // No res14, res15 or res18 to res22 here, so those fields keep their earlier
                 // values.
@@ -781,9 +781,9 @@ namespace ZalraZo
             {
                 this.Text = "Account";
                 this.grpAcct.Text = "Account Instellingen";
-                this.label1.Text = "Hostname (CardDAV/CalDAV) of webcal:// URL";
-                this.label2.Text = "Volledig e-mail adres of gebruikersnaam";
-                res12d = this.label2.Text;
+                this.serverLabel.Text = "Hostname (CardDAV/CalDAV) of webcal:// URL";
+                this.accountLabel.Text = "Volledig e-mail adres of gebruikersnaam";
+                res12d = this.accountLabel.Text;
                 this.Password.Text = "Wachtwoord";
                 res13d = this.Password.Text;
                 this.eEnabled.Text = "Ingeschakeld";
@@ -793,15 +793,15 @@ namespace ZalraZo
 
                 this.grpOption.Text = "Sync Opties";
                 this.NoAlarm.Text = "Alerts uitschakelen";
-                this.label4.Text = "Default CardDAV contact folder naam";
-                this.label5.Text = "Default CalDAV agenda folder naam";
-                this.label6.Text = "Default CalDAV taak folder naam";
+                this.cardFolderLabel.Text = "Default CardDAV contact folder naam";
+                this.calFolderLabel.Text = "Default CalDAV agenda folder naam";
+                this.taskFolderLabel.Text = "Default CalDAV taak folder naam";
                 this.ReadOnlyAcct.Text = "Alleen lezen (eenrichtings sync van cloud naar Outlook)";
                 res01 = "Profielen";
                 res02 = "In het geval u niet de eigenaar bent van een profiel, is het aan te raden de opties 'Read Only' en 'Disable alerts'(of 'Disable birthdays') aan te vinken";
-                this.label3.Text = "Adresboek URL (click TEST voor auto detect)";
-                this.label7.Text = "Agenda URL";
-                this.label8.Text = "Taak URL";
+                this.adrUrlLabel.Text = "Adresboek URL (click TEST voor auto detect)";
+                this.calUrlLabel.Text = "Agenda URL";
+                this.taskUrlLabel.Text = "Taak URL";
                 res03 = "Sorry, deze folder kan niet worden gebruikt. Vereist folder type is ContactItem";
                 res04 = "Sorry, deze folder kan niet worden gebruikt. Vereist folder type is AppointmentItem";
                 res05 = "Sorry, deze folder kan niet worden gebruikt. Vereist folder type is TaskItem";
@@ -828,9 +828,9 @@ namespace ZalraZo
             {
                 this.Text = "Учетная запись";
                 this.grpAcct.Text = "Настройки учетной записи";
-                this.label1.Text = "Имя хоста (CardDAV/CalDAV) или webcal:// URL";
-                this.label2.Text = "Полное название адреса электронной почты или имя пользователя";
-                res12d = this.label2.Text;
+                this.serverLabel.Text = "Имя хоста (CardDAV/CalDAV) или webcal:// URL";
+                this.accountLabel.Text = "Полное название адреса электронной почты или имя пользователя";
+                res12d = this.accountLabel.Text;
 
                 this.Password.Text = "Пароль";
                 res13d = this.Password.Text;
@@ -841,15 +841,15 @@ namespace ZalraZo
 
                 this.grpOption.Text = "Опции синхронизации";
                 this.NoAlarm.Text = "Отключить уведомления";
-                this.label4.Text = "Название папки контактов CardDAV по умолчанию";
-                this.label5.Text = "Название папки календаря CalDAV по умолчанию";
-                this.label6.Text = "Название папки задач CalDAV по умолчанию";
+                this.cardFolderLabel.Text = "Название папки контактов CardDAV по умолчанию";
+                this.calFolderLabel.Text = "Название папки календаря CalDAV по умолчанию";
+                this.taskFolderLabel.Text = "Название папки задач CalDAV по умолчанию";
                 this.ReadOnlyAcct.Text = "Только чтение (односторонняя синхронизация из облака в Outlook)";
                 res01 = "Профили";
                 res02 = "В случае, если вы не являетесь владельцем учетной записи, рекомендуется поставить галочки в опциях 'Только чтение' и 'Отключить уведомления' (или 'Отключить Дни Рождения'). Отключение напоминаний позволит не получать уведомления при просмотре учетной записи, которая вам не принадлежит. Если вы желаете не отмечать данные опции галочками, вы можете вносить изменения в события или задачи, которые принадлежат другому человеку. Пожалуйста, обратите внимание на то, что исходное событие на сервере CalDAV утратит настройки будильника, и владелец учетной записи может пропустить его.";
-                this.label3.Text = "URL ссылка адресной книги (нажмите ТЕСТ для автообнаружения)";
-                this.label7.Text = "URL ссылка календаря";
-                this.label8.Text = "URL ссылка задач";
+                this.adrUrlLabel.Text = "URL ссылка адресной книги (нажмите ТЕСТ для автообнаружения)";
+                this.calUrlLabel.Text = "URL ссылка календаря";
+                this.taskUrlLabel.Text = "URL ссылка задач";
                 res03 = "Извините, эта папка не может быть использована, требуемый тип папки ContactItem";
                 res04 = "Извините, эта папка не может быть использована, требуемый тип папки AppointmentItem";
                 res05 = "Извините, эта папка не может быть использована, требуемый тип папки TaskItem";
@@ -873,8 +873,8 @@ namespace ZalraZo
             {
                 this.Text = "Akaun";
                 this.grpAcct.Text = "Tetapan akaun";
-                this.label1.Text = "Nama hos (CardDAV/CalDAV) atau webcal:// URL";
-                this.label2.Text = "Alamat e-mel penuh atau nama pengguna";
+                this.serverLabel.Text = "Nama hos (CardDAV/CalDAV) atau webcal:// URL";
+                this.accountLabel.Text = "Alamat e-mel penuh atau nama pengguna";
                 this.Password.Text = "kata laluan";
                 this.eEnabled.Text = "Dibolehkan";
                 this.TEST.Text = "UJI";
@@ -883,15 +883,15 @@ namespace ZalraZo
 
                 this.grpOption.Text = "Pilihan penyegerakkan";
                 this.NoAlarm.Text = "Lumpuhkan amaran";
-                this.label4.Text = "Lalaikan nama folder kenalan CardDAV";
-                this.label5.Text = "Lalaikan nama folder kalendar CalDAV";
-                this.label6.Text = "Lalaikan nama folder tugasan CalDAV";
+                this.cardFolderLabel.Text = "Lalaikan nama folder kenalan CardDAV";
+                this.calFolderLabel.Text = "Lalaikan nama folder kalendar CalDAV";
+                this.taskFolderLabel.Text = "Lalaikan nama folder tugasan CalDAV";
                 this.ReadOnlyAcct.Text = "Baca sahaja (Penyegerakkan satu hala dari awan ke Outlook)";
                 res01 = "Profil";
                 res02 = "Sekiranya anda bukan pemilik sebuah profil, kami mengesyorkan untuk meletakkan tanda semak pada kedua-dua pilihan 'Baca Sahaja' dan 'Lumpuhkan Amaran' (atau 'Lumpuhkan Hari jadi'). Alasannya adalah untuk mengelak suara amaran-amaran yang tidak penting ketika melihat profil yang bukan kepunyaan anda. Sebaliknya, jika anda tetap ingin membiarkannya tanda bertanda, anda boleh mengedit perjanjian atau tugasan kepunyaan orang lain. Hasilnya akan menyebabkan acara awal pada pelayan CalDAV kehilangan tetapan penggera dan pemilik tidak akan boleh mendengar amaran acara ketika mereka seharusnya mendengarnya. Tolong mengerti tingkah laku ini.";
-                this.label3.Text = "Alamat buku URL (klik UJI untuk mengesan automatik)";
-                this.label7.Text = "URL kalendar";
-                this.label8.Text = "URL tugasan";
+                this.adrUrlLabel.Text = "Alamat buku URL (klik UJI untuk mengesan automatik)";
+                this.calUrlLabel.Text = "URL kalendar";
+                this.taskUrlLabel.Text = "URL tugasan";
                 res03 = "Maaf, folder ini tidak boleh digunakan,jenis folder yang diperlukan ialah BaranganKenalan";
                 res04 = "Maaf, folder ini tidak boleh digunakan,jenis folder yang diperlukan ialah BaranganPerjanjian";
                 res05 = "Maaf, folder ini tidak boleh digunakan,jenis folder yang diperlukan ialah BaranganTugasan";
@@ -907,7 +907,7 @@ namespace ZalraZo
                 this.SetCategory.Text = "Kategori set";
                 this.res12 = "ID Xiaomi";
                 this.res13 = "Kata laluan aplikasi Yahoo";
-                this.res12d = this.label2.Text;
+                this.res12d = this.accountLabel.Text;
                 this.res13d = this.Password.Text;
                 res14 = "Live Connect API mempunyai pelbagai batasan ketika penyegerakkan. Untuk maklumat lanjut, silakan baca pautan berikut ini :\nhttp://www.mailsuite.example/support.php?path=Outlook.com%20%28Hotmail%29";
                 res15 = "Pengesanan automatilk URL berjaya. Selepas mengklik pada MEMOHON dan KELUAR, ECO akan mulai penyegerakkan. Untuk menyegerakkan barangan Outlook tempatan ke Awan, silakan lanjut pada langkah-langkah berikut: \n\n1. Klik pada Layari tempatan di atas tindakan CardDAV untuk kenalan dan tindakan CalDAV untuk kalendar dan tugasan. \n\n2. Pilih profil pertama pada bahagian kiri atas (lalaikan kenalan atau kalendar). \n\n3. Pilih barangan pada bahagian tengah kolum untuk menaik muat ke Awan. Kunci panas tersedia:Ctrl+A untuk pilih semua atau Ctrl+G untuk pilih barangan berwarna kelabu yang belum disegerakkan. \n\n4. Klik pada O2C Outlook ke Awan tombol Salin dan pilih sebuah profil sasaran Awan untuk mulai menaik muat.";
@@ -921,9 +921,9 @@ namespace ZalraZo
             {
                 this.Text = "Compte";
                 this.grpAcct.Text = "Paramètres du compte";
-                this.label1.Text = "Nom d'hôte (CardDAV/CalDAV) ou webcal:// URL";
-                this.label2.Text = "Adresse e-mail complète ou Nom d'utilisateur";
-                res12d = this.label2.Text;
+                this.serverLabel.Text = "Nom d'hôte (CardDAV/CalDAV) ou webcal:// URL";
+                this.accountLabel.Text = "Adresse e-mail complète ou Nom d'utilisateur";
+                res12d = this.accountLabel.Text;
 
                 this.Password.Text = "Mot de passe";
                 res13d = this.Password.Text;
@@ -934,15 +934,15 @@ namespace ZalraZo
 
                 this.grpOption.Text = "Options de synchro";
                 this.NoAlarm.Text = "Désactiver les alertes";
-                this.label4.Text = "Nom du dossier CardDAV de contact par défaut";
-                this.label5.Text = "Nom du dossier CalDAV de calendriers par défaut";
-                this.label6.Text = "Nom du dossier CalDAV de tâches par défaut";
+                this.cardFolderLabel.Text = "Nom du dossier CardDAV de contact par défaut";
+                this.calFolderLabel.Text = "Nom du dossier CalDAV de calendriers par défaut";
+                this.taskFolderLabel.Text = "Nom du dossier CalDAV de tâches par défaut";
                 this.ReadOnlyAcct.Text = "Lecture seule (Synchro à sens unique depuis le serveur vers Outlook)";
                 res01 = "Profils";
                 res02 = "Si vous n'êtes pas le propriétaire du profil, il est recommandé de cocher 'Lecture Seule' et 'Désactiver les alertes' (ou 'Désactiver les anniversaires'). Ceci afin d'éviter de recevoir des alertes lorsque vous êtes sur un profil qui ne vous appartient pas. D'un autre côté, si vous tenez à ne pas activer ces options, vous serez capable de modifier les rendez-vous ou les tâches qui appartiennent à quelqu'un d'autre. Cela causera une perte de la configuration des alarmes sur l'évènement original stocké sur le serveur caldav, et ainsi le propriétaire ne recevra pas ces alertes comme il le devrait. Nous vous prions de prendre garde à ce fonctionnement.";
-                this.label3.Text = "URL du carnet d'adresses (cliquer sur TEST pour détecter automatiquement)";
-                this.label7.Text = "URL du calendrier";
-                this.label8.Text = "URL des tâches";
+                this.adrUrlLabel.Text = "URL du carnet d'adresses (cliquer sur TEST pour détecter automatiquement)";
+                this.calUrlLabel.Text = "URL du calendrier";
+                this.taskUrlLabel.Text = "URL des tâches";
                 res03 = "Désolé, ce répertoire ne pas être utilisé, un répertoire de type ContactItem est requis";
                 res04 = "Désolé, ce répertoire ne pas être utilisé, un répertoire de type AppointmentItem est requis";
                 res05 = "Désolé, ce répertoire ne pas être utilisé, un répertoire de type TaskItem est requis";
@@ -968,9 +968,9 @@ namespace ZalraZo
             {
                 this.Text = "계정";
                 this.grpAcct.Text = "계정 설정";
-                this.label1.Text = "호스트명 (CardDAV/CalDAV) or webcal:// URL";
-                this.label2.Text = "이메일 주소 or 유저명";
-                res12d = this.label2.Text;
+                this.serverLabel.Text = "호스트명 (CardDAV/CalDAV) or webcal:// URL";
+                this.accountLabel.Text = "이메일 주소 or 유저명";
+                res12d = this.accountLabel.Text;
 
                 this.Password.Text = "패스워드";
                 res13d = this.Password.Text;
@@ -981,15 +981,15 @@ namespace ZalraZo
 
                 this.grpOption.Text = "동기화 옵션";
                 this.NoAlarm.Text = "알람 끄기";
-                this.label4.Text = "기본 CardDAV 연락처 폴더";
-                this.label5.Text = "기본 CalDAV 일정 폴더";
-                this.label6.Text = "기본 CalDAV 할일 폴더";
+                this.cardFolderLabel.Text = "기본 CardDAV 연락처 폴더";
+                this.calFolderLabel.Text = "기본 CalDAV 일정 폴더";
+                this.taskFolderLabel.Text = "기본 CalDAV 할일 폴더";
                 this.ReadOnlyAcct.Text = "Read Only (글라우드에서 아웃룩으로만 동기화)";
                 res01 = "프로필";
                 res02 = "이 프로필 당사자가 아니라면 Read Only와 알람 끄기 옵션에 체크하기를 권장합니다.";
-                this.label3.Text = "연락처 URL (TEST를 누르면 자동으로 입력됩니다.)";
-                this.label7.Text = "일정 URL";
-                this.label8.Text = "할일 URL";
+                this.adrUrlLabel.Text = "연락처 URL (TEST를 누르면 자동으로 입력됩니다.)";
+                this.calUrlLabel.Text = "일정 URL";
+                this.taskUrlLabel.Text = "할일 URL";
                 res03 = "이 폴더는 사용 할 수 없습니다, ContactItem 종류의 폴더를 선택하십시오.";
                 res04 = "이 폴더는 사용 할 수 없습니다, AppointmentItem 종류의 폴더를 선택하십시오.";
                 res05 = "이 폴더는 사용 할 수 없습니다, TaskItem 종류의 폴더를 선택하십시오.";
@@ -1019,9 +1019,9 @@ namespace ZalraZo
             {
                 this.Text = "Cuenta";
                 this.grpAcct.Text = "Configuración de cuenta";
-                this.label1.Text = "Nombre de Host (CardDAV/CalDAV) o webcal:// URL";
-                this.label2.Text = "Dirección completa de correo electrónico o Nombre de usuario";
-                res12d = this.label2.Text;
+                this.serverLabel.Text = "Nombre de Host (CardDAV/CalDAV) o webcal:// URL";
+                this.accountLabel.Text = "Dirección completa de correo electrónico o Nombre de usuario";
+                res12d = this.accountLabel.Text;
 
                 this.Password.Text = "Contraseña";
                 res13d = this.Password.Text;
@@ -1032,15 +1032,15 @@ namespace ZalraZo
 
                 this.grpOption.Text = "Opciones de sincronización";
                 this.NoAlarm.Text = "Desactivar alertas";
-                this.label4.Text = "Nombre de carpeta de contactos CardDAV por defecto";
-                this.label5.Text = "Nombre de carpeta de calendarios CalDAV por defecto";
-                this.label6.Text = "Nombre de carpeta de tareas CalDAV por defecto";
+                this.cardFolderLabel.Text = "Nombre de carpeta de contactos CardDAV por defecto";
+                this.calFolderLabel.Text = "Nombre de carpeta de calendarios CalDAV por defecto";
+                this.taskFolderLabel.Text = "Nombre de carpeta de tareas CalDAV por defecto";
                 this.ReadOnlyAcct.Text = "Sólo lectura (Sincronización unidireccional de la nube a Outlook)";
                 res01 = "Perfiles";
                 res02 = "En caso de que no sea el titular de un perfil, se recomienda poner una marca en las opciones 'Sólo lectura' y 'Desactivar alertas' (o 'Desactivar cumpleaños'). La razón detrás de esto es evitar escuchar alertas innecesarias mientras se visualiza el perfil que no le pertenece. Por otro lado, si insiste en mantenerlas desmarcadas, usted es capaz de editar las citas o tareas que pertenecen a otra persona. El resultado final hará que los eventos originales en el servidor CalDAV pierdan los ajustes de la alarma, y el propietario no escuchará las alertas de los eventos cuando se supone que debe. Por favor, entienda esto.";
-                this.label3.Text = "URL de la Libreta de direcciones (haga clic en TEST para detectar automáticamente)";
-                this.label7.Text = "URL de Calendarios";
-                this.label8.Text = "URL de Tareas";
+                this.adrUrlLabel.Text = "URL de la Libreta de direcciones (haga clic en TEST para detectar automáticamente)";
+                this.calUrlLabel.Text = "URL de Calendarios";
+                this.taskUrlLabel.Text = "URL de Tareas";
                 res03 = "Lo sentimos, no se puede utilizar esta carpeta, el tipo de carpeta requerida es ContactItem";
                 res04 = "Lo sentimos, no se puede utilizar esta carpeta, el tipo de carpeta requerida es AppointmentItem";
                 res05 = "Lo sentimos, no se puede utilizar esta carpeta, el tipo de carpeta requerida es TaskItem";
@@ -1064,8 +1064,8 @@ namespace ZalraZo
             {
                 this.Text = "บัญชี";
                 this.grpAcct.Text = "ตั้งค่าบัญชี";
-                this.label1.Text = "ชื่อโฮสต์ (CardDAV/CalDAV) หรือ webcal:// URL";
-                this.label2.Text = " ที่อยู่อีเมล์ที่สมบูรณ์หรือชื่อผู้ใช้";
+                this.serverLabel.Text = "ชื่อโฮสต์ (CardDAV/CalDAV) หรือ webcal:// URL";
+                this.accountLabel.Text = " ที่อยู่อีเมล์ที่สมบูรณ์หรือชื่อผู้ใช้";
                 this.Password.Text = "หัสผ่าน";
                 this.eEnabled.Text = "เปิดใช้งาน";
                 this.TEST.Text = "ทดสอบ";
@@ -1074,15 +1074,15 @@ namespace ZalraZo
 
                 this.grpOption.Text = "ตัวเลือกการซิงค์";
                 this.NoAlarm.Text = "แจ้งเตือนการยกเลิก";
-                this.label4.Text = "ชื่อโฟลเดอร์ตั้งต้นที่ติดต่อ CardDAV";
-                this.label5.Text = "ชื่อโฟลเดอร์ตั้งต้นปฏิทิน CalDAV";
-                this.label6.Text = "ชื่อโฟลเดอร์ตั้งต้นภารกิจ CalDAV";
+                this.cardFolderLabel.Text = "ชื่อโฟลเดอร์ตั้งต้นที่ติดต่อ CardDAV";
+                this.calFolderLabel.Text = "ชื่อโฟลเดอร์ตั้งต้นปฏิทิน CalDAV";
+                this.taskFolderLabel.Text = "ชื่อโฟลเดอร์ตั้งต้นภารกิจ CalDAV";
                 this.ReadOnlyAcct.Text = "อ่านอย่างเดียว (ซิงค์ด้านเดียวจาก cloud ไปยัง Outlook)";
                 res01 = "โปรฟาย";
                 res02 = "ในกรณีที่ท่านไม่ใช่เจ้าของโปรฟาย แนะนำให้ท่านทำ เครื่องหมายเลือกทั้ง 'อ่านอย่างเดียว' และ 'ยกเลิกการแจ้งเตือน' (หรือ 'ยกเลิก วันเกิด') เพื่อเป็นการหลีกเลี่ยงการแจ้งเตือนที่ไม่จำเป็นในขณะอ่านโปรฟายที่ ไม่ใช่ของท่าน หากท่านไม่ได้ทำเครื่องหมายเลือกดังกล่าว ท่านจะสามารถเข้าไป แก้ไขกำหนดการหรืองานของเจ้าของโปรฟายนั้นๆได้ ซึ่งจะส่งผลให้ค่าที่จัดตั้ง ไว้เริ่มแรกไม่แจ้งเตือน และเข้าของที่แท้จริงจะไม่ได้รับการแจ้งเตือนเมื่อเวลา อันควร ทางเราหวังว่าท่านจะเข้าใจในประเด็นดังกล่าว";
-                this.label3.Text = "สมุดที่อยู่ URL (กดเลือก “ทดลอง” เพื่อสืบค้น อัตโนมัติ)";
-                this.label7.Text = "ปฏิทิน URL";
-                this.label8.Text = "งาน URL";
+                this.adrUrlLabel.Text = "สมุดที่อยู่ URL (กดเลือก “ทดลอง” เพื่อสืบค้น อัตโนมัติ)";
+                this.calUrlLabel.Text = "ปฏิทิน URL";
+                this.taskUrlLabel.Text = "งาน URL";
                 res03 = "ขออภัย โฟลเดอร์นี้ไม่สามารถใช้งานได้ ต้องเป็น โฟลเดอร์ประเภท ContactItem เท่านั้น";
                 res04 = "ขออภัย โฟลเดอร์นี้ไม่สามารถใช้งานได้ ต้องเป็น โฟลเดอร์ประเภท AppointmentItem เท่านั้น";
                 res05 = "ขออภัย โฟลเดอร์นี้ไม่สามารถใช้งานได้ ต้องเป็น โฟลเดอร์ประเภท TaskItem เท่านั้น";
@@ -1098,7 +1098,7 @@ namespace ZalraZo
                 this.SetCategory.Text = "เลือกประเภท";
                 this.res12 = "XiaoMi ID";
                 this.res13 = "รหัสผ่าน Yahoo แอพ";
-                this.res12d = this.label2.Text;
+                this.res12d = this.accountLabel.Text;
                 this.res13d = this.Password.Text;
                 res14 = "การเชื่อมต่อ Live API มีข้อจำกัดหลายด้านระหว่างขั้นตอนการซิงค์ สำหรับข้อมูลเพิ่มเติม โปรดดูข้อมูลด้านล่าง";
                 res15 = "การค้นหา URL อัตโนมัติสำเร็จ หลังจากกด ตกลงใช้ ตามด้วย ยกเลิก ECO จะเริ่มทำการซิงค์ สำหรับการซิงค์ ไอเท็ม Outlook เดิมลงบนคลาวด์ กรุณาทำตามขั้นตอนต่อไปนี้\n\n1. กดเบราซ์ด้านบนคำสั่ง CardDAV สำหรับที่ติดต่อ และคำสั่ง CalDAV สำหรับปฏิทินและงาน\n\n2. เลือกโปรฟายแรกด้านซ้านบน (ที่ติดต่อดั้งเดิมและปฏิทิน)\n\n3. เลือกไอเท็มในคอลัมน์กลางเพื่ออัพโหลดขึ้นคลาวด์ สามารถใช้ปุ่มคำสั่งลัด Ctrl+A เพื่อทำการเลือกทั้งหมด หรือ Ctrl+G เพื่อทำการเลือกไอเท็มสีเทาที่ยังไม่ได้ทำการซิงค์\n\n4. เลือกปุ่มก๊อปปี้ O2C Outlook ไปยังคลาวด์ และเลือกโปรฟายคลาวด์เป้าหมายเพื่อทำการอัพโหลด";
@@ -1109,9 +1109,9 @@ namespace ZalraZo
             {
                 this.Text = "tài khoản";
                 this.grpAcct.Text = "thiết lập tài khoản";
-                this.label1.Text = "tên máy chủ hoặc địa chỉ IP (CardDAV/CalDAV) hoặc webcal";
-                this.label2.Text = "Tên tài khoản (địa chỉ email đầy đủ)";
-                res12d = this.label2.Text;
+                this.serverLabel.Text = "tên máy chủ hoặc địa chỉ IP (CardDAV/CalDAV) hoặc webcal";
+                this.accountLabel.Text = "Tên tài khoản (địa chỉ email đầy đủ)";
+                res12d = this.accountLabel.Text;
 
                 this.Password.Text = "mật mã";
                 res13d = this.Password.Text;
@@ -1121,16 +1121,16 @@ namespace ZalraZo
                 this.QuitButton.Text = "thôi xuất";
 
                 this.grpOption.Text = "tuỳ chọn đồng bộ hoá";
-                this.label4.Text = "CardDAV tên thư mục danh bạ mặc định";
-                this.label5.Text = "CalDAV tên thư mục lịch mặc định";
-                this.label6.Text = "CalDAV tên thư mục công việc mặc định";
+                this.cardFolderLabel.Text = "CardDAV tên thư mục danh bạ mặc định";
+                this.calFolderLabel.Text = "CalDAV tên thư mục lịch mặc định";
+                this.taskFolderLabel.Text = "CalDAV tên thư mục công việc mặc định";
                 this.NoAlarm.Text = "đóng tất cả các nhặc nhở";
                 this.ReadOnlyAcct.Text = "Chỉ đọc (Một cách đồng bộ từ cloud đến Outlook)";
                 res01 = "hồ sơ";
                 res02 = "Trong trường hợp bạn không phải là chủ sở hữu của một hồ sơ cá nhân, chúng tôi khuyến cáo khi bạn đánh dấu vào nút 'Chỉ đọc và Vô hiệu hoá thông báo' (hoặc 'Vô hiệu hoá sinh nhật'). Điều đó có thểgiúp bạn tránh nghe thấy các thông báo không cần thiết trong khi xem hồ sơ không thuộc về bạn. Tuy nhiên nếu bạn quên khôi phục cài đặt gốc, Kết quả cuối cùng sẽ gây ra các sự kiện gốc trên máy chủ CalDAV mất các cài đặt thông báo, và các chủ sở hữu sẽ không nghe thấy thông báo sự kiện khi họ có.";
-                this.label3.Text = "Adressbook URL (nhấn TEST để tự động dò tìm)";
-                this.label7.Text = "Calendar URL (nhấn TEST để tự động dò tìm)";
-                this.label8.Text = "Task URL (nhấn TEST để tự động dò tìm)";
+                this.adrUrlLabel.Text = "Adressbook URL (nhấn TEST để tự động dò tìm)";
+                this.calUrlLabel.Text = "Calendar URL (nhấn TEST để tự động dò tìm)";
+                this.taskUrlLabel.Text = "Task URL (nhấn TEST để tự động dò tìm)";
                 res03 = "Xin lỗi, thư mục này không thể được sử dụng, yêu cầu thư mục loại là ContactItem";
                 res04 = "Xin lỗi, thư mục này không thể được sử dụng, yêu cầu thư mục loại là AppoinmentItem";
                 res05 = "Xin lỗi, thư mục này không thể được sử dụng, yêu cầu thư mục loại là TaskItem";
@@ -1153,8 +1153,8 @@ namespace ZalraZo
             {
                 this.Text = "hesap";
                 this.grpAcct.Text = "hesap ayarlari";
-                this.label1.Text = "Hostname (CardDAV/CalDAV) or webcal:// URL";
-                this.label2.Text = "email adresi veya kullanici adi";
+                this.serverLabel.Text = "Hostname (CardDAV/CalDAV) or webcal:// URL";
+                this.accountLabel.Text = "email adresi veya kullanici adi";
                 this.Password.Text = "sifre";
                 this.eEnabled.Text = "etkin";
                 this.TEST.Text = "dene";
@@ -1163,15 +1163,15 @@ namespace ZalraZo
 
                 this.grpOption.Text = "eslestirme secenekleri";
                 this.NoAlarm.Text = "uyarilari devre disi birak";
-                this.label4.Text = "varsayilan CardDAV iletisim dosya adi";
-                this.label5.Text = "varsayilan CalDAV takvim dosya adi";
-                this.label6.Text = "varsayilan CalDAV gorev dosya adi";
+                this.cardFolderLabel.Text = "varsayilan CardDAV iletisim dosya adi";
+                this.calFolderLabel.Text = "varsayilan CalDAV takvim dosya adi";
+                this.taskFolderLabel.Text = "varsayilan CalDAV gorev dosya adi";
                 this.ReadOnlyAcct.Text = "sadece oku (outlook'tan Cloud'a tek yonlu eslestirme)";
                 res01 = "Profiller";
                 res02 = "eger bir profiliniz yoksa,tavsiye edilen 'uyarilari engelle' (veya 'dogum tarihlerini engelle') ve 'sadece oku' seceneklerine kontol edildi isareti koymaniz. bunun arkasindaki neden size ait olmayan profilleri incelerken gereksiz uyarilari duymayi engellemek. baska bir deyisle, eger onlari kontrol edilmemis olarak tutmak istiyorsaniz, baskalarina ait olan gorevleri ve randevulari ayarlayabilirsiniz.son sonuc caldav sunucu uzerindeki orjinal olaylar uyari ayarlarini kaybetmeye sebep olacak, ve sahip olan kisi olay uyarilarini gerekli oldugunda duyamayacak. lutfen bu davranisi anlayin.";
-                this.label3.Text = "Adres defteri URL (otomatik tanimlama icin dene'ye tiklatyin)";
-                this.label7.Text = "takvim URL";
-                this.label8.Text = "gorevler URL";
+                this.adrUrlLabel.Text = "Adres defteri URL (otomatik tanimlama icin dene'ye tiklatyin)";
+                this.calUrlLabel.Text = "takvim URL";
+                this.taskUrlLabel.Text = "gorevler URL";
                 res03 = "uzgunum, bu dosya kullanilamaz, iletisim maddeleri gerekli dosya tipi";
                 res04 = "uzgunum, bu dosya kullanilamaz, randevu maddeleri gerekli doya tipi";
                 res05 = "uzgunum, bu dosya kullanilamaz, gorev maddeleri gerekli dosya tipi";
@@ -1186,7 +1186,7 @@ namespace ZalraZo
                 this.SetCategory.Text = "kategorileri ayarla";
                 this.res12 = "XiaoMiID";
                 this.res13 = "Yahoo App sifre";
-                this.res12d = this.label2.Text;
+                this.res12d = this.accountLabel.Text;
                 this.res13d = this.Password.Text;
                 res16 = "Gmail push notification";
                 res17 = "Google Calendar push notification";
@@ -1195,9 +1195,9 @@ namespace ZalraZo
             {
                 this.Text = "Account";
                 this.grpAcct.Text = "Impostazioni account";
-                this.label1.Text = "Hostname (CardDAV/CalDAV) o webcal:// URL";
-                this.label2.Text = "Indirizzo E-mail o Username";
-                res12d = this.label2.Text;
+                this.serverLabel.Text = "Hostname (CardDAV/CalDAV) o webcal:// URL";
+                this.accountLabel.Text = "Indirizzo E-mail o Username";
+                res12d = this.accountLabel.Text;
 
                 this.Password.Text = "Password";
                 res13d = this.Password.Text;
@@ -1208,15 +1208,15 @@ namespace ZalraZo
 
                 this.grpOption.Text = "Opzioni Sincronizzazione";
                 this.NoAlarm.Text = "Disabilita allarmi";
-                this.label4.Text = "Default CardDAV nome cartella contatti";
-                this.label5.Text = "Default CalDAV nome cartella agende";
-                this.label6.Text = "Default CalDAV nome cartella impegni";
+                this.cardFolderLabel.Text = "Default CardDAV nome cartella contatti";
+                this.calFolderLabel.Text = "Default CalDAV nome cartella agende";
+                this.taskFolderLabel.Text = "Default CalDAV nome cartella impegni";
                 this.ReadOnlyAcct.Text = "Da leggere (Sincronizzazione unilaterale da cloud a Outlook)";
                 res01 = "Profili";
                 res02 = "Nel caso in cui tu non fossi il proprietario del profilo, è raccomandato l'inserimento di segni di spunta su entrambe le opzioni \"Da leggere\" e \"Disabilita allarmi\" (o \"Disabilita compleanni\"). Questo per evitare il superfluo ascolto di allarmi mentre visioni un profilo che non è il tuo. D'altro canto, se continui a non verificarli, potrai creare appuntamenti o impegni che saranno registrati sul profilo di qualcun altro. Inoltre, gli eventi originali nel server caldav perderanno le impostazioni d'allarme e il proprietario del profilo non sarà in grado di ascoltare gli allarmi in quanto non piu' abilitati. E' pregato di comprendere questo comportamento del programma.";
-                this.label3.Text = "URL rubrica (clicca PROVA per una rilevazione automatica)";
-                this.label7.Text = "URL Agenda";
-                this.label8.Text = "URL impegno";
+                this.adrUrlLabel.Text = "URL rubrica (clicca PROVA per una rilevazione automatica)";
+                this.calUrlLabel.Text = "URL Agenda";
+                this.taskUrlLabel.Text = "URL impegno";
                 res03 = "Siamo spiacenti, questa cartella non può essere tuilizzata, il tipo di cartella richiesta è ContactItem";
                 res04 = "Siamo spiacenti, questa cartella non può essere utilizzata, il tipo di cartella richiesta è AppointmentItem";
                 res05 = "Siamo spiacenti, questa cartella non può essere utilizzata, il tipo di cartella richiesta è TaskItem";

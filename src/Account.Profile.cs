@@ -84,9 +84,9 @@ namespace ZalraZo
 
             // XiaoMi (8) asks for its own ID, Yahoo (2) for an app password.
             if (id == 8)
-                label2.Text = res12;
+                accountLabel.Text = res12;
             else if (res12d != "")
-                label2.Text = res12d;
+                accountLabel.Text = res12d;
             if (id == 2)
                 Password.Text = res13;
             else if (res13d != "")

@@ -130,11 +130,11 @@ namespace ZalraZo
 
         private TextBox eAccount;
 
-        private Label label2;
+        private Label accountLabel;
 
         private TextBox serverURL;
 
-        private Label label1;
+        private Label serverLabel;
 
         private Button SaveButton;
 
@@ -146,15 +146,15 @@ namespace ZalraZo
 
         private ListView profileList;
 
-        private Label label4;
+        private Label cardFolderLabel;
 
         private TextBox cardFolder;
 
-        private Label label5;
+        private Label calFolderLabel;
 
         private TextBox calFolder;
 
-        private Label label6;
+        private Label taskFolderLabel;
 
         private TextBox taskFolder;
 
@@ -168,15 +168,15 @@ namespace ZalraZo
 
         private TextBox CalURL;
 
-        private Label label7;
+        private Label calUrlLabel;
 
         private TextBox AdrURL;
 
-        private Label label3;
+        private Label adrUrlLabel;
 
         private TextBox TaskURL;
 
-        private Label label8;
+        private Label taskUrlLabel;
 
         private Button taskFolderButton;
 
