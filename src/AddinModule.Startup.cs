@@ -251,9 +251,9 @@ namespace ZalraZo {
 				syncthread.Start();
 			}
 
-			System.String sbosname = System.Environment.OSVersion.ToString().ToLower(); //sample: Microsoft Windows NT 6.2.9200.0
+			string osVersion = System.Environment.OSVersion.ToString().ToLower(); //sample: Microsoft Windows NT 6.2.9200.0
 			
-			if (sbosname.Contains("microsoft windows nt 10."))
+			if (osVersion.Contains("microsoft windows nt 10."))
 			{
 				bWindows10 = true;
 			}
