@@ -1251,14 +1251,14 @@ namespace ZalraZo
             // prove an address is present.
             if (ThisAddIn.bAnyEnabled == false && ThisAddIn.defaultGmail != "")
             {
-                // Item index 5 is fixed. profileList must hold at least six items, or the indexer
-                // throws ArgumentOutOfRangeException. Focus and selection are set before loading,
-                // so the list highlights the profile that is loaded next.
-                profileList.Items[5].Focused = true;
-                profileList.Items[5].Selected = true;
-                // Loads profile 5 before the timer starts, so the first tutorial tick runs against
-                // that profile rather than an empty form.
-                Account_LoadID(5, false);
+                // The Gmail profile's item is taken by its index, so profileList must hold it, or
+                // the indexer throws ArgumentOutOfRangeException. Focus and selection are set before
+                // loading, so the list highlights the profile that is loaded next.
+                profileList.Items[ThisAddIn.gmailprofileno].Focused = true;
+                profileList.Items[ThisAddIn.gmailprofileno].Selected = true;
+                // Loads the Gmail profile before the timer starts, so the first tutorial tick runs
+                // against that profile rather than an empty form.
+                Account_LoadID(ThisAddIn.gmailprofileno, false);
                 // The interval is in milliseconds: 2000 gives one TutorialTimer tick every 2
                 // seconds while the timer stays enabled.
                 tTimer.Interval = 2000;
