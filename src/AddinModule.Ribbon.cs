@@ -286,6 +286,7 @@ namespace ZalraZo
 		{
 			License licenseForm = new License();
 			licenseForm.ShowDialog();
+			licenseForm.Dispose();
 		}
 		#endregion
 
